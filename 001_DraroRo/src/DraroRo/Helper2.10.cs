@@ -1,0 +1,6 @@
+namespace DraroRo
+{
+    public partial class Helper2
+    {
+    }
+}
