@@ -75,7 +75,7 @@ namespace GalroTro.Common
                 else if (s[i] == '/')
                 {
                     matchResults = RegexObj1.Match(s, i);
-                    if (matchResults.Success)
+                    if (matchResults.Success && matchResults.Index == i)
                     {
                         s = s.Remove(matchResults.Index, matchResults.Length);
                         i--;
@@ -83,7 +83,7 @@ namespace GalroTro.Common
                     else
                     {
                         matchResults = RegexObj2.Match(s, i);
-                        if (matchResults.Success)
+                        if (matchResults.Success && matchResults.Index == i)
                         {
                             s = s.Remove(matchResults.Index, matchResults.Length);
                             i--;
