@@ -356,6 +356,22 @@ namespace LControl
                 string datahost;
                 int dataport;
                 PASV(out datahost, out dataport);
+
+                // The data connection goes to the address of the PASV reply before LIST is sent.
+                Socket data_sock = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                try
+                {
+                    data_sock.Connect(datahost, dataport);
+                    SendString(host_sock, "TYPE A\r\n", "GBK"); GetReply();
+                    SendString(host_sock, string.Format("LIST {0}\r\n", path), "GBK");
+                    GetReply();
+                }
+                catch (Exception)
+                {
+                    data_sock.Close();
+                    throw;
+                }
+                strbuffer = ReadListing(data_sock);
             }
             else
             {
@@ -368,45 +384,7 @@ namespace LControl
                     // after LIST is sent. The preliminary reply is read after that.
                     Socket data_sock = data_listen_sock.Accept();
                     GetReply();
-                    try
-                    {
-                        byte[] buffer = new byte[4096];
-                        // The listing is read until a 1 s receive timeout or until the server
-                        // closes the data connection.
-                        data_sock.ReceiveTimeout = 1000;
-                        int ret;
-
-                        do
-                        {
-                            try
-                            {
-                                ret = data_sock.Receive(buffer, 4096, SocketFlags.None);
-                            }
-                            catch (SocketException)
-                            {
-                                break;
-                            }
-                            if (ret > 0)
-                                strbuffer += System.Text.Encoding.GetEncoding("GBK").GetString(buffer, 0, ret);
-                        }
-                        while (ret > 0);
-                    }
-                    catch (Exception)
-                    {
-                        data_sock.Close();
-                        throw;
-                    }
-
-                    data_sock.Close();
-                    // The completion reply may come later than GetReply's 200 ms window. A missing
-                    // reply here is ignored, but an error status still throws.
-                    try
-                    {
-                        GetReply();
-                    }
-                    catch (FTPNoReplyException)
-                    {
-                    }
+                    strbuffer = ReadListing(data_sock);
                 }
                 catch (Exception)
                 {
@@ -416,6 +394,52 @@ namespace LControl
                 data_listen_sock.Close();
             }
             return GetFileInfo(strbuffer);
+        }
+
+        // Reads the listing from the data connection, closes it and takes the completion reply.
+        private string ReadListing(Socket data_sock)
+        {
+            string strbuffer = "";
+            try
+            {
+                byte[] buffer = new byte[4096];
+                // The listing is read until a 1 s receive timeout or until the server
+                // closes the data connection.
+                data_sock.ReceiveTimeout = 1000;
+                int ret;
+
+                do
+                {
+                    try
+                    {
+                        ret = data_sock.Receive(buffer, 4096, SocketFlags.None);
+                    }
+                    catch (SocketException)
+                    {
+                        break;
+                    }
+                    if (ret > 0)
+                        strbuffer += System.Text.Encoding.GetEncoding("GBK").GetString(buffer, 0, ret);
+                }
+                while (ret > 0);
+            }
+            catch (Exception)
+            {
+                data_sock.Close();
+                throw;
+            }
+
+            data_sock.Close();
+            // The completion reply may come later than GetReply's 200 ms window. A missing
+            // reply here is ignored, but an error status still throws.
+            try
+            {
+                GetReply();
+            }
+            catch (FTPNoReplyException)
+            {
+            }
+            return strbuffer;
         }
 
         private Socket PORT()

@@ -1552,6 +1552,7 @@ namespace LControl
 				{
 					// 设计时和构造时
 					_RootPath = new LPath(value);
+					Folder.RootPath = value;
 					if(value == "")
 					{
 						RootNodeKind = NodeKind.Computer;
