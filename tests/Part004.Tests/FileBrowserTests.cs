@@ -50,8 +50,10 @@ public class FileBrowserTests : IDisposable
         Directory.Delete(root, true);
     }
 
+    // Disposes the browser shown before: Mono's finalizer thread must not dispose controls.
     LocalBrowser Show(int type, params string[] extensions)
     {
+        foreach (Control old in form.Controls.Cast<Control>().ToArray()) old.Dispose();
         var fb = new LocalBrowser(root) { Dock = DockStyle.Fill };
         fb.SetFilter(extensions.ToList());
         fb.SetType(type);
@@ -126,7 +128,6 @@ public class FileBrowserTests : IDisposable
         fb.FilterOptionButton.PerformClick();
         Assert.Equal(new[] { "a.csv", "sub" }, Names(fb));
 
-        form.Controls.Clear();
         Assert.Equal(new[] { "a.csv", "other", "sub" }, Names(Show(2, ".csv")));
     }
 
@@ -153,7 +154,6 @@ public class FileBrowserTests : IDisposable
         Find<Button>(fb, "button2").PerformClick();
         Assert.Equal(new[] { Path.Combine(root, "sub"), "" }, chosen);
 
-        form.Controls.Clear();
         chosen.Clear();
         fb = Show(1);
         fb.EventClickOK += p => chosen.Add(p);
@@ -168,7 +168,6 @@ public class FileBrowserTests : IDisposable
         Assert.Equal(new[] { bPath, "\"" + bPath + "\";\"" + cPath + "\";" }, chosen);
 
         // Save as: the current folder, the typed name and the first extension, joined the Windows way.
-        form.Controls.Clear();
         chosen.Clear();
         fb = Show(3, ".txt");
         fb.EventClickOK += p => chosen.Add(p);
@@ -181,9 +180,11 @@ public class FileBrowserTests : IDisposable
     public void MakesANewFolder()
     {
         LocalBrowser fb = Show(1);
-        OnDialog<FolderNameDialog>(d => Find<TextBox>(d, "tbName").Text = "made");
+        FolderNameDialog dialog = null;
+        OnDialog<FolderNameDialog>(d => { dialog = d; Find<TextBox>(d, "tbName").Text = "made"; });
         var menu = (ToolStripMenuItem)typeof(FileBrowser).GetField("Menu_NewFolder", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(fb);
         menu.PerformClick();
+        dialog.Dispose();
         Assert.True(Directory.Exists(Path.Combine(root, "made")));
         Assert.Contains("made", Names(fb));
     }
