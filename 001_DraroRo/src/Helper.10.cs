@@ -21,7 +21,6 @@ using System.Text.RegularExpressions;
 using LinqToDB;
 using LinqToDB.Data;
 
-using ICSharpCode.SharpZipLib.Zip;
 
 using System.Web;
 using System.Drawing.Imaging;

@@ -29,14 +29,9 @@ using System.Drawing.Imaging;
 using System.Net.Mime;
 using System.Web;
 
-using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
 
 using DraroRo;
-using Com.Alibaba.Cbuview;
-using com.intsig.bcr;
 
-using BcrEntity;
 using System.Web.Script.Serialization;
 using System.Net.NetworkInformation;
 using System.Web.Configuration;

@@ -18,7 +18,6 @@ using Newtonsoft.Json;
 using System.Windows.Forms;
 using DraroRo;
 using System.Security.Cryptography.X509Certificates;
-using ICSharpCode.SharpZipLib;
 using System.Resources;
 using System.Diagnostics;
 using System.IO.Ports;

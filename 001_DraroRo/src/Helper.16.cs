@@ -22,7 +22,6 @@ using System.Threading;
 using System.Web;
 using System.Windows.Forms;
 using DraroRo;
-using ZetaHtmlEditControl;
 
 public static partial class Helper
 {

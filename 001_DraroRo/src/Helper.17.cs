@@ -9,7 +9,6 @@
  * and the code checks it again after each upload stage. It also resets the shared strCCGroupName
  * and listCC and polls bgWW_Pic.CancellationPending throughout.
  */
-using CaptureImageTool;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -21,13 +20,10 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Web;
 using System.Threading;
-using ShootSeg;
-using ICSharpCode.SharpZipLib.Zip;
 using System.Runtime.InteropServices;
 using System.Diagnostics;
 using Newtonsoft.Json;
 using System.Management;
-using tbconfig2;
 using DraroRo;
 using System.Web.Services.Description;
 using System.Web.Configuration;

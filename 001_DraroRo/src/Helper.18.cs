@@ -21,7 +21,6 @@ using DraroRo;
 using DraroRo.tb;
 using System.Windows.Forms;
 using System.Data.SQLite;
-using CaptureImageTool;
 using System.Diagnostics;
 using Newtonsoft.Json;
 
@@ -30,7 +29,7 @@ public static partial class Helper
 	#region 上传产品(转换HTML不带属性,截止2020.3.24,还在用)
 
 	#region 上传产品(转换HTML不上属性)
-	public static string LB_1688_Step2_end_upload_Json_FromUrl_JX4_CSV(List<string> priceListSku, List<string> lSubImg, bool bMain_SkuImg, bool bSaveInt, string strArea, string strV, string fl, int iHH, string strHH, string strNoHtml, string path, List<string> listFirst_Used, List<string> listFive_Used, ref List<string> listResult, string tempID, List<Sku_Name_Similar> listSku_Similar, bool bOtherBrand, List<SubProp_Item> listSubItem, tb.Rootobject tobj, StepTranferEntity StepTranfer, List<string> listAttr, CsvIndex csvIndex, int bPP, bool bHH, string strGroupName, bool bFourImg, ref string tuMessage, List<string> listItemImages, bool bMDesc, Dictionary<string, string> dicLocal_Remote, string filePath, int bNoDesc = 1, string strDesc = "", bool bLXFiveImage = false, bool bDesc_Delete_SJ = false, bool bSJMB_SJ = false, bool bDesc_OnlyM = false, bool bSKU_Delete_SJ = false, decimal iPriceJJ = decimal.Zero, List<string> pstrFirstImg = null, List<string> pstrFiveImg = null, int bPriceCek = 0)
+	public static string LB_1688_Step2_end_upload_Json_FromUrl_JX4_CSV(List<string> priceListSku, List<string> lSubImg, bool bMain_SkuImg, bool bSaveInt, string strArea, string strV, string fl, int iHH, string strHH, string strNoHtml, string path, List<string> listFirst_Used, List<string> listFive_Used, ref List<string> listResult, string tempID, List<Sku_Name_Similar> listSku_Similar, bool bOtherBrand, List<SubProp_Item> listSubItem, DraroRo.tb.Rootobject tobj, StepTranferEntity StepTranfer, List<string> listAttr, CsvIndex csvIndex, int bPP, bool bHH, string strGroupName, bool bFourImg, ref string tuMessage, List<string> listItemImages, bool bMDesc, Dictionary<string, string> dicLocal_Remote, string filePath, int bNoDesc = 1, string strDesc = "", bool bLXFiveImage = false, bool bDesc_Delete_SJ = false, bool bSJMB_SJ = false, bool bDesc_OnlyM = false, bool bSKU_Delete_SJ = false, decimal iPriceJJ = decimal.Zero, List<string> pstrFirstImg = null, List<string> pstrFiveImg = null, int bPriceCek = 0)
 	{
 		try
 		{

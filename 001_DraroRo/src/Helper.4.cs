@@ -9,13 +9,9 @@
  * GetTitle_ForLB gather titles across keywords into one shared list, while the other methods each
  * inspect a single search.
  */
-using CaptureImageTool;
 
-using FTP;
 
-using Model;
 
-using PinYin;
 
 using System;
 using System.Collections.Generic;
@@ -27,7 +23,6 @@ using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.Script.Serialization;
 using System.Windows.Forms;
-using ZTCaijiPub;
 using DotNet4.Utilities;
 
 public static partial class Helper

@@ -6,8 +6,6 @@
  * contains the success marker. All requests go through GetResponseString and block the calling
  * thread for the whole wait.
  */
-using CaptureImageTool;
-using ICSharpCode.SharpZipLib.Zip;
 using LinqToDB;
 using LinqToDB.Mapping;
 using Newtonsoft.Json;
@@ -24,7 +22,6 @@ using System.Web;
 using System.Web.Script.Serialization;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
-using ULib_QR_Generator.Models;
 using static System.Net.Mime.MediaTypeNames;
 using static System.Runtime.CompilerServices.RuntimeHelpers;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement;

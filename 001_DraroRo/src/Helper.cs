@@ -16,9 +16,6 @@ using System.Text;
 using System.IO;
 using System.Text.RegularExpressions;
 using DotNet4.Utilities;
-using linq2db;
-using datacore.entity;
-using datacore;
 using DraroRo;
 using System.Net;
 public static partial class Helper

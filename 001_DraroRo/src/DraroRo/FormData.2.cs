@@ -23,34 +23,6 @@ namespace DraroRo
 {
     public partial class FormData : Form
     {
-        private System.Windows.Forms.TextBox txtUrlForUpload_Mes;
-        private System.Windows.Forms.Button button27;
-        private System.Windows.Forms.ProgressBar progressBar_Upload;
-        private System.Windows.Forms.NumericUpDown numSJ_URL;
-        private System.Windows.Forms.NumericUpDown numCS_URL;
-        private System.Windows.Forms.NumericUpDown numUrl;
-        private System.Windows.Forms.DateTimePicker datetimeUrl;
-        private System.Windows.Forms.RadioButton radType_UrlType1;
-        private System.Windows.Forms.RadioButton radType_Url0;
-        private System.Windows.Forms.TextBox txtIgronUrl;
-        private System.Windows.Forms.RadioButton Rad_Upload_Dispatch_JX;
-        private System.Windows.Forms.TextBox txtPath_TU_JX;
-        private System.Windows.Forms.DataGridView dataGridViewProduct_JX;
-        private System.Windows.Forms.RadioButton Rad_Upload_Dispatch_JX_CL;
-        private System.Windows.Forms.RadioButton Rad_Upload_Dispatch_PL;
-        private System.Windows.Forms.Label labGridCount;
-        private System.Windows.Forms.RadioButton radCKValue2;
-        /// <summary>
-        /// Its MD5 hash becomes the first '##' entry of every task file written here, ahead of all
-        /// product records.
-        /// </summary>
-        private string strNickName;
-        /// <summary>
-        /// Entities produced by the job; after the dialog closes it is replaced by the dialog's
-        /// entity list plus its added entities.
-        /// </summary>
-        private List<StepTranferEntity> listJX;
-
         private void backgroundWorker_Url_Upload_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
             // Clamps the bar to 100, since ProgressBar.Value throws for values above its Maximum.

@@ -7,7 +7,6 @@
  * loop, which reads a price out of each task's OfferId and adds the row only if that price lies
  * between NPrice1 and Nprice2 inclusive.
  */
-using CaptureImageTool;
 using LinqToDB;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

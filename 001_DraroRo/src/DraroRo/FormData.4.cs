@@ -16,9 +16,7 @@ using System.Windows.Forms;
 using Newtonsoft.Json;
 using System.IO;
 using System.Web;
-using ICSharpCode.SharpZipLib.Zip;
 using System.Diagnostics;
-using Aliexpress_oversea_bll;
 using System.Data.Linq;
 using LinqToDB;
 using Microsoft.Win32;
@@ -26,11 +24,6 @@ namespace DraroRo
 {
     public partial class FormData : System.Windows.Forms.Form
     {
-        /// <summary>
-        /// Message log that the handlers below append status and error lines to.
-        /// </summary>
-        private System.Windows.Forms.TextBox txtUrlForUpload_Mes;
-
         private void timer1_Tick(object sender, EventArgs e)
         {
         }

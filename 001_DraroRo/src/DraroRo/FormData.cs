@@ -6,8 +6,6 @@
  * walkers recurse through DirectoryInfo trees and add full paths to a caller-owned list passed by
  * ref. That lets several calls build up one list.
  */
-using Business.Helper;
-using CSkin;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
@@ -24,7 +22,6 @@ using System.Windows.Forms;
 using DraroRo;
 using System.Net.Sockets;
 using System.Data.SQLite;
-using ICSharpCode.SharpZipLib.Zip;
 using System.Management;
 using Screen = System.Windows.Forms.Screen;
 

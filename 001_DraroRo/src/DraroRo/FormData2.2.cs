@@ -9,7 +9,6 @@
  * files in the item folder are removed, and small handlers cover clearing, hiding on close, shop
  * selection and grid rows.
  */
-using ICSharpCode.SharpZipLib.Tar;
 using System;
 using Newtonsoft.Json;
 using System.Collections.Generic;

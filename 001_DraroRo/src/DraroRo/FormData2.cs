@@ -8,7 +8,6 @@
  * ids by category, puts preferred categories first, lets the user pick from the rest in a dialog,
  * then downloads images one by one into listJX.
  */
-using Shop_DORRENOR_1688_StealDataSubmit_;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -20,9 +19,7 @@ using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Text.RegularExpressions;
-using zzpublicHelp;
 using System.Management;
-using xiNiuCaiJi;
 using LinqToDB;
 
 namespace DraroRo

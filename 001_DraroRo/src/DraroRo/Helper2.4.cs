@@ -7,11 +7,8 @@
  * one for each custom value assigned. New custom values are added to dicCode_Value, so later
  * variants and calls can reuse them by name.
  */
-using CSkin;
-using ICSharpCode.SharpZipLib.Zip;
 using Microsoft.Win32;
 using Newtonsoft.Json;
-using ShootSeg;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -25,7 +22,6 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using System.Xml.XPath;
 using DraroRo;
-using DraroRo.jsonPropInfo;
 
 namespace DraroRo
 {

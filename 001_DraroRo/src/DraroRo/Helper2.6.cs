@@ -16,7 +16,6 @@ using System.Linq;
 using System.IO;
 
 using tbconfig;
-using tbconfig.filedeal;
 
 
 using System.Text.RegularExpressions;

@@ -8,7 +8,6 @@
  * all workers share; type 3 instead scans the filled template for local images and swaps them in
  * place. UploadImage_Remain fills the same template from text already prepared, with no upload.
  */
-using ICSharpCode.SharpZipLib.Zip;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Serialization;

@@ -22,7 +22,6 @@ using System.IO;
 using Microsoft.Win32;
 using System.Management;
 using System.Windows.Forms;
-using ICSharpCode.SharpZipLib.Zip;
 using System.Data;
 using LinqToDB;
 using System.Drawing.Imaging;

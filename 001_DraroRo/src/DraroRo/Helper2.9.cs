@@ -18,7 +18,6 @@ using System.Threading;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using ICSharpCode.SharpZipLib.Zip;
 using System.Security;
 using System.Management;
 using Newtonsoft.Json;

@@ -10,11 +10,7 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Net.Sockets;
 using System.Xml.Serialization;
-using Privevel;
-using TPH;
-using System.Text.pipi;
 using System.Net.Http;
-using TbkHelper;
 
 
 

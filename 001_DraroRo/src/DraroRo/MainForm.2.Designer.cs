@@ -1,4 +1,3 @@
-using CSkin;
 using System;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;

@@ -20,8 +20,6 @@ using System.IO.Compression;
 using System.Security.Cryptography;
 using System.Management;
 using System.Web.Security;
-using CSkin;
-using CaptureImageTool;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Security.Cryptography.X509Certificates;

@@ -5,17 +5,12 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using BELTEZOTOOL.AutoClicker;
-using CSkin;
 using System.IO;
-using TrackControl;
-using SearchMO;
 using Newtonsoft.Json;
 using LinqToDB;
 using System.Data.Common;
 using System.Diagnostics;
 using System.Data.SQLite;
-using GDIConclude;
 using LinqToDB.Mapping;
 
 namespace DraroRo

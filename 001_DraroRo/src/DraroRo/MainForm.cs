@@ -9,7 +9,6 @@
  */
 namespace DraroRo
 {
-	using ICSharpCode.SharpZipLib.Zip;
 	using LinqToDB;
 	using LinqToDB.Mapping;
 	using Newtonsoft.Json;
@@ -32,7 +31,6 @@ namespace DraroRo
 	using System.Threading;
 	using System.Web;
 	using System.Windows.Forms;
-	using DraroRo.Properties;
 
 
 	public partial class MainForm : Form

@@ -8,7 +8,6 @@
  * writes a scaled-down copy of an image. getFiles gathers picture and video files from a folder
  * while skipping the tempi copies.
  */
-using CSkin;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -21,7 +20,6 @@ using System.Threading;
 using System.Windows.Forms;
 using DraroRo;
 using CSharpWin_JD.CaptureImage;
-using ShootSeg;
 
 namespace ImageProcessing
 {

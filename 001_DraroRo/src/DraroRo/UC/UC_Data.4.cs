@@ -6,7 +6,6 @@
  * ID, price and title boxes go into dataGridViewProduct_JX, which is saved to and loaded from
  * .mxtemp text files that join records with '#' and fields with '|'.
  */
-using ICSharpCode.SharpZipLib.Zip;
 using LinqToDB;
 using Newtonsoft.Json;
 using System;
@@ -21,7 +20,6 @@ using System.Text;
 using System.Web;
 using System.Web.Script.Serialization;
 using System.Windows.Forms;
-using DraroRo.DataService;
 using System.Linq.Expressions;
 
 namespace DraroRo.UC

@@ -20,7 +20,6 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using DraroRo.Class1;
 
 namespace DraroRo.UC
 {

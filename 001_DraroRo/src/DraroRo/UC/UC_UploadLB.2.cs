@@ -9,7 +9,6 @@
  * static tuMessage carries status text between helper calls, and cancellation is polled between
  * the slow steps.
  */
-using ICSharpCode.SharpZipLib.Zip;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -22,11 +22,7 @@ using System.Web;
 using System.Web.Script.Serialization;
 using System.Windows.Forms;
 
-using DraroRo.Business.Entity;
 
-using CaptureImageTool;
-using ICSharpCode.SharpZipLib.Zip;
-using ShootSeg;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Text;

@@ -3,7 +3,6 @@
  * with a value string and two picture paths; list controls that show objects call ToString, so
  * they display the text while code reads the value and pictures back from the selected entry.
  */
-using ICSharpCode.SharpZipLib.Zip;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Serialization;

@@ -54,4 +54,35 @@ namespace DraroRo.JsonTB.Info3
 
         public object[] modules { get; set; }
     }
+
+    /// <summary>
+    /// sellCount is the one member that JsonTB/Helper2.cs reads.
+    /// </summary>
+    public class Item
+    {
+        public string sellCount { get; set; }
+    }
+
+    // Sections that nothing reads; they stay empty.
+    public class Feature { }
+    public class Trade { }
+    public class Buyer { }
+    public class Price { }
+    public class Consumerprotection { }
+    public class Resource { }
+    public class Vertical { }
+    public class Delivery { }
+    public class Certification { }
+    public class Skubase { }
+    public class Skucore { }
+    public class Skuvertical { }
+    public class Debugdata { }
+    public class Params1 { }
+    public class Skutransform { }
+    public class Rate { }
+    public class Tracedatas { }
+    public class Otherinfo { }
+    public class Hybrid { }
+    public class Extendeddata { }
+    public class Layout { }
 }
