@@ -196,10 +196,9 @@ namespace WindowsFormsApplication1
                     }
 
                     string[] times = t.Split(':');
-                    // Whole seconds after "time=" are divided by totalLength; fractional seconds
-                    // such as "01.50" make Convert.ToInt32 throw, and the catch drops that line.
-                    // Example: 00:01:30 against a total of 180 gives 50.
-                    decimal tt = (decimal)(((Convert.ToInt32(times[0]) * 3600) + (Convert.ToInt32(times[1]) * 60) + Convert.ToInt32(times[2])) / totalLength * 100);
+                    // The time after "time=" is divided by totalLength; seconds may have a
+                    // fraction, such as "01.50". Example: 00:01:30 against a total of 180 gives 50.
+                    decimal tt = (decimal)(((Convert.ToInt32(times[0]) * 3600) + (Convert.ToInt32(times[1]) * 60) + Convert.ToDouble(times[2])) / totalLength * 100);
 
                     // Clamped at 100 so that setting ConversionProgress.Value cannot exceed its
                     // maximum of 100.
@@ -282,10 +281,10 @@ namespace WindowsFormsApplication1
                     }
                     else
                     {
-                        // The width is remembered so the height line that follows can be paired
-                        // with it; this relies on the width probe running before the height probe
-                        // for each clip.
+                        // The width is remembered so the height line that follows it in the same
+                        // probe can be paired with it.
                         thisWidth = i;
+                        probMode = "height";
                     }
 
 
@@ -485,7 +484,7 @@ namespace WindowsFormsApplication1
         {
             Process process = new Process();
             process.StartInfo.FileName = probeFn;
-            process.StartInfo.Arguments = probeArg;
+            process.StartInfo.Arguments = "-v error -of default=nw=1:nk=1" + probeArg;
             process.StartInfo.UseShellExecute = false;
             process.StartInfo.RedirectStandardOutput = true;
             process.EnableRaisingEvents = true;

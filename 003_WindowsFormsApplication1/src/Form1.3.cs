@@ -137,7 +137,7 @@ namespace WindowsFormsApplication1
                 this.StatusLabel.Text = Form1.Labels[58] + " - " + (i + 1).ToString();
                     videoLength = 0;
                     probeFn = Application.StartupPath.ToString() + "\\ffprobe.exe";
-                    probMode = "get_video_len";
+                    probMode = "length";
                     probeArg = " -select_streams v:0 -show_entries stream=duration \"" + FileList.Items[i].Text + "\"";
                     // RunProbe reads probMode, probeFn and probeArg when it runs, so all three
                     // must be set before Start. Only one probe may run at a time.
@@ -204,9 +204,9 @@ namespace WindowsFormsApplication1
                         
 
                         // For each clip, probe its size, then its duration, then whether it has
-                        // audio. The size and duration probes feed the max/min fields used by the
-                        // size switch below.
-                        probMode = "get_video_size";
+                        // audio. The size probe feeds the max/min fields used by the size switch
+                        // below; the duration gives a clip without audio its length of silence.
+                        probMode = "width";
                         probeFn = Application.StartupPath.ToString() + "\\ffprobe.exe";
                         probeArg = " -select_streams v:0 -show_entries stream=width,height \"" + FileList.Items[i].Text + "\"";
                         Thread pt = new Thread(new ThreadStart(RunProbe));
@@ -221,7 +221,8 @@ namespace WindowsFormsApplication1
                             Application.DoEvents();
                         }
 
-                        probMode = "get_duration";
+                        videoLength = 0;
+                        probMode = "length";
                         probeFn = Application.StartupPath.ToString() + "\\ffprobe.exe";
                         probeArg = " -select_streams v:0 -show_format -show_entries format=duration \"" + FileList.Items[i].Text + "\"";
                         pt = new Thread(new ThreadStart(RunProbe));
@@ -240,7 +241,7 @@ namespace WindowsFormsApplication1
                         // from the previous clip's probe.
                         hasStream = false;
 
-                        probMode = "has_audio";
+                        probMode = "stream";
                         probeFn = Application.StartupPath.ToString() + "\\ffprobe.exe";
                         probeArg = " -show_streams -select_streams a -loglevel error \"" + FileList.Items[i].Text + "\"";
                         pt = new Thread(new ThreadStart(RunProbe));
@@ -284,12 +285,12 @@ namespace WindowsFormsApplication1
                             // for height. They are filled in once the output size is known. The
                             // characters differ, so keep them distinct.
                             combine = combine + "" +
-                                "[" + i + ":v]scale=――:——,crop=――:——,setpts=PTS-STARTPTS,scale=――:——" + outWH + "[v" + i + "];";
+                                "[" + i + ":v]scale=――:——,crop=――:——,setpts=PTS-STARTPTS,scale=――:——,setsar=1" + outWH + "[v" + i + "];";
                         }
                         else
                         {
                             combine = combine + "" +
-                                "[" + i + ":v]scale=――:——,setpts=PTS-STARTPTS" + outWH + "[v" + i + "];";
+                                "[" + i + ":v]scale=――:——,setsar=1,setpts=PTS-STARTPTS" + outWH + "[v" + i + "];";
                         }
                         // The audio label list pairs each video label with an audio label, in the
                         // order concat expects: [v0][0:a][v1][1:a]...
@@ -299,9 +300,9 @@ namespace WindowsFormsApplication1
                         }
                         else
                         {
-                            // A clip without audio is paired with the audio of input number
-                            // FileList.Items.Count, an index past the clip inputs listed above.
-                            audio = audio + "[v" + i + "][" + FileList.Items.Count + ":a]";
+                            // A clip without audio is paired with silence as long as the clip.
+                            combine = combine + "anullsrc,atrim=duration=" + videoLength + "[a" + i + "];";
+                            audio = audio + "[v" + i + "][a" + i + "]";
                         }
                     }
 

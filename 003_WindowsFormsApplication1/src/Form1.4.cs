@@ -495,7 +495,7 @@ namespace WindowsFormsApplication1
             BrowseButton.Top = Height - 95;
             ConversionProgress.Top = Height - 38;
             StatusLabel.Top = ConversionProgress.Top - 20;
-            OptionsGroup.Top = StatusLabel.Top - 33;
+            OutputFolderLabel.Top = StatusLabel.Top - 33;
             OutputFolderBox.Top = StatusLabel.Top - 36;
             ButtonCancel.Top = BrowseButton.Top;
             durationLabel.Top = mergeCheckBox.Top = overwriteCheckBox.Top = StatusLabel.Top - 73;

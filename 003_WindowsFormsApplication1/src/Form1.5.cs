@@ -77,7 +77,7 @@ namespace WindowsFormsApplication1
 			SiteLabel.Visible = true;
 			SeekBeforeInputCheck.Visible = true;
 			ComboQuality.Visible = true;
-			cUErkaXd2Z.Visible = true;
+			OutputFolderLabel.Visible = true;
 			ConversionProgress.Visible = true;
 			StatusLabel.Visible = true;
 			ButtonCancel.Visible = true;
@@ -175,15 +175,8 @@ namespace WindowsFormsApplication1
 			{
 			}
 			frmV = new frmVideo();
-			ComboResolution.Items.Add("352x448(1.14:1，Xvid压缩，不推荐)");
-			ComboResolution.Items.Add("352x480(1.46:1，标清4:3)");
-			ComboResolution.Items.Add("480x360(1.33:1，标清4:3,自动适应)");
-			ComboResolution.Items.Add("480x480(1.00:1，自动适应，推荐)");
-			ComboResolution.Items.Add("500x1080(2.16:1，标清16:9)");
-			ComboResolution.Items.Add("544x1080(2.02:1，标清16:9)");
-			ComboResolution.Items.Add("960x1280(1.33:1，自动适应，推荐)");
-			ComboResolution.Items.Add("1280x720(720P高清,比例不合适会失真)");
-			ComboResolution.Items.Add("1920x1080(1080P全高清,比例不合适会失真)");
+			ComboResolution.Items.Add("MP4");
+			ComboResolution.Items.Add("MOV");
 			ComboResolution.SelectedIndex = 0;
 			LayoutControls();
 		}

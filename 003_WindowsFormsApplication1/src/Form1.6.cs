@@ -97,7 +97,7 @@ namespace WindowsFormsApplication1
             this.overwriteCheckBox = new System.Windows.Forms.CheckBox();
             this.mergeCheckBox = new System.Windows.Forms.CheckBox();
             this.UrlTextBox = new System.Windows.Forms.TextBox();
-            this.backgroundWorker1 = new System.ComponentModel.BackgroundWorker();
+            this.backgroundWorker = new System.ComponentModel.BackgroundWorker();
             this.autoOpenCheckBox = new System.Windows.Forms.CheckBox();
             this.BusyIndicator = new CCWin.SkinControl.SkinProgressIndicator();
             this.DropHintLabel = new System.Windows.Forms.Label();
@@ -596,7 +596,7 @@ namespace WindowsFormsApplication1
             this.DropPicture.Size = new System.Drawing.Size(815, 537);
             this.DropPicture.TabIndex = 22;
             this.DropPicture.TabStop = false;
-            this.DropPicture.Click += new System.EventHandler(this.pictureBox1_Click);
+            this.DropPicture.Click += new System.EventHandler(this.OnOpenMenuClick);
             this.DropPicture.DragDrop += new System.Windows.Forms.DragEventHandler(this.OnFileListDragDrop);
             this.DropPicture.DragEnter += new System.Windows.Forms.DragEventHandler(this.OnFileListDragEnter);
             // 
