@@ -221,7 +221,7 @@ public class MergeTests
 {
     // The form runs ffmpeg.exe and ffprobe.exe from Application.StartupPath, the folder of the program
     // that was started, so each merge runs in a child mono started from this folder, which holds the
-    // links. Like the README's start it runs without MONO_IOMAP, with its own settings folder.
+    // links. Like the README's start it runs without MONO_IOMAP.
     static void InProgramFolder(string method)
     {
         string dir = Path.GetDirectoryName(new Uri(typeof(MergeTests).Assembly.CodeBase).LocalPath);
@@ -232,15 +232,13 @@ public class MergeTests
             string source = "class Host { static void Main(string[] a) { System.Reflection.Assembly.LoadFrom(a[0]).GetType(a[1]).GetMethod(a[2]).Invoke(null, null); } }";
             Assert.False(new CSharpCodeProvider().CompileAssemblyFromSource(options, source).Errors.HasErrors);
         }
-        string settings = Path.Combine(Path.GetTempPath(), "merge-" + Path.GetRandomFileName());
-        var start = new ProcessStartInfo("mono", "\"" + host + "\" \"" + Path.Combine(dir, "Part003.Tests.dll") + "\" MergeTests " + method)
+        var start = new ProcessStartInfo("mono", "\"" + host + "\" \"" + Path.Combine(dir, "Part003.Tests.dll") + "\" MergeJobs " + method)
         {
             UseShellExecute = false,
             RedirectStandardOutput = true,
             RedirectStandardError = true,
         };
         start.EnvironmentVariables.Remove("MONO_IOMAP");
-        start.EnvironmentVariables["XDG_CONFIG_HOME"] = settings;
         using (var process = Process.Start(start))
         {
             var errors = process.StandardError.ReadToEndAsync();
@@ -248,22 +246,24 @@ public class MergeTests
             Assert.True(process.WaitForExit(180000));
             Assert.True(process.ExitCode == 0, output + errors.Result);
         }
-        if (Directory.Exists(settings))
-            Directory.Delete(settings, true);
     }
 
     [Fact]
     public void MergesAllAtOnceIntoMp4()
     {
-        InProgramFolder(nameof(MergeAllAtOnce));
+        InProgramFolder(nameof(MergeJobs.MergeAllAtOnce));
     }
 
     [Fact]
     public void MergesPairwiseIntoMov()
     {
-        InProgramFolder(nameof(MergePairwise));
+        InProgramFolder(nameof(MergeJobs.MergePairwise));
     }
+}
 
+// What each merge test runs in its child process.
+public static class MergeJobs
+{
     public static void MergeAllAtOnce()
     {
         Merge(true, "MP4");
@@ -280,6 +280,8 @@ public class MergeTests
     {
         string dir = Path.Combine(Path.GetTempPath(), "clips-" + Path.GetRandomFileName());
         Directory.CreateDirectory(dir);
+        // The program's settings (AppData) go there too, as "config\SyroDex_Video_Combiner" and alike.
+        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", dir + "/config");
         string[] clips = { dir + "/a.mp4", dir + "/b.mp4", dir + "/c.mp4" };
         Ui.Run("ffmpeg", "-v error -f lavfi -i testsrc=size=160x120:rate=25:duration=2 -f lavfi -i sine=duration=2 -shortest " + clips[0]);
         Ui.Run("ffmpeg", "-v error -f lavfi -i testsrc=size=96x128:rate=25:duration=1 " + clips[1]);
