@@ -386,8 +386,7 @@ iWWverType,
             }
         }
         /// <summary>
-        /// Like the handler above, but always casts the Tag to ShopNicks and passes mode 1 to
-        /// setWords.
+        /// Like the handler above, but passes mode 1 to setWords.
         /// </summary>
         private void 重新分配1688产品类目ToolStripMenuItem_Click(object sender, EventArgs e)
         {
@@ -396,9 +395,9 @@ iWWverType,
                 var selNode = treeView1.SelectedNode;
                 if (selNode.Level != 0)
                 {
-                    ShopNicks sn = (ShopNicks)selNode.Tag;
+                    string nickName = Helper.bSqlite_server ? ((ShopNicks_sqlite)selNode.Tag).NickName : ((ShopNicks)selNode.Tag).NickName;
                     Form_Category_Dispatch fom = new Form_Category_Dispatch();
-                    fom.setWords(sn.NickName, false, 1);
+                    fom.setWords(nickName, false, 1);
                     if (fom.ShowDialog() == DialogResult.OK)
                     {
                         IniTree();

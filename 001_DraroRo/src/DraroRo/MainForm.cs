@@ -725,7 +725,7 @@ namespace DraroRo
                 // The same tree built through linq2db, using Helper.db_sqlite for groups and
                 // Helper.db2_sqlite for shops. The _sqlite entity types stored in Tag here are
                 // what the edit handler casts back to when the SQLite flag is set.
-                ITable<Groups_sqlite> groups_sqlite = Helper.db_sqlite.Groups_sqlite;
+                LinqToDB.ITable<Groups_sqlite> groups_sqlite = Helper.db_sqlite.Groups_sqlite;
                 var source2 = from x in groups_sqlite orderby x.SortOrder select x;
                 using (var iterator2 = source2.GetEnumerator())
                 {
@@ -737,7 +737,7 @@ namespace DraroRo
                             Text = sub.GroupName,
                             Tag = sub
                         };
-                        ITable<ShopNicks_sqlite> shopNicks_sqlite = Helper.db2_sqlite.ShopNicks_sqlite;
+                        LinqToDB.ITable<ShopNicks_sqlite> shopNicks_sqlite = Helper.db2_sqlite.ShopNicks_sqlite;
                         var valueChild = from x in shopNicks_sqlite
                                         where x.GroupID == sub.id
                                         select x;

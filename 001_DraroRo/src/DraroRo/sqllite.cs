@@ -44,16 +44,16 @@ namespace DraroRo
         /// Each property calls GetTable on every read, and nothing is cached here; no SQL runs
         /// until the returned table is queried or enumerated.
         /// </summary>
-        public ITable<DraroRo.Groups_sqlite> Groups_sqlite { get { return GetTable<Groups_sqlite>(); } }
-        public ITable<DraroRo.History_Upload_1688_sqlite> History_Upload_1688_sqlite { get { return GetTable<History_Upload_1688_sqlite>(); } }
-        public ITable<DraroRo.NickCategory_sqlite> NickCategory_sqlite { get { return GetTable<NickCategory_sqlite>(); } }
-        public ITable<DraroRo.ProductCCConfig_sqlite> ProductCCConfig_sqlite { get { return GetTable<ProductCCConfig_sqlite>(); } }
-        public ITable<DraroRo.PropNameCode_sqlite> PropNameCode_sqlite { get { return GetTable<PropNameCode_sqlite>(); } }
-        public ITable<DraroRo.ClientTask_sqlite> ClientTask_sqlite { get { return GetTable<ClientTask_sqlite>(); } }
-        public ITable<DraroRo.REGION_sqlite> REGION_sqlite { get { return GetTable<REGION_sqlite>(); } }
-        public ITable<DraroRo.ShopNicks_sqlite> ShopNicks_sqlite { get { return GetTable<ShopNicks_sqlite>(); } }
-        public ITable<DraroRo.TBCategory_sqlite> TBCategory_sqlite { get { return GetTable<TBCategory_sqlite>(); } }
-        public ITable<TBTrade_sqlite> TBTrade_sqlite { get { return GetTable<TBTrade_sqlite>(); } }
+        public ITable<DraroRo.Groups_sqlite> Groups_sqlite { get { return this.GetTable<Groups_sqlite>(); } }
+        public ITable<DraroRo.History_Upload_1688_sqlite> History_Upload_1688_sqlite { get { return this.GetTable<History_Upload_1688_sqlite>(); } }
+        public ITable<DraroRo.NickCategory_sqlite> NickCategory_sqlite { get { return this.GetTable<NickCategory_sqlite>(); } }
+        public ITable<DraroRo.ProductCCConfig_sqlite> ProductCCConfig_sqlite { get { return this.GetTable<ProductCCConfig_sqlite>(); } }
+        public ITable<DraroRo.PropNameCode_sqlite> PropNameCode_sqlite { get { return this.GetTable<PropNameCode_sqlite>(); } }
+        public ITable<DraroRo.ClientTask_sqlite> ClientTask_sqlite { get { return this.GetTable<ClientTask_sqlite>(); } }
+        public ITable<DraroRo.REGION_sqlite> REGION_sqlite { get { return this.GetTable<REGION_sqlite>(); } }
+        public ITable<DraroRo.ShopNicks_sqlite> ShopNicks_sqlite { get { return this.GetTable<ShopNicks_sqlite>(); } }
+        public ITable<DraroRo.TBCategory_sqlite> TBCategory_sqlite { get { return this.GetTable<TBCategory_sqlite>(); } }
+        public ITable<TBTrade_sqlite> TBTrade_sqlite { get { return this.GetTable<TBTrade_sqlite>(); } }
 
 
         /// <summary>

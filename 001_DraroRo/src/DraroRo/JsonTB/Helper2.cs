@@ -126,13 +126,13 @@ namespace DraroRo.JsonTB
             // The "from" value is the seller location text, at most 21 characters, and it is
             // matched against region names after their 市/省 suffix is removed.
             string localCity = new Regex("\"from\":\"(.[^\"]{1,20})\"").Match(strall).Groups[1].Value;
-            DraroRo.JsonTB.REGION_sqlite region_sqlite = null;
+            DraroRo.REGION_sqlite region_sqlite = null;
             // The loop scans every level-2 row and does not stop, so the last row whose trimmed
             // name occurs in localCity wins. For localCity "浙江杭州", the row "杭州市" gives city "杭州",
             // and removing that leaves province "浙江".
-            foreach (DraroRo.JsonTB.REGION_sqlite region_sqliteR in (from x in Helper.db_sqlite.REGION_sqlite
+            foreach (DraroRo.REGION_sqlite region_sqliteR in (from x in Helper.db_sqlite.REGION_sqlite
                                                                          where x.LEVEL == 2
-                                                                         select x).ToList<DraroRo.JsonTB.REGION_sqlite>())
+                                                                         select x).ToList<DraroRo.REGION_sqlite>())
             {
                 if (localCity.Contains(region_sqliteR.NAME.Replace("市", "")))
                 {
@@ -156,9 +156,9 @@ namespace DraroRo.JsonTB
             // survive when no level-1 row matches.
             if (province == "")
             {
-                foreach (DraroRo.JsonTB.REGION_sqlite region_sqliteS in (from x in Helper.db_sqlite.REGION_sqlite
+                foreach (DraroRo.REGION_sqlite region_sqliteS in (from x in Helper.db_sqlite.REGION_sqlite
                                                                              where x.LEVEL == 1
-                                                                             select x).ToList<DraroRo.JsonTB.REGION_sqlite>())
+                                                                             select x).ToList<DraroRo.REGION_sqlite>())
                 {
                     if (localCity.Contains(region_sqliteS.NAME.Replace("省", "").Replace("市", "")))
                     {

@@ -631,7 +631,7 @@ namespace DraroRo.UC
 					{
 						// First throws if strNickName is not in the shop table. The group's
 						// nicknames, including this store's own, form the filter list.
-						string groupId = (from x in Helper.db.ShopNicks
+						var groupId = (from x in Helper.db.ShopNicks
 						where x.NickName == strNickName
 						select x).First().GroupID;
 						foreach (ShopNicks shopNick in (from x in Helper.db.ShopNicks
@@ -643,7 +643,7 @@ namespace DraroRo.UC
 					}
 					else
 					{
-						string groupId = (from x in Helper.db_sqlite.ShopNicks_sqlite
+						var groupId = (from x in Helper.db_sqlite.ShopNicks_sqlite
 						where x.NickName == strNickName
 						select x).First().GroupID;
 						foreach (ShopNicks_sqlite shopNick in (from x in Helper.db_sqlite.ShopNicks_sqlite
