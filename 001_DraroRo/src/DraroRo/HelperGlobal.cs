@@ -5,7 +5,6 @@
  */
 using LinqToDB;
 using LinqToDB.DataProvider.SQLite;
-using LinqToDB.SqlProvider;
 using Newtonsoft.Json.Linq;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
