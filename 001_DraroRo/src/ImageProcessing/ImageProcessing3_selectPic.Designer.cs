@@ -1,0 +1,19 @@
+namespace ImageProcessing
+{
+    public partial class ImageProcessing3_selectPic
+    {
+        private void InitializeComponent()
+        {
+            this.SuspendLayout();
+            // 
+            // ImageProcessing3_selectPic
+            // 
+            this.ClientSize = new System.Drawing.Size(800, 600);
+            this.Font = new System.Drawing.Font("微软雅黑", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(134)));
+            this.Name = "ImageProcessing3_selectPic";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.Text = "选择图片";
+            this.ResumeLayout(false);
+        }
+    }
+}
