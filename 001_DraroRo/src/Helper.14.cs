@@ -129,8 +129,8 @@ public static string LB_1688_Step2_end_upload_Json_FromUrl_JX4_Test(bool bDelive
         // match. Only the first mapping per attribute is kept.
         Dictionary<string, string> dicSkuAttr = new Dictionary<string, string>();
 
-        string strStartTime = csvIndex.strStartTime;
-        string strTimeSpan = csvIndex.strTimeSpan;
+        var strStartTime = csvIndex.strStartTime;
+        var strTimeSpan = csvIndex.strTimeSpan;
 
         List<int> ranNums = new List<int>();
         for (int i = 10; i < 999; i++)
@@ -151,7 +151,7 @@ public static string LB_1688_Step2_end_upload_Json_FromUrl_JX4_Test(bool bDelive
             listimg.Add(strImagepath);
 
 
-            System.Collections.Generic.List<string> listColor = StepTranfer.colorlist;
+            var listColor = StepTranfer.colorlist;
 
             string strOutId = StepTranfer.outid;
 

@@ -259,8 +259,8 @@ public static partial class Helper
 				}
 			}
 			Dictionary<string, string> dicSkuQUALITY = new Dictionary<string, string>();//属性名与对应sku数量键值对
-			string strTempTime = csvIndex.strStartTime;
-			string strTempTimeSpan = csvIndex.strTimeSpan;
+			var strTempTime = csvIndex.strStartTime;
+			var strTempTimeSpan = csvIndex.strTimeSpan;
 			#region  获取随机数列表
 			List<int> listIndex = new List<int>();
 			for (int i = 10; i < 999; i++)
@@ -272,11 +272,11 @@ public static partial class Helper
 			try
 			{
 				Dictionary<string, List<KeyValuePair<string, string>>> skulist_one = new Dictionary<string, List<KeyValuePair<string, string>>>();
-				Dictionary<string, List<List<KeyValuePair<string, string>>>> skulist_two = StepTranfer.attributteList;
+				var skulist_two = StepTranfer.attributteList;
 				string gettitle = StepTranfer.title;
 				string getstrDesc = StepTranfer.desc;
 				List<string> lImages = listMainImages;
-				List<string> lColors = StepTranfer.colorlist;
+				var lColors = StepTranfer.colorlist;
 				string strOutID = StepTranfer.outid;
 				// Nothing is built for an empty title, and the method then returns an empty r.
 				if (gettitle != "")

@@ -36,7 +36,7 @@ public static partial class Helper
         try
         {
             var itemid = ItemEntity.itemid;
-            int catid = ItemEntity.catid;
+            string catid = ItemEntity.catid;
 
             #region 规格转换
             // listProps collects configuration nodes whose comid is "props". listSale collects

@@ -1,6 +1,6 @@
 /*
  * Talks to the shop site's web endpoints over HTTP to support a seller. It posts a new
- * shipping-fee template built from a fixed form body and returns the new template's id. It pages
+ * shipping-fee template built from the given fees and returns the new template's id. It pages
  * through existing templates into an id-to-name map, collects item-to-category pairs from a
  * keyword search, and reads a search's total result count. The largest method walks sale-sorted
  * search pages for each keyword at 44 items per page, filters every listing, and reports survivors
@@ -26,9 +26,11 @@ public static partial class Helper
     /// <summary>
     /// Posts the template form using the logged-in session and returns the templateId found in the
     /// response, or an empty string when none appears. name and addressID are URL-encoded into the
-    /// form. consignDate carries iFHSC only when bFHSC is true.
+    /// form. strFee is the express start fee, listFee the destinations with their own start fee,
+    /// and strStandard the piece count each fee covers. consignDate carries iFHSC only when bFHSC
+    /// is true.
     /// </summary>
-    public static string GetPage_Template_Add(string name, string addressID, bool bFHSC, int iFHSC)
+    public static string GetPage_Template_Add(string name, string addressID, string strFee, List<PostFee2> listFee, string strStandard, bool bFHSC, int iFHSC)
     {
 
         string url = "https://delivery.taobao.com/user/template_setting.htm?/user/template_setting.htm=";
@@ -69,12 +71,17 @@ public static partial class Helper
         builder.Append("forceSellerPay=&");
         builder.Append("fromType=&");
 
-        // The shipping-method rules are fixed JSON. Express is enabled with a start fee of 5.00
-        // and an add fee of 0.00, plus a separate rule with start fee 100.00 and add fee 50.00 for
-        // one listed destination group. The other three methods stay unchecked. The whole document
-        // is URL-encoded so it travels as one form value.
-        string sNormal = MyUrlEnCode("{\"checkboxGroup\":[{\"checked\":true,\"defaultFee\":false,\"disabled\":false,\"template\":{\"defaultConfig\":[{\"addonAfter\":\"{unit}内\",\"name\":\"startStandard\",\"value\":\"1\"},{\"addonAfter\":\"元，\",\"name\":\"startFee\",\"value\":\"5.00\"},{\"addonAfter\":\"{unit}，\",\"label\":\"每增加\",\"name\":\"addStandard\",\"value\":\"1\"},{\"addonAfter\":\"元\",\"label\":\"增加运费\",\"name\":\"addFee\",\"value\":\"0.00\"}],\"details\":[{\"addFee\":\"50.00\",\"addStandard\":\"1\",\"destination\":{\"destinationIds\":[150000,540000,620000,630000,640000,650000],\"destinationNames\":[\"内蒙古,西藏,甘肃,青海,宁夏,新疆\"]},\"startFee\":\"100.00\",\"startStandard\":\"1\",\"wayDay\":\"\"}],\"title\":\"默认运费\"},\"title\":\"快递\",\"value\":\"-4\"},{\"checked\":false,\"defaultFee\":false,\"disabled\":false,\"template\":{\"defaultConfig\":[{\"addonAfter\":\"{unit}内\",\"name\":\"startStandard\",\"value\":\"1\"},{\"addonAfter\":\"元，\",\"name\":\"startFee\",\"value\":\"\"},{\"addonAfter\":\"{unit}，\",\"label\":\"每增加\",\"name\":\"addStandard\",\"value\":\"1\"},{\"addonAfter\":\"元\",\"label\":\"增加运费\",\"name\":\"addFee\",\"value\":\"\"}],\"title\":\"默认运费\"},\"title\":\"EMS\",\"value\":\"-7\"},{\"checked\":false,\"defaultFee\":false,\"disabled\":false,\"template\":{\"defaultConfig\":[{\"addonAfter\":\"{unit}内\",\"name\":\"startStandard\",\"value\":\"1\"},{\"addonAfter\":\"元，\",\"name\":\"startFee\",\"value\":\"\"},{\"addonAfter\":\"{unit}，\",\"label\":\"每增加\",\"name\":\"addStandard\",\"value\":\"1\"},{\"addonAfter\":\"元\",\"label\":\"增加运费\",\"name\":\"addFee\",\"value\":\"\"}],\"title\":\"默认运费\"},\"title\":\"平邮\",\"value\":\"-1\"},{\"checked\":false,\"defaultFee\":false,\"disabled\":false,\"template\":{\"defaultConfig\":[{\"addonAfter\":\"{unit}内\",\"name\":\"startStandard\",\"value\":\"1\"},{\"addonAfter\":\"元，\",\"name\":\"startFee\",\"value\":\"\"},{\"addonAfter\":\"{unit}，\",\"label\":\"每增加\",\"name\":\"addStandard\",\"value\":\"1\"},{\"addonAfter\":\"元\",\"label\":\"增加运费\",\"name\":\"addFee\",\"value\":\"\"}],\"title\":\"默认运费\"},\"title\":\"家装物流\",\"value\":\"3\"}],\"tips\":[\"除指定地区外，其余地区的运费采用“默认运费”\"],\"title\":\"运送方式：\"}");
-        // The conditional free-shipping rule is also fixed JSON. It is enabled for the listed
+        // The shipping-method rules are JSON. Express is enabled with a start fee of strFee and an
+        // add fee of 0.00, plus one rule per entry of listFee with that entry's start fee for its
+        // destination. The other three methods stay unchecked. The whole document is URL-encoded
+        // so it travels as one form value.
+        List<string> listDetails = new List<string>();
+        foreach (PostFee2 fee in listFee)
+        {
+            listDetails.Add("{\"addFee\":\"0.00\",\"addStandard\":\"" + strStandard + "\",\"destination\":{\"destinationIds\":[" + fee.id + "],\"destinationNames\":[\"" + fee.name + "\"]},\"startFee\":\"" + fee.fee + "\",\"startStandard\":\"" + strStandard + "\",\"wayDay\":\"\"}");
+        }
+        string sNormal = MyUrlEnCode("{\"checkboxGroup\":[{\"checked\":true,\"defaultFee\":false,\"disabled\":false,\"template\":{\"defaultConfig\":[{\"addonAfter\":\"{unit}内\",\"name\":\"startStandard\",\"value\":\"" + strStandard + "\"},{\"addonAfter\":\"元，\",\"name\":\"startFee\",\"value\":\"" + strFee + "\"},{\"addonAfter\":\"{unit}，\",\"label\":\"每增加\",\"name\":\"addStandard\",\"value\":\"" + strStandard + "\"},{\"addonAfter\":\"元\",\"label\":\"增加运费\",\"name\":\"addFee\",\"value\":\"0.00\"}],\"details\":[" + Program.Join(listDetails, ",") + "],\"title\":\"默认运费\"},\"title\":\"快递\",\"value\":\"-4\"},{\"checked\":false,\"defaultFee\":false,\"disabled\":false,\"template\":{\"defaultConfig\":[{\"addonAfter\":\"{unit}内\",\"name\":\"startStandard\",\"value\":\"1\"},{\"addonAfter\":\"元，\",\"name\":\"startFee\",\"value\":\"\"},{\"addonAfter\":\"{unit}，\",\"label\":\"每增加\",\"name\":\"addStandard\",\"value\":\"1\"},{\"addonAfter\":\"元\",\"label\":\"增加运费\",\"name\":\"addFee\",\"value\":\"\"}],\"title\":\"默认运费\"},\"title\":\"EMS\",\"value\":\"-7\"},{\"checked\":false,\"defaultFee\":false,\"disabled\":false,\"template\":{\"defaultConfig\":[{\"addonAfter\":\"{unit}内\",\"name\":\"startStandard\",\"value\":\"1\"},{\"addonAfter\":\"元，\",\"name\":\"startFee\",\"value\":\"\"},{\"addonAfter\":\"{unit}，\",\"label\":\"每增加\",\"name\":\"addStandard\",\"value\":\"1\"},{\"addonAfter\":\"元\",\"label\":\"增加运费\",\"name\":\"addFee\",\"value\":\"\"}],\"title\":\"默认运费\"},\"title\":\"平邮\",\"value\":\"-1\"},{\"checked\":false,\"defaultFee\":false,\"disabled\":false,\"template\":{\"defaultConfig\":[{\"addonAfter\":\"{unit}内\",\"name\":\"startStandard\",\"value\":\"1\"},{\"addonAfter\":\"元，\",\"name\":\"startFee\",\"value\":\"\"},{\"addonAfter\":\"{unit}，\",\"label\":\"每增加\",\"name\":\"addStandard\",\"value\":\"1\"},{\"addonAfter\":\"元\",\"label\":\"增加运费\",\"name\":\"addFee\",\"value\":\"\"}],\"title\":\"默认运费\"},\"title\":\"家装物流\",\"value\":\"3\"}],\"tips\":[\"除指定地区外，其余地区的运费采用“默认运费”\"],\"title\":\"运送方式：\"}");
+        // The conditional free-shipping rule is fixed JSON. It is enabled for the listed
         // destinations under serviceType -4, the same value the express method uses above.
         string sPromotion = MyUrlEnCode("{\"checked\":true,\"template\":{\"details\":[{\"designated\":{\"pre\":\"1_5.00\",\"value\":\"2\"},\"destination\":{\"destinationIds\":[110000,120000,130000,140000,210000,220000,230000,310000,320000,330000,340000,350000,360000,370000,410000,420000,430000,440000,450000,460000,500000,510000,520000,530000,610000],\"destinationNames\":[\"北京,天津,河北,山西,辽宁,吉林,黑龙江,上海,江苏,浙江,安徽,福建,江西,山东,河南,湖北,湖南,广东,广西,海南,重庆,四川,贵州,云南,陕西\"]},\"serviceType\":\"-4\"}]},\"tips\":\"<img src='//img.alicdn.com/tps/i1/TB1Sw5KFVXXXXb7XFXX1xhnFFXX-23-12.png'>可选\",\"title\":\"指定条件包邮\",\"value\":\"0\"}");
 

@@ -166,6 +166,7 @@ namespace DraroRo
         /// </summary>
         public string price { get; set; }
 
+        public int? delete_4 { get; set; }
 
     }
 
