@@ -333,7 +333,7 @@ namespace DraroRo.UC
 			var listtitle1 = sub.listTitles;
 			// Applies the fixed-price and SKU-deletion settings before the snapshot below is
 			// taken, so every title starts with them applied.
-			Helper.SetFixPrice(sdata2.priceListSku, sdata.deleteListSku, step_cg);
+			Helper.SetFixPrice(sdata2.priceListSku, sdata2.deleteListSku, step_cg);
 
 
 			//开始循环
