@@ -139,33 +139,38 @@ namespace DraroRo.UC
             }
         }
 
-        /// <summary>
-        /// 导入数据包: reads one package and lists its products on the first tab. Each product
-        /// keeps its fission titles (or its title), its main and SKU pictures, its first and fifth
-        /// picture picks and its plain-text description.
-        /// </summary>
+        //导入数据包
         private void button2_Click(object sender, EventArgs e)
         {
             OpenFileDialog ofd = new OpenFileDialog() { Filter = "数据包|*.data" };
-            if (ofd.ShowDialog() != DialogResult.OK)
+            if (ofd.ShowDialog() == DialogResult.OK)
             {
-                return;
+                LoadPackage(ofd.FileName);
             }
+        }
+
+        /// <summary>
+        /// Reads one package and lists its products on the first tab. Each product keeps its
+        /// fission titles (or its title), its main and SKU pictures, its first and fifth picture
+        /// picks and its plain-text description.
+        /// </summary>
+        public void LoadPackage(string path)
+        {
             listPInfo.Clear();
             panel1.Controls.Clear();
-            SetData2(ofd.FileName, backgroundWorker_Url_Upload);
-            txtPath_TU_JX.Text = ofd.FileName;
+            SetData2(path, backgroundWorker_Url_Upload);
+            txtPath_TU_JX.Text = path;
             labZH.Visible = !string.IsNullOrEmpty(sdata2.comType);
             foreach (StepTranferEntity step in listStep2)
             {
                 PInfo pInfo = new PInfo();
-                pInfo.path = ofd.FileName;
+                pInfo.path = path;
                 pInfo.url = step.outid;
                 pInfo.fl = "";
                 pInfo.listTitles = (step.listTitles_LB != null && step.listTitles_LB.Count > 0) ? step.listTitles_LB : new List<string> { step.title };
                 List<string> files = new List<string>();
-                getFiles(new DirectoryInfo(ofd.FileName.Replace(".data", "\\") + step.outid + "\\tbi"), ref files, false, -1);
-                getFiles(new DirectoryInfo(ofd.FileName.Replace(".data", "\\") + step.outid + "\\pro"), ref files, false, -1);
+                getFiles(new DirectoryInfo(path.Replace(".data", "\\") + step.outid + "\\tbi"), ref files, false, -1);
+                getFiles(new DirectoryInfo(path.Replace(".data", "\\") + step.outid + "\\pro"), ref files, false, -1);
                 pInfo.listFiles = files;
                 pInfo.strFirstImg = (string.IsNullOrEmpty(step.strFirstImg) || step.strFirstImg == "-") ? new List<string>() : new List<string> { step.strFirstImg };
                 pInfo.strFiveImg = (string.IsNullOrEmpty(step.strFifImg) || step.strFifImg == "-") ? new List<string>() : new List<string> { step.strFifImg };
