@@ -313,7 +313,7 @@ namespace DraroRo
                                             // message landing in tuMessage, and must not contain
                                             // any of the three excluded URL patterns. Otherwise
                                             // its imagepath is cleared so it is not used later.
-                                            if (Helper.HttpUploadFile_TDYZ_NotTD(imgTemp, step_cg.catid, out this.tuMessage))
+                                            if (Helper.HttpUploadFile_TDYZ_NotTD(imgTemp, step_cg.catid, ref this.tuMessage))
                                             {
                                                 if (imgTemp.ToUpper().Contains(".SS2") || imgTemp.Contains("!!0-item_pic") || imgTemp.Contains("XXXXXXXXXXX_!!"))
                                                 {
@@ -361,7 +361,7 @@ namespace DraroRo
                                         string imgTemp = subcolor.imagepath;
                                         if (!string.IsNullOrEmpty(imgTemp))
                                         {
-                                            if (Helper.HttpUploadFile_TDYZ_NotTD(imgTemp, step.catid, out this.tuMessage))//此处为step.catid
+                                            if (Helper.HttpUploadFile_TDYZ_NotTD(imgTemp, step.catid, ref this.tuMessage))//此处为step.catid
                                             {
                                                 if (imgTemp.ToUpper().Contains(".SS2") || imgTemp.Contains("!!0-item_pic") || imgTemp.Contains("XXXXXXXXXXX_!!"))
                                                 {
@@ -499,7 +499,7 @@ namespace DraroRo
                                         Thread.Sleep(100);
 
 
-                                        if (Helper.HttpUploadFile_TDYZ_NotTD(step.itemimages[i], step.catid, out this.tuMessage))
+                                        if (Helper.HttpUploadFile_TDYZ_NotTD(step.itemimages[i], step.catid, ref this.tuMessage))
                                         {
 
                                             if (!_listSingleImg.Any(y => y.remoteAddress == step.itemimages[i]))
@@ -537,7 +537,7 @@ namespace DraroRo
                                                 string imgTemp = subcolor.imagepath;
                                                 if (!string.IsNullOrEmpty(imgTemp))
                                                 {
-                                                    if (Helper.HttpUploadFile_TDYZ_NotTD(imgTemp, step.catid, out this.tuMessage))
+                                                    if (Helper.HttpUploadFile_TDYZ_NotTD(imgTemp, step.catid, ref this.tuMessage))
                                                     {
                                                         if (imgTemp.ToUpper().Contains(".SS2") || imgTemp.Contains("!!0-item_pic") || imgTemp.Contains("XXXXXXXXXXX_!!"))
                                                         {
@@ -579,7 +579,7 @@ namespace DraroRo
                                                 string imgTemp = subcolor.imagepath;
                                                 if (!string.IsNullOrEmpty(imgTemp))
                                                 {
-                                                    if (Helper.HttpUploadFile_TDYZ_NotTD(imgTemp, step.catid, out this.tuMessage))
+                                                    if (Helper.HttpUploadFile_TDYZ_NotTD(imgTemp, step.catid, ref this.tuMessage))
                                                     {
                                                         if (imgTemp.ToUpper().Contains(".SS2") || imgTemp.Contains("!!0-item_pic") || imgTemp.Contains("XXXXXXXXXXX_!!"))
                                                         {
@@ -630,7 +630,7 @@ namespace DraroRo
                                         if (!string.IsNullOrEmpty(imgurl))
                                         {
 
-                                            if (Helper.HttpUploadFile_TDYZ_NotTD(imgurl, step.catid, out this.tuMessage) && !imgurl.ToUpper().Contains(".SS2") && !imgurl.Contains("!!0-item_pic") && !imgurl.Contains("XXXXXXXXXXX_!!"))
+                                            if (Helper.HttpUploadFile_TDYZ_NotTD(imgurl, step.catid, ref this.tuMessage) && !imgurl.ToUpper().Contains(".SS2") && !imgurl.Contains("!!0-item_pic") && !imgurl.Contains("XXXXXXXXXXX_!!"))
                                             {
                                                 if (!Directory.Exists(directoryName + "des\\"))
                                                 {
@@ -659,7 +659,7 @@ namespace DraroRo
                                 // into des under timestamp names with the .mjx extension, after
                                 // the same check, so they share the folder with description
                                 // images.
-                                Helper.get_HeadPic_Commemt(step.outid, out listComment);
+                                Helper.get_HeadPic_Commemt(step.outid, ref listComment);
 
 
                                 foreach (CommentEntity subCom in listComment)
@@ -671,7 +671,7 @@ namespace DraroRo
                                         string allFilename = directoryName + "des\\" + Helper.GetTimeStamp(DateTime.Now) + ".mjx";
                                         Thread.Sleep(100);
 
-                                        if (Helper.HttpUploadFile_TDYZ_NotTD(subPic0, step.catid, out this.tuMessage))
+                                        if (Helper.HttpUploadFile_TDYZ_NotTD(subPic0, step.catid, ref this.tuMessage))
                                         {
                                             if (!_listSingleImg.Any(y => y.remoteAddress == subPic0))
                                             {
@@ -1370,7 +1370,7 @@ namespace DraroRo
                                             Thread.Sleep(100);
 
 
-                                            if (Helper.HttpUploadFile_TDYZ_NotTD(step.itemimages[i], step.catid, out this.tuMessage))
+                                            if (Helper.HttpUploadFile_TDYZ_NotTD(step.itemimages[i], step.catid, ref this.tuMessage))
                                             {
                                                 if (Helper.DownloadImage(step.itemimages[i], allFilename, false))
                                                 {
@@ -1417,7 +1417,7 @@ namespace DraroRo
                                                 string imgTemp = subcolor.imagepath;
                                                 if (!string.IsNullOrEmpty(imgTemp))
                                                 {
-                                                    if (Helper.HttpUploadFile_TDYZ_NotTD(imgTemp, step.catid, out this.tuMessage))
+                                                    if (Helper.HttpUploadFile_TDYZ_NotTD(imgTemp, step.catid, ref this.tuMessage))
                                                     {
                                                         if (imgTemp.ToUpper().Contains(".SS2") || imgTemp.Contains("!!0-item_pic") || imgTemp.Contains("XXXXXXXXXXX_!!"))
                                                         {
@@ -1464,7 +1464,7 @@ namespace DraroRo
                                                 string imgTemp = subcolor.imagepath;
                                                 if (!string.IsNullOrEmpty(imgTemp))
                                                 {
-                                                    if (Helper.HttpUploadFile_TDYZ_NotTD(imgTemp, step.catid, out this.tuMessage))
+                                                    if (Helper.HttpUploadFile_TDYZ_NotTD(imgTemp, step.catid, ref this.tuMessage))
                                                     {
                                                         if (imgTemp.ToUpper().Contains(".SS2") || imgTemp.Contains("!!0-item_pic") || imgTemp.Contains("XXXXXXXXXXX_!!"))
                                                         {
@@ -1512,7 +1512,7 @@ namespace DraroRo
                                             if (!string.IsNullOrEmpty(imgurl))
                                             {
 
-                                                if (Helper.HttpUploadFile_TDYZ_NotTD(imgurl, step.catid, out this.tuMessage) && !imgurl.ToUpper().Contains(".SS2") && !imgurl.Contains("!!0-item_pic") && !imgurl.Contains("XXXXXXXXXXX_!!"))
+                                                if (Helper.HttpUploadFile_TDYZ_NotTD(imgurl, step.catid, ref this.tuMessage) && !imgurl.ToUpper().Contains(".SS2") && !imgurl.Contains("!!0-item_pic") && !imgurl.Contains("XXXXXXXXXXX_!!"))
                                                 {
                                                     if (!Directory.Exists(folder + "des\\"))
                                                     {

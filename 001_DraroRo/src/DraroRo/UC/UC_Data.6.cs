@@ -189,7 +189,7 @@ namespace DraroRo.UC
 												// otherwise its imagepath is cleared. URLs
 												// containing ".SS2" are also cleared rather than
 												// queued.
-												if (Helper.HttpUploadFile_TDYZ_NotTD(colorImage, stepCg.catid, out tuMessage))
+												if (Helper.HttpUploadFile_TDYZ_NotTD(colorImage, stepCg.catid, ref tuMessage))
 												{
 													if (colorImage.ToUpper().Contains(".SS2"))
 													{
@@ -230,7 +230,7 @@ namespace DraroRo.UC
 												string skuImage = skuEntity.imagepath;
 												if (!string.IsNullOrEmpty(skuImage))
 												{
-													if (Helper.HttpUploadFile_TDYZ_NotTD(skuImage, step.catid, out tuMessage))
+													if (Helper.HttpUploadFile_TDYZ_NotTD(skuImage, step.catid, ref tuMessage))
 													{
 														if (skuImage.ToUpper().Contains(".SS2"))
 														{
@@ -272,7 +272,7 @@ namespace DraroRo.UC
 												{
 													continue;
 												}
-												if (Helper.HttpUploadFile_TDYZ_NotTD(colorImage, step.catid, out tuMessage))
+												if (Helper.HttpUploadFile_TDYZ_NotTD(colorImage, step.catid, ref tuMessage))
 												{
 													if (colorImage.ToUpper().Contains(".SS2"))
 													{
@@ -305,7 +305,7 @@ namespace DraroRo.UC
 												string skuImage = skuEntity.imagepath;
 												if (!string.IsNullOrEmpty(skuImage))
 												{
-													if (Helper.HttpUploadFile_TDYZ_NotTD(skuImage, step.catid, out tuMessage))
+													if (Helper.HttpUploadFile_TDYZ_NotTD(skuImage, step.catid, ref tuMessage))
 													{
 														if (skuImage.ToUpper().Contains(".SS2"))
 														{
@@ -365,7 +365,7 @@ namespace DraroRo.UC
 										}
 										string imageFile = itemDir + "tbi\\" + Helper.GetTimeStamp(DateTime.Now) + ".jpg";
 										Thread.Sleep(100);
-										if (Helper.HttpUploadFile_TDYZ_NotTD(step.itemimages[i], step.catid, out tuMessage))
+										if (Helper.HttpUploadFile_TDYZ_NotTD(step.itemimages[i], step.catid, ref tuMessage))
 										{
 											if (!images.Any((Helper.singleImage y) => y.remoteAddress == step.itemimages[i]))
 											{
@@ -392,7 +392,7 @@ namespace DraroRo.UC
 										// The conditions short-circuit left to right, so the
 										// helper call runs before the ".SS2" test and is skipped
 										// only for empty URLs.
-										if (!string.IsNullOrEmpty(descImg) && Helper.HttpUploadFile_TDYZ_NotTD(descImg, step.catid, out tuMessage) && !descImg.ToUpper().Contains(".SS2"))
+										if (!string.IsNullOrEmpty(descImg) && Helper.HttpUploadFile_TDYZ_NotTD(descImg, step.catid, ref tuMessage) && !descImg.ToUpper().Contains(".SS2"))
 										{
 											if (!Directory.Exists(itemDir + "des\\"))
 											{
@@ -413,14 +413,14 @@ namespace DraroRo.UC
 								// Review pictures are fetched for the listed id and queued into
 								// des with the ".mjx" extension. Unlike the other groups, they are
 								// queued whatever des already holds.
-								Helper.get_HeadPic_Commemt(fields[0], out comments);
+								Helper.get_HeadPic_Commemt(fields[0], ref comments);
 								foreach (CommentEntity comment in comments)
 								{
 									foreach (string subPic in comment.listPath)
 									{
 										string commentFile = itemDir + "des\\" + Helper.GetTimeStamp(DateTime.Now) + ".mjx";
 										Thread.Sleep(100);
-										if (Helper.HttpUploadFile_TDYZ_NotTD(subPic, step.catid, out tuMessage) && !images.Any((Helper.singleImage y) => y.remoteAddress == subPic))
+										if (Helper.HttpUploadFile_TDYZ_NotTD(subPic, step.catid, ref tuMessage) && !images.Any((Helper.singleImage y) => y.remoteAddress == subPic))
 										{
 											images.Add(new Helper.singleImage(subPic, commentFile));
 										}
@@ -688,7 +688,7 @@ namespace DraroRo.UC
 					progress++;
 					// Progress is the share of ids processed so far, e.g. 3 of 4 gives 3*100/4 =
 					// 75.
-					Helper.getCategoryID_Name(itemId, out categoryMap);
+					Helper.getCategoryID_Name(itemId, ref categoryMap);
 					backgroundWorker_Url_UploadXJ.ReportProgress(progress * 100 / listId_For_Upload.Count);
 				}
 				if (!Rad_Upload_Dispatch_JX_CL.Checked && !Rad_Upload_Dispatch_JX.Checked)
@@ -898,7 +898,7 @@ namespace DraroRo.UC
 							}
 							string imageFile = itemDir + "tbi\\" + Helper.GetTimeStamp(DateTime.Now) + ".jpg";
 							Thread.Sleep(100);
-							if (Helper.HttpUploadFile_TDYZ_NotTD(step.itemimages[i], step.catid, out tuMessage))
+							if (Helper.HttpUploadFile_TDYZ_NotTD(step.itemimages[i], step.catid, ref tuMessage))
 							{
 								if (Helper.DownloadImage(step.itemimages[i], imageFile, false))
 								{
@@ -938,7 +938,7 @@ namespace DraroRo.UC
 								{
 									continue;
 								}
-								if (Helper.HttpUploadFile_TDYZ_NotTD(colorImage, step.catid, out tuMessage))
+								if (Helper.HttpUploadFile_TDYZ_NotTD(colorImage, step.catid, ref tuMessage))
 								{
 									if (colorImage.ToUpper().Contains(".SS2"))
 									{
@@ -977,7 +977,7 @@ namespace DraroRo.UC
 								string skuImage = skuEntity.imagepath;
 								if (!string.IsNullOrEmpty(skuImage))
 								{
-									if (Helper.HttpUploadFile_TDYZ_NotTD(skuImage, step.catid, out tuMessage))
+									if (Helper.HttpUploadFile_TDYZ_NotTD(skuImage, step.catid, ref tuMessage))
 									{
 										if (skuImage.ToUpper().Contains(".SS2"))
 										{
@@ -1011,7 +1011,7 @@ namespace DraroRo.UC
 						string[] descImgUrls = Helper.GetHvtImgUrls(step.desc);
 						foreach (string descImg in descImgUrls)
 						{
-							if (!string.IsNullOrEmpty(descImg) && Helper.HttpUploadFile_TDYZ_NotTD(descImg, step.catid, out tuMessage) && !descImg.ToUpper().Contains(".SS2"))
+							if (!string.IsNullOrEmpty(descImg) && Helper.HttpUploadFile_TDYZ_NotTD(descImg, step.catid, ref tuMessage) && !descImg.ToUpper().Contains(".SS2"))
 							{
 								if (!Directory.Exists(itemDir + "des\\"))
 								{
