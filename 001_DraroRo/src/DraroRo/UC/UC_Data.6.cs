@@ -413,7 +413,7 @@ namespace DraroRo.UC
 								// Review pictures are fetched for the listed id and queued into
 								// des with the ".mjx" extension. Unlike the other groups, they are
 								// queued whatever des already holds.
-								Helper.get_HeadPic_Commemt(fields[0], out comments);
+								Helper.get_HeadPic_Commemt(fields[0], ref comments);
 								foreach (CommentEntity comment in comments)
 								{
 									foreach (string subPic in comment.listPath)
@@ -688,7 +688,7 @@ namespace DraroRo.UC
 					progress++;
 					// Progress is the share of ids processed so far, e.g. 3 of 4 gives 3*100/4 =
 					// 75.
-					Helper.getCategoryID_Name(itemId, out categoryMap);
+					Helper.getCategoryID_Name(itemId, ref categoryMap);
 					backgroundWorker_Url_UploadXJ.ReportProgress(progress * 100 / listId_For_Upload.Count);
 				}
 				if (!Rad_Upload_Dispatch_JX_CL.Checked && !Rad_Upload_Dispatch_JX.Checked)
