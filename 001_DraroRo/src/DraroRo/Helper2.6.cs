@@ -120,7 +120,7 @@ namespace DraroRo
                     // 60, the first call lists at 10:01 and the next at 10:02.
                     dStartTime = dStartTime.AddSeconds(i2);
                     csvIndex.strStartTime = csvIndex.strStartTime.AddSeconds(i2);
-                    strStartTime = "{\"type\":1,\"shelfTime\":\"" + DraroRo.Helper.GetTimeStamp(dStartTime) + "\"}";
+                    strStartTime = "{\"type\":1,\"shelfTime\":\"" + Helper.GetTimeStamp(dStartTime) + "\"}";
                 }
 
                 // A non-empty strStartT replaces the computed startTime member and is added as-is,

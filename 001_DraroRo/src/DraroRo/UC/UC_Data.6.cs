@@ -688,7 +688,7 @@ namespace DraroRo.UC
 					progress++;
 					// Progress is the share of ids processed so far, e.g. 3 of 4 gives 3*100/4 =
 					// 75.
-					Helper.getCategoryID_Name(itemId, out categoryMap);
+					Helper.getCategoryID_Name(itemId, ref categoryMap);
 					backgroundWorker_Url_UploadXJ.ReportProgress(progress * 100 / listId_For_Upload.Count);
 				}
 				if (!Rad_Upload_Dispatch_JX_CL.Checked && !Rad_Upload_Dispatch_JX.Checked)
