@@ -659,7 +659,7 @@ namespace DraroRo
                                 // into des under timestamp names with the .mjx extension, after
                                 // the same check, so they share the folder with description
                                 // images.
-                                Helper.get_HeadPic_Commemt(step.outid, ref listComment);
+                                Helper.get_HeadPic_Commemt(step.outid, out listComment);
 
 
                                 foreach (CommentEntity subCom in listComment)

@@ -364,7 +364,7 @@ namespace DraroRo
                                         listFiles.Clear(); getFiles(new DirectoryInfo(tpath + "des\\"), ref listFiles, false, true);
 
                                         List<CommentEntity> listCt = new List<CommentEntity>();
-                                        Helper.get_HeadPic_Commemt(line1[0], ref listCt);
+                                        Helper.get_HeadPic_Commemt(line1[0], out listCt);
                                         foreach (CommentEntity citem in listCt)
                                         {
                                             foreach (string subPic0 in citem.listPath)

@@ -413,7 +413,7 @@ namespace DraroRo.UC
 								// Review pictures are fetched for the listed id and queued into
 								// des with the ".mjx" extension. Unlike the other groups, they are
 								// queued whatever des already holds.
-								Helper.get_HeadPic_Commemt(fields[0], ref comments);
+								Helper.get_HeadPic_Commemt(fields[0], out comments);
 								foreach (CommentEntity comment in comments)
 								{
 									foreach (string subPic in comment.listPath)
