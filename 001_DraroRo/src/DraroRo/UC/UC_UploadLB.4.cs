@@ -385,8 +385,18 @@ namespace DraroRo.UC
         {
         }
 
+        // 编辑草稿: the combined-package editor over the package imported last.
         private void button8_Click(object sender, EventArgs e)
         {
+            if (string.IsNullOrEmpty(txtPath_TU_JX.Text))
+            {
+                MessageBox.Show("请先导入数据包！");
+                return;
+            }
+            using (ImageProcessing.ImageProcessing3_combi form = new ImageProcessing.ImageProcessing3_combi(sdata2, listStep2, txtPath_TU_JX.Text.Replace(".data", "")))
+            {
+                form.ShowDialog(this);
+            }
         }
 
         private void button15_Click(object sender, EventArgs e)

@@ -586,7 +586,7 @@ namespace DraroRo.UC
             this.button8.TabIndex = 288;
             this.button8.Text = "编辑草稿";
             this.button8.UseVisualStyleBackColor = true;
-            this.button8.Visible = false;
+            this.button8.Visible = true;
             this.button8.Click += new System.EventHandler(this.button8_Click);
             // 
             // groupBox1
