@@ -277,8 +277,9 @@ namespace ImageProcessing
 
                 bCheckMain = pbCheckMain;
                 // The folder is created if it is missing, so the add helpers can copy files into
-                // it without checking again.
-                tempiPath = pdic_path + "\\tempi\\";
+                // it without checking again. Its path takes the system's separator, because the
+                // add helpers load their copies with Image.FromFile.
+                tempiPath = Path.Combine(pdic_path, "tempi") + Path.DirectorySeparatorChar;
                 if (!Directory.Exists(tempiPath))
                 {
                     Directory.CreateDirectory(tempiPath);
@@ -359,10 +360,10 @@ namespace ImageProcessing
                     sdata.needListSku = new List<string>();
                 }
 
-                // With no saved main product the first product is chosen. A saved number above the
-                // row count is clamped, so "5" with three rows gives 3. A non-numeric value makes
-                // int.Parse throw, and the outer catch then shows the error and skips all later
-                // settings.
+                // With no saved main product the first product is chosen. A saved number is
+                // restored, clamped to the row count, so "5" with three rows gives 3. A non-numeric
+                // value makes int.Parse throw, and the outer catch then shows the error and skips
+                // all later settings.
                 if (string.IsNullOrEmpty(sdata.comItemID))
                 {
                     numMainProduct.Value = 1; ;
@@ -372,6 +373,10 @@ namespace ImageProcessing
                     if (int.Parse(sdata.comItemID) > grid_csv.Rows.Count)
                     {
                         numMainProduct.Value = grid_csv.Rows.Count;
+                    }
+                    else
+                    {
+                        numMainProduct.Value = int.Parse(sdata.comItemID);
                     }
                 }
 
