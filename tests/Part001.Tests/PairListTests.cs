@@ -156,8 +156,10 @@ public class PairListTests
         }
     }
 
-    [Fact]
-    public void FormDatasProcessStepReadsThePackageBackForReviewAndGivesUpItsTasks()
+    [Theory]
+    [InlineData(typeof(FormData))]
+    [InlineData(typeof(UC_Data))]
+    public void ProcessStepReadsThePackageBackForReviewAndGivesUpItsTasks(Type windowType)
     {
         string dir = Folder(), k = Digits();
         string package = Path.Combine(dir, "pk.mx");
@@ -166,7 +168,7 @@ public class PairListTests
         Directory.CreateDirectory(Path.Combine(dir, "pk", k + "1"));
         File.WriteAllText(Path.Combine(dir, "pk", k + "1", "x.jpg.tempi"), "");
         long task = TestDb.Use().InsertWithInt64Identity(new ClientTask_sqlite { taskName = k, OfferId = k + "1|60|1|t@" + k + "2|50|1|u", bPP = -11, Createtime = DateTime.Now });
-        using (FormData form = new FormData())
+        using (Control form = (Control)Activator.CreateInstance(windowType))
         {
             FormDriver.Get<RadioButton>(form, "Rad_Upload_Dispatch_JX_CL").Checked = true;
             Button start = FormDriver.Get<Button>(form, "button27");
