@@ -157,6 +157,7 @@ public class PairListTests
     }
 
     [Theory]
+    [InlineData(typeof(MainForm))]
     [InlineData(typeof(FormData))]
     [InlineData(typeof(UC_Data))]
     public void ProcessStepReadsThePackageBackForReviewAndGivesUpItsTasks(Type windowType)
