@@ -86,6 +86,7 @@ public class PairListTests
         using (MainForm form = new MainForm())
         {
             Func<string, TextBox> box = name => FormDriver.Get<TextBox>(form, name);
+            box("txtTaskName1").Text = k;
             box("txtid1").Text = k + "1";
             box("txtprice1").Text = "60";
             box("txttitle1").Text = "title";
