@@ -46,7 +46,7 @@ namespace ImageProcessing
         bool bMain = false;
         bool bCheckMain = false;
         /// <summary>
-        /// tempiPath becomes the working folder plus "\tempi\" in the constructor, and every add
+        /// tempiPath becomes the working folder's "tempi" subfolder in the constructor, and every add
         /// helper writes its copies there; bcropMode starts true, and DrawStart only acts while it
         /// is set.
         /// </summary>
