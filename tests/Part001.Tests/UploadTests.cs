@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
-using System.Text;
 using System.Threading;
 using DraroRo;
 using DraroRo.helper;
@@ -142,59 +139,5 @@ public class UploadTests : IDisposable
         Assert.Equal("", Helper.HttpUploadFile_BAZAI_GetID(picture, ref tuMessage));
         Assert.Contains("未授权", tuMessage);
         Assert.Equal(new[] { "{\"id\":\"9001\",\"url\":\"a.jpg\"}", "{\"id\":\"9002\"}" }, Helper.GetNeedDeletePic_FromBazai());
-    }
-
-    /// <summary>
-    /// A local HTTP service: answers each request with the next queued reply (or "" when none is
-    /// left) and keeps each request's body and Cookie header.
-    /// </summary>
-    private sealed class LocalService : IDisposable
-    {
-        private readonly HttpListener listener = new HttpListener();
-        public readonly string Url;
-        public readonly Queue<string> Replies = new Queue<string>();
-        public readonly List<string> Bodies = new List<string>();
-        public readonly List<string> Cookies = new List<string>();
-
-        public LocalService()
-        {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            Url = "http://127.0.0.1:" + port + "/";
-            listener.Prefixes.Add(Url);
-            listener.Start();
-            new Thread(Serve) { IsBackground = true }.Start();
-        }
-
-        private void Serve()
-        {
-            while (true)
-            {
-                HttpListenerContext context;
-                try
-                {
-                    context = listener.GetContext();
-                }
-                catch (Exception)
-                {
-                    return;
-                }
-                using (StreamReader reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
-                {
-                    Bodies.Add(reader.ReadToEnd());
-                }
-                Cookies.Add(context.Request.Headers["Cookie"]);
-                byte[] reply = Encoding.UTF8.GetBytes(Replies.Count > 0 ? Replies.Dequeue() : "");
-                context.Response.OutputStream.Write(reply, 0, reply.Length);
-                context.Response.Close();
-            }
-        }
-
-        public void Dispose()
-        {
-            listener.Close();
-        }
     }
 }
