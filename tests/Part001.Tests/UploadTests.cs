@@ -17,6 +17,7 @@ public class UploadTests : IDisposable
     private readonly LocalService service;
     private readonly string picture;
     private readonly List<string> keys = new List<string>();
+    private readonly string cookies = HelperGlobal.global_cookies, nickname = HelperGlobal.global_nickname;
 
     public UploadTests()
     {
@@ -31,6 +32,8 @@ public class UploadTests : IDisposable
         {
             SetAppSetting(key, "");
         }
+        HelperGlobal.global_cookies = cookies;
+        HelperGlobal.global_nickname = nickname;
         service.Dispose();
         File.Delete(picture);
     }
