@@ -255,10 +255,10 @@ public class DialogTests
         {
             using (TB_Login f = new TB_Login("https://delivery.taobao.com/user/template_list.htm", true))
             {
-                Field<TextBox>(f, "txtCookies").Text = " cna=1; x_tb_token_=no; _tb_token_=e3a7f; t=9 ";
+                Field<TextBox>(f, "txtCookies").Text = " cna=1; _tb_token_=e3a7f; x_tb_token_=no; t=9 ";
                 Assert.Equal(DialogResult.OK, Click(f, "btnOK"));
             }
-            Assert.Equal("cna=1; x_tb_token_=no; _tb_token_=e3a7f; t=9", HelperGlobal.global_cookies);
+            Assert.Equal("cna=1; _tb_token_=e3a7f; x_tb_token_=no; t=9", HelperGlobal.global_cookies);
             Assert.Equal("e3a7f", HelperGlobal.global_token);
         }
         finally
