@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using DraroRo;
 using ImageProcessing;
@@ -12,42 +11,16 @@ using LinqToDB;
 using Xunit;
 
 /// <summary>
-/// The dialogs of 001 (issue 8): what each hands back to its caller. A dialog is shown without its
-/// modal loop and driven through its own controls and buttons, as a user would.
+/// The dialogs of 001 (issue 8): what each hands back to its caller. Each dialog is driven through its
+/// own controls and handlers (FormDriver), as a user would, without its modal loop.
 /// </summary>
 public class DialogTests
 {
-    internal static T Field<T>(object o, string name)
+    /// <summary>Clicks the button through its handler, answering the boxes it opens; returns the result.</summary>
+    internal static DialogResult Click(Form f, string button, params object[] answers)
     {
-        return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-    }
-
-    /// <summary>Shows the form (so its buttons can be clicked), clicks the button, returns the result.</summary>
-    internal static DialogResult Click(Form f, string button)
-    {
-        if (!f.Visible) f.Show();
-        Field<Button>(f, button).PerformClick();
+        FormDriver.Click(f, button + "_Click", answers);
         return f.DialogResult;
-    }
-
-    /// <summary>Runs a step that may open a MessageBox, closes each box it opens, returns how many.</summary>
-    internal static int ClosingBoxes(Action step)
-    {
-        int n = 0;
-        using (Timer t = new Timer { Interval = 50 })
-        {
-            t.Tick += (s, e) =>
-            {
-                foreach (Form m in Application.OpenForms.Cast<Form>().Where(x => x.GetType().FullName.Contains("MessageBox")).ToList())
-                {
-                    m.Close();
-                    n++;
-                }
-            };
-            t.Start();
-            step();
-        }
-        return n;
     }
 
     [Fact]
@@ -58,11 +31,11 @@ public class DialogTests
         using (FormGroup_Add f = new FormGroup_Add())
         {
             f.Inint(-1);
-            Field<TextBox>(f, "txtSortOrder").Text = "5";
+            FormDriver.Get<TextBox>(f, "txtSortOrder").Text = "5";
             int count = db.Groups_sqlite.Count();
-            Assert.Equal(1, ClosingBoxes(() => Click(f, "btnOK")));
+            Assert.Equal(DialogResult.None, Click(f, "btnOK", DialogResult.OK));
             Assert.Equal(count, db.Groups_sqlite.Count());
-            Field<TextBox>(f, "txtGroupName").Text = " " + name + " ";
+            FormDriver.Get<TextBox>(f, "txtGroupName").Text = " " + name + " ";
             Assert.Equal(DialogResult.OK, Click(f, "btnOK"));
         }
         Groups_sqlite row = db.Groups_sqlite.Single(x => x.GroupName == name);
@@ -71,8 +44,8 @@ public class DialogTests
         using (FormGroup_Add f = new FormGroup_Add())
         {
             f.Inint((int)row.id);
-            Assert.Equal(name, Field<TextBox>(f, "txtGroupName").Text);
-            Field<TextBox>(f, "txtGroupName").Text = name + "x";
+            Assert.Equal(name, FormDriver.Get<TextBox>(f, "txtGroupName").Text);
+            FormDriver.Get<TextBox>(f, "txtGroupName").Text = name + "x";
             Assert.Equal(DialogResult.OK, Click(f, "btnOK"));
         }
         Assert.Equal(before, db.Groups_sqlite.Count());
@@ -89,12 +62,12 @@ public class DialogTests
         using (FormNick_Add f = new FormNick_Add())
         {
             f.Inint(-1, "");
-            ComboBox cmb = Field<ComboBox>(f, "cmbGroup");
+            ComboBox cmb = FormDriver.Get<ComboBox>(f, "cmbGroup");
             Assert.Equal(0, cmb.SelectedIndex);
             cmb.SelectedItem = cmb.Items.Cast<KeyValuePair<long, string>>().Single(x => x.Key == group);
-            Field<TextBox>(f, "txtNickName").Text = nick + " ";
-            Field<TextBox>(f, "txtIP").Text = "PC1";
-            Field<CheckBox>(f, "cekIsActive").Checked = true;
+            FormDriver.Get<TextBox>(f, "txtNickName").Text = nick + " ";
+            FormDriver.Get<TextBox>(f, "txtIP").Text = "PC1";
+            FormDriver.Get<CheckBox>(f, "cekIsActive").Checked = true;
             Assert.Equal(DialogResult.OK, Click(f, "btnOK"));
         }
         ShopNicks_sqlite row = db.ShopNicks_sqlite.Single(x => x.NickName == nick);
@@ -105,10 +78,10 @@ public class DialogTests
         using (FormNick_Add f = new FormNick_Add())
         {
             f.Inint((int)row.id, "");
-            Assert.Equal(group, ((KeyValuePair<long, string>)Field<ComboBox>(f, "cmbGroup").SelectedItem).Key);
-            Assert.Equal("PC1", Field<TextBox>(f, "txtIP").Text);
-            Field<TextBox>(f, "txtNickName").Text = nick + "x";
-            Field<CheckBox>(f, "cekIsActive").Checked = false;
+            Assert.Equal(group, ((KeyValuePair<long, string>)FormDriver.Get<ComboBox>(f, "cmbGroup").SelectedItem).Key);
+            Assert.Equal("PC1", FormDriver.Get<TextBox>(f, "txtIP").Text);
+            FormDriver.Get<TextBox>(f, "txtNickName").Text = nick + "x";
+            FormDriver.Get<CheckBox>(f, "cekIsActive").Checked = false;
             Assert.Equal(DialogResult.OK, Click(f, "btnOK"));
         }
         Assert.Equal(before, db.ShopNicks_sqlite.Count());
@@ -126,9 +99,9 @@ public class DialogTests
         db.Insert(new ShopNicks_sqlite { NickName = nick, IP = "PC7", GroupID = 1 });
         using (FormCheckNickName f = new FormCheckNickName())
         {
-            Assert.Equal(1, ClosingBoxes(() => Click(f, "btnSelect")));
+            Assert.Equal(DialogResult.None, Click(f, "btnSelect", DialogResult.OK));
             Assert.Equal("", f.selectNickName);
-            ListBox list = Field<ListBox>(f, "listBoxNick");
+            ListBox list = FormDriver.Get<ListBox>(f, "listBoxNick");
             list.SelectedIndex = list.Items.IndexOf("PC7-" + nick);
             Assert.Equal(DialogResult.OK, Click(f, "btnSelect"));
             Assert.Equal(nick, f.selectNickName);
@@ -137,7 +110,7 @@ public class DialogTests
 
     static DataGridViewRow CategoryRow(Form_Category_Dispatch f, string id)
     {
-        return Field<DataGridView>(f, "dgvCategory").Rows.Cast<DataGridViewRow>().Single(x => (string)x.Cells[1].Value == id);
+        return FormDriver.Get<DataGridView>(f, "dgvCategory").Rows.Cast<DataGridViewRow>().Single(x => (string)x.Cells[1].Value == id);
     }
 
     [Fact]
@@ -209,9 +182,9 @@ public class DialogTests
         {
             f.setData(Item("1", "原标题"), list);
             f.Show();
-            DataGridView grid = Field<DataGridView>(f, "dgvItems");
+            DataGridView grid = FormDriver.Get<DataGridView>(f, "dgvItems");
             grid.CurrentCell = grid.Rows[1].Cells[0];
-            Field<TextBox>(f, "txtTitle").Text = " 新标题 ";
+            FormDriver.Get<TextBox>(f, "txtTitle").Text = " 新标题 ";
             Assert.Equal(DialogResult.OK, Click(f, "btnOK"));
             Assert.Same(list[1], f.resultEntity);
             Assert.Equal("新标题", f.resultTitle);
@@ -231,16 +204,16 @@ public class DialogTests
         using (FormCheckItem_split f = new FormCheckItem_split())
         {
             f.setData(Item("1", "原标题"), new List<string> { "候选一", "候选二" });
-            TextBox title = Field<TextBox>(f, "txtTitle");
+            TextBox title = FormDriver.Get<TextBox>(f, "txtTitle");
             Assert.True(title.ReadOnly);
             f.setManuTitle();
             Assert.False(title.ReadOnly);
             title.Text = "  ";
-            Assert.Equal(1, ClosingBoxes(() => Click(f, "btnOK")));
+            Assert.Equal(DialogResult.None, Click(f, "btnOK", DialogResult.OK));
             Assert.Equal("", f.resultTitle);
-            ListBox titles = Field<ListBox>(f, "listBoxTitles");
+            ListBox titles = FormDriver.Get<ListBox>(f, "listBoxTitles");
             titles.SelectedIndex = 2;
-            f.GetType().GetMethod("listBoxTitles_DoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { titles, EventArgs.Empty });
+            FormDriver.Call(f, "listBoxTitles_DoubleClick", titles, EventArgs.Empty);
             title.Text += " 加 ";
             Assert.Equal(DialogResult.OK, Click(f, "btnOK"));
             Assert.Equal("候选二 加", f.resultTitle);
@@ -255,7 +228,7 @@ public class DialogTests
         {
             using (TB_Login f = new TB_Login("https://delivery.taobao.com/user/template_list.htm", true))
             {
-                Field<TextBox>(f, "txtCookies").Text = " cna=1; _tb_token_=e3a7f; x_tb_token_=no; t=9 ";
+                FormDriver.Get<TextBox>(f, "txtCookies").Text = " cna=1; _tb_token_=e3a7f; x_tb_token_=no; t=9 ";
                 Assert.Equal(DialogResult.OK, Click(f, "btnOK"));
             }
             Assert.Equal("cna=1; _tb_token_=e3a7f; x_tb_token_=no; t=9", HelperGlobal.global_cookies);
@@ -282,7 +255,7 @@ public class ImageProcessing3Tests
 
     static void SelectRow(ImageProcessing3 f, int row)
     {
-        f.GetType().GetMethod("grid_csv_CellClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, new DataGridViewCellEventArgs(1, row) });
+        FormDriver.Call(f, "grid_csv_CellClick", null, new DataGridViewCellEventArgs(1, row));
     }
 
     [Fact]
@@ -292,10 +265,10 @@ public class ImageProcessing3Tests
         using (ImageProcessing3 f = new ImageProcessing3(list, Path.GetTempPath(), false, false, ""))
         {
             SelectRow(f, 0);
-            TextBox title = DialogTests.Field<TextBox>(f, "txtBoxTitle");
+            TextBox title = FormDriver.Get<TextBox>(f, "txtBoxTitle");
             Assert.Equal("标题101", title.Text);
             title.Text = " 新101 ";
-            DialogTests.Field<TextBox>(f, "txtTitles").Lines = new[] { " 裂一 ", "", "裂二" };
+            FormDriver.Get<TextBox>(f, "txtTitles").Lines = new[] { " 裂一 ", "", "裂二" };
             DialogTests.Click(f, "btnSaveTitle");
             Assert.Equal(new Dictionary<string, string> { { "101", "新101" } }, f.dic_ID_TItle);
             Assert.Equal(new[] { "裂一", "裂二" }, list[0].listTitles_LB);
@@ -337,7 +310,7 @@ public class ImageProcessing3Tests
             Assert.Equal(new[] { "101" }, f.listDelete);
             Assert.Same(list, f.listEntity);
             Assert.Equal(new[] { "102" }, list.Select(x => x.outid));
-            Assert.Equal("标题102", DialogTests.Field<TextBox>(f, "txtBoxTitle").Text);
+            Assert.Equal("标题102", FormDriver.Get<TextBox>(f, "txtBoxTitle").Text);
         }
     }
 
@@ -357,7 +330,7 @@ public class ImageProcessing3Tests
         {
             f.Show();
             SelectRow(f, 0);
-            ListView pics = DialogTests.Field<ListView>(f, "listView1");
+            ListView pics = FormDriver.Get<ListView>(f, "listView1");
             Assert.Equal(new[] { "主图", "主图", "SKU图", "详情图", "买家秀小图(不上传)" }, pics.Items.Cast<ListViewItem>().Select(x => x.Text));
             pics.Items[1].Selected = true;
             DialogTests.Click(f, "btnDeletePic");
