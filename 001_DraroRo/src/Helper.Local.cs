@@ -185,9 +185,9 @@ public static partial class Helper
 
     /// <summary>
     /// Appends to files the full paths of the pictures in rootDir (gif, jpg, jpeg, png and tbi,
-    /// any case), skipping every path that contains ".tempi". bSub walks the subfolders too, each
-    /// folder's own files first. iMax stops adding once files holds iMax entries; -1 reads all. A
-    /// missing folder adds nothing.
+    /// any case), in name order, skipping every path that contains ".tempi". bSub walks the
+    /// subfolders too, each folder's own files first. iMax stops adding once files holds iMax
+    /// entries; -1 reads all. A missing folder adds nothing.
     /// </summary>
     public static void getFiles(DirectoryInfo rootDir, ref List<string> files, bool bSub = false, int iMax = -1)
     {
@@ -196,7 +196,7 @@ public static partial class Helper
             return;
         }
         string[] extensions = { ".gif", ".jpg", ".jpeg", ".png", ".tbi" };
-        foreach (FileInfo file in rootDir.GetFiles())
+        foreach (FileInfo file in rootDir.GetFiles().OrderBy(x => x.Name))
         {
             if (iMax >= 0 && files.Count >= iMax)
             {

@@ -414,7 +414,7 @@ namespace DraroRo.UC
                         List<string> listProFiles = new List<string>();
                         // Lists the files of this package's pro folder. The SKU image matching
                         // below searches only these paths.
-                        this.getFiles(new DirectoryInfo(path + pInfo.url + "\\pro"), ref listProFiles, false, -1);
+                        Helper.getFiles(new DirectoryInfo(path + pInfo.url + "\\pro"), ref listProFiles, false, -1);
                         // For every SKU that had an image, the remote image reference is dropped
                         // and replaced by a local file from pro when one is found. A SKU with no
                         // local match keeps an empty imagepath and localimgPagh.
@@ -769,15 +769,15 @@ namespace DraroRo.UC
                         // is checked, then tbiback. They are then sorted by full path, so the
                         // folder order does not survive. pro, des and wdes are also read in full
                         // into their own lists for SKU and description work.
-                        this.getFiles(new DirectoryInfo(mainPath + mainInfo.url + "\\tbi"), ref listItemImages, false, 100);
+                        Helper.getFiles(new DirectoryInfo(mainPath + mainInfo.url + "\\tbi"), ref listItemImages, false, 100);
                         if (this.cekSkuMain.Checked)
                         {
-                            this.getFiles(new DirectoryInfo(mainPath + mainInfo.url + "\\pro"), ref listItemImages, false, 100);
+                            Helper.getFiles(new DirectoryInfo(mainPath + mainInfo.url + "\\pro"), ref listItemImages, false, 100);
                         }
-                        this.getFiles(new DirectoryInfo(mainPath + mainInfo.url + "\\tbiback"), ref listItemImages, false, 100);
-                        this.getFiles(new DirectoryInfo(mainPath + mainInfo.url + "\\pro"), ref listMainProFiles, false, -1);
-                        this.getFiles(new DirectoryInfo(mainPath + mainInfo.url + "\\des"), ref listDesFiles, false, -1);
-                        this.getFiles(new DirectoryInfo(mainPath + mainInfo.url + "\\wdes"), ref listWDesFiles, false, -1);
+                        Helper.getFiles(new DirectoryInfo(mainPath + mainInfo.url + "\\tbiback"), ref listItemImages, false, 100);
+                        Helper.getFiles(new DirectoryInfo(mainPath + mainInfo.url + "\\pro"), ref listMainProFiles, false, -1);
+                        Helper.getFiles(new DirectoryInfo(mainPath + mainInfo.url + "\\des"), ref listDesFiles, false, -1);
+                        Helper.getFiles(new DirectoryInfo(mainPath + mainInfo.url + "\\wdes"), ref listWDesFiles, false, -1);
                         // wdes is read before it is created when it does not exist, so a fresh
                         // package gets an empty list and an empty folder.
                         if (!Directory.Exists(mainPath + mainInfo.url + "\\wdes"))
@@ -1865,7 +1865,7 @@ namespace DraroRo.UC
                                     // Only the 32-hex lookup is done here, without the copy step
                                     // used for new listings, so a hit is used under its own name.
                                     List<string> listProFiles = new List<string>();
-                                    this.getFiles(new DirectoryInfo(remainInfo.path.Replace(".data", "\\") + remainInfo.url + "\\pro"), ref listProFiles, false, -1);
+                                    Helper.getFiles(new DirectoryInfo(remainInfo.path.Replace(".data", "\\") + remainInfo.url + "\\pro"), ref listProFiles, false, -1);
                                     foreach (List<SkuEntity> skuList in remainEntity.skulist_all)
                                     {
                                         foreach (SkuEntity subcolor in skuList)
@@ -2193,15 +2193,15 @@ namespace DraroRo.UC
                                     List<string> listWDesFiles = new List<string>();
                                     // Same gallery order as for the merged listing: tbi, optional
                                     // pro, tbiback, then sorted by path.
-                                    this.getFiles(new DirectoryInfo(path + pInfo.url + "\\tbi"), ref listItemImages, false, 100);
+                                    Helper.getFiles(new DirectoryInfo(path + pInfo.url + "\\tbi"), ref listItemImages, false, 100);
                                     if (this.cekSkuMain.Checked)
                                     {
-                                        this.getFiles(new DirectoryInfo(path + pInfo.url + "\\pro"), ref listItemImages, false, 100);
+                                        Helper.getFiles(new DirectoryInfo(path + pInfo.url + "\\pro"), ref listItemImages, false, 100);
                                     }
-                                    this.getFiles(new DirectoryInfo(path + pInfo.url + "\\tbiback"), ref listItemImages, false, 100);
-                                    this.getFiles(new DirectoryInfo(path + pInfo.url + "\\pro"), ref listProFiles, false, -1);
-                                    this.getFiles(new DirectoryInfo(path + pInfo.url + "\\des"), ref listDesFiles, false, -1);
-                                    this.getFiles(new DirectoryInfo(path + pInfo.url + "\\wdes"), ref listWDesFiles, false, -1);
+                                    Helper.getFiles(new DirectoryInfo(path + pInfo.url + "\\tbiback"), ref listItemImages, false, 100);
+                                    Helper.getFiles(new DirectoryInfo(path + pInfo.url + "\\pro"), ref listProFiles, false, -1);
+                                    Helper.getFiles(new DirectoryInfo(path + pInfo.url + "\\des"), ref listDesFiles, false, -1);
+                                    Helper.getFiles(new DirectoryInfo(path + pInfo.url + "\\wdes"), ref listWDesFiles, false, -1);
                                     if (!Directory.Exists(path + pInfo.url + "\\wdes"))
                                     {
                                         Directory.CreateDirectory(path + pInfo.url + "\\wdes");

@@ -108,37 +108,6 @@ namespace DraroRo.UC
             listStep2 = listStep ?? new List<StepTranferEntity>();
         }
 
-        /// <summary>
-        /// Adds the gif, jpg, jpeg, png and tbi files of rootDir (and of its sub-folders with bSub)
-        /// to files, skipping the .tempi copies, until files holds iMax entries; -1 means no limit.
-        /// A missing folder adds nothing.
-        /// </summary>
-        private void getFiles(DirectoryInfo rootDir, ref List<string> files, bool bSub, int iMax)
-        {
-            if (!rootDir.Exists)
-            {
-                return;
-            }
-            foreach (FileInfo item in rootDir.GetFiles().OrderBy(x => x.Name))
-            {
-                if (iMax != -1 && files.Count >= iMax)
-                {
-                    return;
-                }
-                if (!item.FullName.ToLower().Contains(".tempi") && (item.Extension.ToLower() == ".gif" || item.Extension.ToLower() == ".jpg" || item.Extension.ToLower() == ".jpeg" || item.Extension.ToLower() == ".png" || item.Extension.ToLower() == ".tbi"))
-                {
-                    files.Add(item.FullName);
-                }
-            }
-            if (bSub)
-            {
-                foreach (DirectoryInfo dir in rootDir.GetDirectories())
-                {
-                    getFiles(dir, ref files, bSub, iMax);
-                }
-            }
-        }
-
         //导入数据包
         private void button2_Click(object sender, EventArgs e)
         {
@@ -169,8 +138,8 @@ namespace DraroRo.UC
                 pInfo.fl = "";
                 pInfo.listTitles = (step.listTitles_LB != null && step.listTitles_LB.Count > 0) ? step.listTitles_LB : new List<string> { step.title };
                 List<string> files = new List<string>();
-                getFiles(new DirectoryInfo(path.Replace(".data", "\\") + step.outid + "\\tbi"), ref files, false, -1);
-                getFiles(new DirectoryInfo(path.Replace(".data", "\\") + step.outid + "\\pro"), ref files, false, -1);
+                Helper.getFiles(new DirectoryInfo(path.Replace(".data", "\\") + step.outid + "\\tbi"), ref files, false, -1);
+                Helper.getFiles(new DirectoryInfo(path.Replace(".data", "\\") + step.outid + "\\pro"), ref files, false, -1);
                 pInfo.listFiles = files;
                 pInfo.strFirstImg = (string.IsNullOrEmpty(step.strFirstImg) || step.strFirstImg == "-") ? new List<string>() : new List<string> { step.strFirstImg };
                 pInfo.strFiveImg = (string.IsNullOrEmpty(step.strFifImg) || step.strFifImg == "-") ? new List<string>() : new List<string> { step.strFifImg };
