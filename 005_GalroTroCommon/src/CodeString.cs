@@ -61,7 +61,7 @@ namespace GalroTro.Common
                     matchResults = RegexObj3.Match(s, i);
                     if (matchResults.Success)
                     {
-                        i = matchResults.Index + matchResults.Length;
+                        i = matchResults.Index + matchResults.Length - 1;
                     }
                 }
                 else if (s[i] == '@')
@@ -69,7 +69,7 @@ namespace GalroTro.Common
                     matchResults = RegexObj4.Match(s, i);
                     if (matchResults.Success)
                     {
-                        i = matchResults.Index + matchResults.Length;
+                        i = matchResults.Index + matchResults.Length - 1;
                     }
                 }
                 else if (s[i] == '/')

@@ -82,5 +82,7 @@ public class CodeStringTests
         Assert.Contains("int a = 1;", result);
         Assert.Contains("int b = 2;", result);
         Assert.Contains("\"// kept\"", result);
+        result = CodeString.RemoveComment("var a = \"x\"//c\nvar b = @\"y\"/*c*/;\n");
+        Assert.Equal("var a = \"x\"\nvar b = @\"y\";\n", result);
     }
 }
