@@ -24,6 +24,26 @@ public class DialogTests
     }
 
     [Fact]
+    public void GroupDialogOpenedByMainFormAndLeftToTheFinalizersDoesNotEndTheProgram()
+    {
+        using (MainForm main = new MainForm())
+        {
+            main.Show();
+            // 新建分组: save with an empty name (the box "请输入分组名称！"), then 取消. The finalizers run in no
+            // fixed order, so a few rounds.
+            for (int i = 0; i < 10; i++)
+            {
+                List<string> captions = FormDriver.Run(() => FormDriver.Call(main, "新建分组ToolStripMenuItem_Click", null, EventArgs.Empty), null,
+                    "btnOK", DialogResult.OK, DialogResult.Cancel);
+                Assert.Equal(new[] { "店铺分组", "", "店铺分组" }, captions);
+                Application.DoEvents();
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
+            }
+        }
+    }
+
+    [Fact]
     public void GroupDialog_InsertsTheGroup_EditUpdatesThatRow_BlankNameRefused()
     {
         var db = TestDb.Use();

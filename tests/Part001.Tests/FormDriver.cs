@@ -47,7 +47,8 @@ public static class FormDriver
     /// <summary>
     /// Runs action, then pumps messages until done (if given) holds. The modal dialogs opened
     /// meanwhile are answered in order: a string is typed into a file dialog and confirmed, a
-    /// DialogResult closes a message box or window with that result. Returns the captions of the
+    /// DialogResult closes a message box or window with that result, a string naming a button clicks it
+    /// (posted, so the boxes it opens are answered too). Returns the captions of the
     /// boxes answered; an unexpected dialog is cancelled and fails the test.
     /// </summary>
     public static List<string> Run(Action action, Func<bool> done, params object[] answers)
@@ -74,6 +75,11 @@ public static class FormDriver
             {
                 ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", All).GetValue(fileDialog)).Text = (string)answer;
                 typeof(FileDialog).GetMethod("OnClickOpenSaveButton", All).Invoke(fileDialog, new object[] { null, EventArgs.Empty });
+            }
+            else if (fileDialog == null && answer is string)
+            {
+                captions.Add(modal.Text);
+                modal.BeginInvoke(new Action(((Button)modal.Controls.Find((string)answer, true)[0]).PerformClick));
             }
             else if (fileDialog == null && answer is DialogResult)
             {

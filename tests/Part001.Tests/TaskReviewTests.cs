@@ -44,6 +44,47 @@ public class TaskReviewTests
         grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(x => x.Cells[0].Value.ToString() == id).Cells[0];
     }
 
+    /// <summary>
+    /// A left click on the grid's second row, raised through the grid's own mouse handlers (as a click on
+    /// the screen), on a shown window; then the messages it posted are handled.
+    /// </summary>
+    private static void ClickSecondRow(object window)
+    {
+        DataGridView grid = FormDriver.Get<DataGridView>(window, "dataGridView2");
+        System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(1, 1, false);
+        MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + 2, cell.Y + 2, 0);
+        FormDriver.Call(grid, "OnMouseDown", click);
+        FormDriver.Call(grid, "OnMouseUp", click);
+        Application.DoEvents();
+    }
+
+    [Fact]
+    public void ClickingARowThatReCheckRowDropsLeavesTheReviewWindowWithTheRowsKept()
+    {
+        string k = Fresh();
+        long dear = Task(k + " a", k + "3|150|5|x@" + k + "4|149|3|y");
+        long kept = Task(k + " b", k + "1|60|5|x@" + k + "2|59|3|y");
+        using (MainForm main = new MainForm())
+        using (FormData form = new FormData())
+        {
+            foreach (Form window in new Form[] { main, form })
+            {
+                window.Show();
+                FormDriver.Get<TextBox>(window, "txtTaskName1").Text = k;
+                NumericUpDown highest = FormDriver.Get<NumericUpDown>(window, "Nprice2");
+                decimal price = highest.Value;
+                highest.Value = 200;
+                FormDriver.Click(window, "button46_Click");
+                Assert.Equal(new[] { kept, dear }.Select(x => x.ToString()), Rows(window, "dataGridView2"));
+                highest.Value = price;
+                ClickSecondRow(window);
+                Assert.True(window.Visible);
+                Assert.Equal(new[] { kept.ToString() }, Rows(window, "dataGridView2"));
+                Assert.Equal(k + "1", FormDriver.Get<TextBox>(window, "txtid1").Text);
+            }
+        }
+    }
+
     [Fact]
     public void MainFormsTreeMenuDeletesAnEmptyGroupAndAShopButNotAGroupWithShops()
     {

@@ -4,6 +4,7 @@ using System.Configuration;
 using System.IO;
 using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using DraroRo;
 using DraroRo.helper;
 using Xunit;
@@ -18,6 +19,7 @@ public class UploadTests : IDisposable
     private readonly string picture;
     private readonly List<string> keys = new List<string>();
     private readonly string cookies = HelperGlobal.global_cookies, nickname = HelperGlobal.global_nickname;
+    private readonly string token = HelperGlobal.global_token, rawNickname = HelperGlobal.golbal_raw_nickname;
 
     public UploadTests()
     {
@@ -34,6 +36,8 @@ public class UploadTests : IDisposable
         }
         HelperGlobal.global_cookies = cookies;
         HelperGlobal.global_nickname = nickname;
+        HelperGlobal.global_token = token;
+        HelperGlobal.golbal_raw_nickname = rawNickname;
         service.Dispose();
         File.Delete(picture);
     }
@@ -128,11 +132,17 @@ public class UploadTests : IDisposable
     }
 
     [Fact]
-    public void BazaiShieldGivesThePictureIdAndListsTheProtectedPictures()
+    public void BazaiShieldGivesThePictureIdForTheSignedInNickAndListsTheProtectedPictures()
     {
         Use("bazai_upload_url");
         Use("bazai_check_url");
-        HelperGlobal.global_nickname = "店铺A";
+        using (TB_Login login = new TB_Login("https://delivery.taobao.com/user/template_list.htm", true))
+        {
+            // the session's nick cookie: the shop's name \u-escaped, then url-encoded
+            FormDriver.Get<TextBox>(login, "txtCookies").Text = "_tb_token_=e3; _nk_=%5Cu5E97%5Cu94FAA; t=9";
+            Assert.Equal(DialogResult.OK, DialogTests.Click(login, "btnOK"));
+        }
+        Assert.Equal("%5Cu5E97%5Cu94FAA", HelperGlobal.golbal_raw_nickname);
         service.Replies.Enqueue("{\"code\":0,\"id\":9001}");
         service.Replies.Enqueue("{\"code\":1,\"msg\":\"未授权\"}");
         service.Replies.Enqueue("{\"data\":[{\"id\":\"9001\",\"url\":\"a.jpg\"},{\"id\":\"9002\"}]}");

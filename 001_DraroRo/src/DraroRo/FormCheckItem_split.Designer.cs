@@ -62,7 +62,7 @@ namespace DraroRo
             this.Controls.Add(this.listBoxTitles);
             this.Controls.Add(this.btnOK);
             this.Controls.Add(this.btnNo);
-            this.Font = new System.Drawing.Font("微软雅黑", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(134)));
+            this.Font = HelperGlobal.global_dialogFont;
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;

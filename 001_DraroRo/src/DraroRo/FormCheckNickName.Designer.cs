@@ -32,7 +32,7 @@ namespace DraroRo
             this.ClientSize = new System.Drawing.Size(324, 362);
             this.Controls.Add(this.listBoxNick);
             this.Controls.Add(this.btnSelect);
-            this.Font = new System.Drawing.Font("微软雅黑", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(134)));
+            this.Font = HelperGlobal.global_dialogFont;
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;

@@ -49,7 +49,8 @@ namespace DraroRo
                     // A left click on a header gives RowIndex -1, so Rows[-1] throws, the empty
                     // catch swallows it, and ReCheckRow is not called.
                     this.dataGridView2.Rows[e.RowIndex].Selected = true;
-                    ReCheckRow(e.RowIndex);
+                    // Once the grid has finished with this click: ReCheckRow may remove the clicked row.
+                    BeginInvoke(new Action<int>(ReCheckRow), e.RowIndex);
                 }
             }
             catch { }

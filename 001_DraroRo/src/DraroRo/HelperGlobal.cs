@@ -40,5 +40,12 @@ namespace DraroRo
         /// Starts empty rather than null, so callers can add entries without creating it first.
         /// </summary>
         public static Dictionary<string, Dictionary<string, string>> global_dicTemplate = new Dictionary<string, Dictionary<string, string>>();
+
+        /// <summary>
+        /// The dialogs' font, one instance for the whole run. A font of each dialog's own would be freed by
+        /// its finalizer, and Mono's finalizer of an undisposed dialog, or of a message box shown over it,
+        /// lays that dialog out again with the freed font (a fatal GDI+ error).
+        /// </summary>
+        public static readonly System.Drawing.Font global_dialogFont = new System.Drawing.Font("微软雅黑", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(134)));
     }
 }

@@ -530,7 +530,8 @@ iWWverType,
                 {
                     //选中鼠标点击处的记录
                     this.dataGridView2.Rows[e.RowIndex].Selected = true;
-                    ReCheckRow(e.RowIndex);
+                    // Once the grid has finished with this click: ReCheckRow may remove the clicked row.
+                    BeginInvoke(new Action<int>(ReCheckRow), e.RowIndex);
                 }
 
             }

@@ -188,7 +188,7 @@ namespace ImageProcessing
             this.Controls.Add(this.labPICSCount);
             this.Controls.Add(this.listView1);
             this.Controls.Add(this.btnOK);
-            this.Font = new System.Drawing.Font("微软雅黑", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(134)));
+            this.Font = DraroRo.HelperGlobal.global_dialogFont;
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.Name = "ImageProcessing3";

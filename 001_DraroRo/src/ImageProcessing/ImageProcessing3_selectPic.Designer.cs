@@ -9,7 +9,7 @@ namespace ImageProcessing
             // ImageProcessing3_selectPic
             // 
             this.ClientSize = new System.Drawing.Size(800, 600);
-            this.Font = new System.Drawing.Font("微软雅黑", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(134)));
+            this.Font = DraroRo.HelperGlobal.global_dialogFont;
             this.Name = "ImageProcessing3_selectPic";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "选择图片";

@@ -19,7 +19,7 @@ namespace ImageProcessing
             // 
             this.ClientSize = new System.Drawing.Size(800, 800);
             this.Controls.Add(this.pictureBox1);
-            this.Font = new System.Drawing.Font("微软雅黑", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(134)));
+            this.Font = DraroRo.HelperGlobal.global_dialogFont;
             this.Name = "ImageProcessingSingleImage";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "图片";

@@ -38,7 +38,7 @@ namespace ImageProcessing
             // UImageProcessing3_sku
             // 
             this.Controls.Add(this.dv_Sku);
-            this.Font = new System.Drawing.Font("微软雅黑", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(134)));
+            this.Font = DraroRo.HelperGlobal.global_dialogFont;
             this.Name = "UImageProcessing3_sku";
             this.Size = new System.Drawing.Size(600, 400);
             ((System.ComponentModel.ISupportInitialize)(this.dv_Sku)).EndInit();

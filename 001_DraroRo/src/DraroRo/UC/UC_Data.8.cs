@@ -181,7 +181,8 @@ namespace DraroRo.UC
                 else if (e.Button == MouseButtons.Left)
                 {
                     this.dataGridView2.Rows[e.RowIndex].Selected = true;
-                    ReCheckRow(e.RowIndex);
+                    // Once the grid has finished with this click: ReCheckRow may remove the clicked row.
+                    BeginInvoke(new Action<int>(ReCheckRow), e.RowIndex);
                 }
             }
             catch { }
