@@ -669,6 +669,7 @@ namespace DraroRo
             // txtIgronUrl
             // 
             this.txtIgronUrl.BackColor = System.Drawing.SystemColors.WindowFrame;
+            this.txtIgronUrl.ForeColor = System.Drawing.Color.White;
             this.txtIgronUrl.Location = new System.Drawing.Point(201, 17);
             this.txtIgronUrl.MaxLength = 302767;
             this.txtIgronUrl.Multiline = true;

@@ -750,6 +750,7 @@ namespace DraroRo
 			this.label61.TabIndex = 130;
 			this.label61.Text = "采集关键词：";
 			this.textBoxMessageWW.BackColor = System.Drawing.SystemColors.WindowFrame;
+			this.textBoxMessageWW.ForeColor = System.Drawing.Color.White;
 			this.textBoxMessageWW.Location = new System.Drawing.Point(224, 314);
 			this.textBoxMessageWW.Multiline = true;
 			this.textBoxMessageWW.Name = "textBoxMessageWW";
@@ -758,6 +759,7 @@ namespace DraroRo
 			this.textBoxMessageWW.TabIndex = 115;
 			this.textBoxMessageWW.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.anyTextBox_KeyPress);
 			this.textBoxResultWW.BackColor = System.Drawing.SystemColors.WindowFrame;
+			this.textBoxResultWW.ForeColor = System.Drawing.Color.White;
 			this.textBoxResultWW.Location = new System.Drawing.Point(705, 314);
 			this.textBoxResultWW.Multiline = true;
 			this.textBoxResultWW.Name = "textBoxResultWW";
@@ -1612,6 +1614,7 @@ namespace DraroRo
 			this.label40.TabIndex = 114;
 			this.label40.Text = "组合价格：";
 			this.txtUrlForUpload_Mes.BackColor = System.Drawing.SystemColors.WindowFrame;
+			this.txtUrlForUpload_Mes.ForeColor = System.Drawing.Color.White;
 			this.txtUrlForUpload_Mes.Location = new System.Drawing.Point(234, 289);
 			this.txtUrlForUpload_Mes.Multiline = true;
 			this.txtUrlForUpload_Mes.Name = "txtUrlForUpload_Mes";
@@ -1620,6 +1623,7 @@ namespace DraroRo
 			this.txtUrlForUpload_Mes.TabIndex = 111;
 			this.txtUrlForUpload_Mes.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.anyTextBox_KeyPress);
 			this.txtUrlForUpload.BackColor = System.Drawing.SystemColors.WindowFrame;
+			this.txtUrlForUpload.ForeColor = System.Drawing.Color.White;
 			this.txtUrlForUpload.Location = new System.Drawing.Point(233, 41);
 			this.txtUrlForUpload.MaxLength = 302767;
 			this.txtUrlForUpload.Multiline = true;
@@ -1630,6 +1634,7 @@ namespace DraroRo
 			this.txtUrlForUpload.Visible = false;
 			this.txtUrlForUpload.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.anyTextBox_KeyPress);
 			this.txtIgronUrl.BackColor = System.Drawing.SystemColors.WindowFrame;
+			this.txtIgronUrl.ForeColor = System.Drawing.Color.White;
 			this.txtIgronUrl.Location = new System.Drawing.Point(838, 7);
 			this.txtIgronUrl.MaxLength = 302767;
 			this.txtIgronUrl.Multiline = true;

@@ -288,6 +288,7 @@ namespace DraroRo.UC {
 			// txtIgronUrl
 			// 
 			this.txtIgronUrl.BackColor = System.Drawing.SystemColors.WindowFrame;
+			this.txtIgronUrl.ForeColor = System.Drawing.Color.White;
 			this.txtIgronUrl.Location = new System.Drawing.Point(219, 13);
 			this.txtIgronUrl.MaxLength = 302767;
 			this.txtIgronUrl.Multiline = true;
