@@ -118,13 +118,13 @@ namespace DraroRo
                 listJX.AddRange(tempForm.listAdd.ToArray());
                 string tempAllContent = Helper.GetMD5(strNickName) + "##";
 
-                int timeSpan = 36000 / listJX.Count;
+                int timeSpan = 36000 / Math.Max(1, listJX.Count);
                 // Formats today's date with a fixed hour and parses it back, which gives today at
                 // 9:00 in the current culture.
                 DateTime Start_dt = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd 9:00:00"));
                 if (listJX.Count < 15)
                 {
-                    timeSpan = 28800 / listJX.Count;
+                    timeSpan = 28800 / Math.Max(1, listJX.Count);
                     Start_dt = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd 15:00:00"));
                 }
                 if (timeSpan > 3600) { timeSpan = 3600; }
@@ -244,9 +244,9 @@ namespace DraroRo
                 }
                 else
                 {
-                    // The CL rebuild runs only if the dialog changed titles or added entities;
-                    // otherwise the existing file is left as it is.
-                    if (dic_ID_TItle.Count > 0 || tempForm.listAdd.Count > 0)
+                    // The CL rebuild runs only if the dialog changed titles, deleted or added
+                    // entities; otherwise the existing file is left as it is.
+                    if (dic_ID_TItle.Count > 0 || tempForm.listAdd.Count > 0 || listDelete.Count > 0)
                     {
                         string content = "";
                         using (StreamReader sr = new StreamReader(txtPath_TU_JX.Text, Encoding.Unicode))
@@ -340,6 +340,7 @@ namespace DraroRo
                         }
                     }
                 }
+                tempForm.Dispose();
                 txtUrlForUpload_Mes.AppendText("完成图片处理，请把文件以及同名文件夹复制到需要上传的店铺进行上传！\r\n");
                 progressBar_Upload.Visible = false;
                 DirectoryInfo dir = new DirectoryInfo(txtPath_TU_JX.Text.Replace(".mxtemp2", "").Replace(".mx", ""));
