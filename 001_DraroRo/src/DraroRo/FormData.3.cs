@@ -39,15 +39,15 @@ namespace DraroRo
 			{
 				iType = -13;
 			}
-			// The lookup compares nickname with the untrimmed textbox text, while the task queries
-			// below match taskName against the trimmed text.
+			// The lookup compares nickname with the trimmed textbox text, as the task queries
+			// below match taskName against it.
 			if (txtNick_ForTaskSearch.Text != "")
 			{
 				if (Helper.bSqlite_server==false)
 				{
 					// Iterating the query runs it against the server; the Contains check keeps
 					// listCatID free of duplicates.
-					var dbs = Helper.db.NickCategory.Where(x => x.nickname == txtNick_ForTaskSearch.Text);
+					var dbs = Helper.db.NickCategory.Where(x => x.nickname == txtNick_ForTaskSearch.Text.Trim());
 					foreach (var item in dbs)
 					{
 						if (!listCatID.Contains(item.tbcategoryid))
@@ -58,7 +58,7 @@ namespace DraroRo
 				{
 					// Same lookup against the SQLite context, which uses its own
 					// NickCategory_sqlite table.
-					var dbs = Helper.db_sqlite.NickCategory_sqlite.Where(x => x.nickname == txtNick_ForTaskSearch.Text);
+					var dbs = Helper.db_sqlite.NickCategory_sqlite.Where(x => x.nickname == txtNick_ForTaskSearch.Text.Trim());
 					foreach (var item in dbs)
 					{
 						if (!listCatID.Contains(item.tbcategoryid))
@@ -98,12 +98,13 @@ namespace DraroRo
 							// '|'; only the first two fields of each part are used.
 							List<string> strings = new List<string>(item.OfferId.Split('@'));
 
-							string[] offerinfo = strings[0].Split('|');
-							string[] offerinfo_dir = strings[1].Split('|');
-							// A price that fails decimal.Parse, or a part with no second '|'
-							// field, throws here; the empty catch then skips that task silently.
+							// An OfferId without '@', a price that fails decimal.Parse, or a part
+							// with no second '|' field throws here; the empty catch then skips
+							// that task silently.
 							try
 							{
+								string[] offerinfo = strings[0].Split('|');
+								string[] offerinfo_dir = strings[1].Split('|');
 								// If the first fields of the two parts differ, the price comes
 								// from the first part, otherwise from the second. Example:
 								// "A|12.5@B|9" tests 12.5, while "A|12.5@A|9" tests 9.
@@ -156,10 +157,10 @@ namespace DraroRo
 						{
 							List<string> strings = new List<string>(item.OfferId.Split('@'));
 
-							string[] offerinfo = strings[0].Split('|');
-							string[] offerinfo_dir = strings[1].Split('|');
 							try
 							{
+								string[] offerinfo = strings[0].Split('|');
+								string[] offerinfo_dir = strings[1].Split('|');
 								if (offerinfo[0] != offerinfo_dir[0])
 								{
 									if (decimal.Parse(offerinfo[1]) >= NPrice1.Value && decimal.Parse(offerinfo[1]) <= Nprice2.Value)
@@ -209,10 +210,10 @@ namespace DraroRo
 						{
 							List<string> strings = new List<string>(item.OfferId.Split('@'));
 
-							string[] offerinfo = strings[0].Split('|');
-							string[] offerinfo_dir = strings[1].Split('|');
 							try
 							{
+								string[] offerinfo = strings[0].Split('|');
+								string[] offerinfo_dir = strings[1].Split('|');
 								if (offerinfo[0] != offerinfo_dir[0])
 								{
 									if (decimal.Parse(offerinfo[1]) >= NPrice1.Value && decimal.Parse(offerinfo[1]) <= Nprice2.Value)
@@ -255,10 +256,10 @@ namespace DraroRo
 						{
 							List<string> strings = new List<string>(item.OfferId.Split('@'));
 
-							string[] offerinfo = strings[0].Split('|');
-							string[] offerinfo_dir = strings[1].Split('|');
 							try
 							{
+								string[] offerinfo = strings[0].Split('|');
+								string[] offerinfo_dir = strings[1].Split('|');
 								if (offerinfo[0] != offerinfo_dir[0])
 								{
 									if (decimal.Parse(offerinfo[1]) >= NPrice1.Value && decimal.Parse(offerinfo[1]) <= Nprice2.Value)
@@ -302,10 +303,10 @@ namespace DraroRo
 						{
 							List<string> strings = new List<string>(item.OfferId.Split('@'));
 
-							string[] offerinfo = strings[0].Split('|');
-							string[] offerinfo_dir = strings[1].Split('|');
 							try
 							{
+								string[] offerinfo = strings[0].Split('|');
+								string[] offerinfo_dir = strings[1].Split('|');
 								if (offerinfo[0] != offerinfo_dir[0])
 								{
 									if (decimal.Parse(offerinfo[1]) >= NPrice1.Value && decimal.Parse(offerinfo[1]) <= Nprice2.Value)
@@ -342,10 +343,10 @@ namespace DraroRo
 						{
 							List<string> strings = new List<string>(item.OfferId.Split('@'));
 
-							string[] offerinfo = strings[0].Split('|');
-							string[] offerinfo_dir = strings[1].Split('|');
 							try
 							{
+								string[] offerinfo = strings[0].Split('|');
+								string[] offerinfo_dir = strings[1].Split('|');
 								if (offerinfo[0] != offerinfo_dir[0])
 								{
 									if (decimal.Parse(offerinfo[1]) >= NPrice1.Value && decimal.Parse(offerinfo[1]) <= Nprice2.Value)
@@ -382,10 +383,10 @@ namespace DraroRo
 						foreach (var item in db1)
 						{
 							List<string> strings = new List<string>(item.OfferId.Split('@'));
-							string[] offerinfo = strings[0].Split('|');
-							string[] offerinfo_dir = strings[1].Split('|');
 							try
 							{
+								string[] offerinfo = strings[0].Split('|');
+								string[] offerinfo_dir = strings[1].Split('|');
 								if (offerinfo[0] != offerinfo_dir[0])
 								{
 									if (decimal.Parse(offerinfo[1]) >= NPrice1.Value && decimal.Parse(offerinfo[1]) <= Nprice2.Value)
@@ -415,18 +416,16 @@ namespace DraroRo
 					}
 					else
 					{
-						// This SQLite keyword query has no Take, so every matching task is read
-						// and passed through the price filter.
-						var db1_sqlite = Helper.db_sqlite.ClientTask_sqlite.Where(x =>x.bPP==(long?)iType && x.taskName.Contains(keyword)).OrderByDescending(x => x.Createtime);
-						// Rows added here can exceed 1000, in which case the label below shows the
-						// longer message.
+						// SQLite keyword-only query; the order and cap are part of the query itself.
+						var db1_sqlite = Helper.db_sqlite.ClientTask_sqlite.Where(x =>x.bPP==(long?)iType && x.taskName.Contains(keyword)).OrderByDescending(x => x.Createtime).Take(1000);
+						// At most 1000 tasks are read here and passed through the price filter.
 						foreach (var item in db1_sqlite)
 						{
 							List<string> strings = new List<string>(item.OfferId.Split('@'));
-							string[] offerinfo = strings[0].Split('|');
-							string[] offerinfo_dir = strings[1].Split('|');
 							try
 							{
+								string[] offerinfo = strings[0].Split('|');
+								string[] offerinfo_dir = strings[1].Split('|');
 								if (offerinfo[0] != offerinfo_dir[0])
 								{
 									if (decimal.Parse(offerinfo[1]) >= NPrice1.Value && decimal.Parse(offerinfo[1]) <= Nprice2.Value)
