@@ -174,11 +174,10 @@ namespace DraroRo
             {
                 bool bCanAdd = true;
                 // Rejects the pair if id1 already appears in column 1 or id2 in column 3 of any
-                // row. The comparison uses the untrimmed text, while the stored values are
-                // trimmed.
+                // row. The comparison uses the trimmed text, matching the trimmed stored values.
                 foreach (DataGridViewRow dgvr in this.dataGridViewProduct_JX.Rows)
                 {
-                    if (dgvr.Cells[1].Value.ToString() == this.txtid1.Text || dgvr.Cells[3].Value.ToString() == this.txtid2.Text)
+                    if (dgvr.Cells[1].Value.ToString() == this.txtid1.Text.Trim() || dgvr.Cells[3].Value.ToString() == this.txtid2.Text.Trim())
                     {
                         bCanAdd = false;
                         break;
@@ -272,12 +271,16 @@ namespace DraroRo
         /// </summary>
         public void InsertImage(Bitmap bmap, string oripath, string imagePath, int xPosition, int yPosition)
         {
-            Graphics g = Graphics.FromImage(bmap);
-            if (!string.IsNullOrEmpty(imagePath))
+            using (Graphics g = Graphics.FromImage(bmap))
             {
-                Bitmap image = (Bitmap)Bitmap.FromFile(imagePath);
-                Rectangle rect = new Rectangle(xPosition, yPosition, image.Width, image.Height);
-                g.DrawImage(Image.FromFile(imagePath), rect);
+                if (!string.IsNullOrEmpty(imagePath))
+                {
+                    using (Bitmap image = (Bitmap)Bitmap.FromFile(imagePath))
+                    {
+                        Rectangle rect = new Rectangle(xPosition, yPosition, image.Width, image.Height);
+                        g.DrawImage(image, rect);
+                    }
+                }
             }
             bmap.Save(oripath);
         }
@@ -347,6 +350,7 @@ namespace DraroRo
             FormCheckNickName fCNN = new FormCheckNickName();
             fCNN.ShowDialog();
             string userNickName = fCNN.selectNickName;
+            fCNN.Dispose();
             if (userNickName != "")
             {
                 this.txtNick_ForTaskSearch.Text = userNickName;
