@@ -31,8 +31,8 @@ namespace DraroRo
         /// </summary>
         public void ReCheckRow(int iRowIndex = 0)
         {
-            // Any parsing or indexing exception ends the check silently, leaving the text boxes
-            // filled only as far as they had got.
+            // Any parsing or indexing exception ends the check with a message box, leaving the text
+            // boxes filled only as far as they had got.
             try
             {
                 if (this.dataGridView2.Rows.Count > 0)
@@ -219,15 +219,18 @@ namespace DraroRo
                             }
                             catch (Exception exx)
                             {
-                                // Errors on the dialog path are shown in full, unlike the silent
-                                // outer catch.
+                                // Errors on the dialog path are shown in full, as in the outer
+                                // catch.
                                 MessageBox.Show(exx.ToString());
                             }
                         }
                     }
                 }
             }
-            catch { }
+            catch (Exception exx)
+            {
+                MessageBox.Show(exx.ToString());
+            }
         }
         /// <summary>
         /// Writes each checked row of dataGridViewProduct_JX to the chosen .mxtemp file in the
@@ -253,8 +256,8 @@ namespace DraroRo
                     {
                         try
                         {
-                            // A row whose first cell is not a boolean, or whose cells 1 to 5 hold
-                            // null, throws and is left out by the catch without notice.
+                            // A row whose first cell is not a boolean throws and is left out by the
+                            // catch without notice; null cells 1 to 5 are written as empty fields.
                             var ccx = (bool)dgr.Cells[0].Value;
                             if (ccx)
                             {
@@ -263,11 +266,11 @@ namespace DraroRo
                                 // "a|b|c|d|e".
                                 if (dgr.Cells[6].Value == null)
                                 {
-                                    lstAll.Add(dgr.Cells[1].Value.ToString() + "|" + dgr.Cells[2].Value.ToString() + "|" + dgr.Cells[3].Value.ToString() + "|" + dgr.Cells[4].Value.ToString() + "|" + dgr.Cells[5].Value.ToString());
+                                    lstAll.Add(Convert.ToString(dgr.Cells[1].Value) + "|" + Convert.ToString(dgr.Cells[2].Value) + "|" + Convert.ToString(dgr.Cells[3].Value) + "|" + Convert.ToString(dgr.Cells[4].Value) + "|" + Convert.ToString(dgr.Cells[5].Value));
                                 }
                                 else
                                 {
-                                    lstAll.Add(dgr.Cells[1].Value.ToString() + "|" + dgr.Cells[2].Value.ToString() + "|" + dgr.Cells[3].Value.ToString() + "|" + dgr.Cells[4].Value.ToString() + "|" + dgr.Cells[5].Value.ToString() + "|" + dgr.Cells[6].Value.ToString());
+                                    lstAll.Add(Convert.ToString(dgr.Cells[1].Value) + "|" + Convert.ToString(dgr.Cells[2].Value) + "|" + Convert.ToString(dgr.Cells[3].Value) + "|" + Convert.ToString(dgr.Cells[4].Value) + "|" + Convert.ToString(dgr.Cells[5].Value) + "|" + dgr.Cells[6].Value.ToString());
                                 }
                             }
                         }
