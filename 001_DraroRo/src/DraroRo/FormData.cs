@@ -394,7 +394,7 @@ namespace DraroRo
                 {
                     foreach (DirectoryInfo item in subDir)
                     {
-                        getFiles(item, ref files, bSub);
+                        getFiles(item, ref files, bSub, bMJX);
                     }
                 }
             }
@@ -485,7 +485,7 @@ namespace DraroRo
                         {
                             item.CopyTo(ToDir + NameForTbi);
                         }
-                        files.Add(NameForTbi.Replace(".tbi", ""));
+                        files.Add(Regex.Replace(NameForTbi, @"\.tbi", "", RegexOptions.IgnoreCase));
                     }
                 }
 
