@@ -710,6 +710,7 @@ namespace DraroRo
                         listrr.Add("id=" + sub0);
                     }
                     backgroundWorker_Url_UploadXJ.ReportProgress(0, "igron:\r\n" + Program.Join(listrr, "\r\n"));
+                    seld.Dispose();
                 }
                 {
 
