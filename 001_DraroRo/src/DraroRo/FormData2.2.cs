@@ -151,11 +151,11 @@ namespace DraroRo
                 // items, or eight hours from 15:00 when there are fewer than 15, capped at one
                 // hour. For example, 20 items give 1800 s, 10 items give 2880 s, and 5 items give
                 // 5760 s, capped to 3600.
-                int rr = 36000 / listJX.Count;
+                int rr = 36000 / Math.Max(listJX.Count, 1);
                 DateTime dd = (Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd 9:00:00")));
                 if (listJX.Count < 15)
                 {
-                    rr = 28800 / listJX.Count;
+                    rr = 28800 / Math.Max(listJX.Count, 1);
                     dd = (Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd 15:00:00")));
                 }
                 if (rr > 3600)
@@ -295,9 +295,9 @@ namespace DraroRo
                 }
                 else
                 {
-                    // The existing data file is rebuilt only when the dialog changed titles or
-                    // added items; otherwise the file is left as it was.
-                    if (dic_ID_TItle.Count > 0 || if3.listAdd.Count > 0)
+                    // The existing data file is rebuilt only when the dialog changed titles,
+                    // deleted items or added items; otherwise the file is left as it was.
+                    if (dic_ID_TItle.Count > 0 || if3.listAdd.Count > 0 || listDelete.Count > 0)
                     {
                         string docresult = "";
                         using (StreamReader sr = new StreamReader(this.txtPath_TU_JXPH.Text, Encoding.Unicode))
@@ -406,6 +406,7 @@ namespace DraroRo
 
                 // The messages tell the user processing is done and ask them to copy the file and
                 // its same-named folder to the shop that will upload.
+                if3.Dispose();
                 txtUrlForUpload_MesPH.AppendText("完成图片处理，请把文件以及同名文件夹复制到需要上传的店铺进行上传！\r\n");
                 progressBar_UploadPH.Visible = false;
                 DirectoryInfo di = new DirectoryInfo(this.txtPath_TU_JXPH.Text.Replace(".mxtemp2", "").Replace(".mx", ""));
@@ -512,6 +513,7 @@ namespace DraroRo
             FormCheckNickName form = new FormCheckNickName();
             form.ShowDialog();
             string str = form.selectNickName;
+            form.Dispose();
             if (str != "")
             {
                 txtNick_ForTaskSearchPH.Text = str;
