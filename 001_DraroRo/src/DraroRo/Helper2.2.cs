@@ -254,6 +254,7 @@ namespace DraroRo
                         i++;
                         bg.ReportProgress(100, step.itemid + "--操作过快,等十秒...");
                         System.Threading.Thread.Sleep(10 * 1000);
+                        postret = getCheckPost(catid, p);
                     }
                     if (i >= 10)
                     {
@@ -510,7 +511,7 @@ namespace DraroRo
                                     }
                                     pp = true;
                                 }
-                                else if (sub.label == "货号" && bSJXH)
+                                else if (sub.label == "货号" && bSJHH)
                                 {
                                     lTemp.Add("\"" + sub.name + "\":{\"text\":\"" + "##HH##" + "\",\"value\":-1}");
                                     c.Add("\"" + sub.name.Replace("p-", "prop_") + "\":{\"text\":\"" + "##HH##" + "\",\"value\":-1}");
@@ -997,7 +998,7 @@ namespace DraroRo
                                         // The name comes from splitting on the number string and
                                         // taking the first piece. E.g. cotton60% split on 60 gives
                                         // cotton.
-                                        listMaterial.Add("{\"content\":\"" + percent + "\",\"value\":\"" + act.value.Split(new string[] { regexMaterial.Match(act.value).Groups[1].Value }, StringSplitOptions.RemoveEmptyEntries)[0] + "\"}");
+                                        listMaterial.Add("{\"content\":\"" + percent + "\",\"value\":\"" + act.value.Split(new string[] { regexMaterial.Match(act.value).Groups[1].Value }, StringSplitOptions.RemoveEmptyEntries).FirstOrDefault() + "\"}");
                                         listMaterialText.Add(act.value);
                                     }
                                 }
@@ -1481,11 +1482,14 @@ namespace DraroRo
                         {
                             // If the stock date is required and has no value, it reuses the value
                             // of the production-date attribute.
-                            if (obj1.components.foodStockDate.props.required)
+                            if (obj1.components.foodStockDate.props.required && obj1.components.foodProduceDate != null)
                             {
                                 string label1 = obj1.components.foodProduceDate.props.label;
                                 List<AttributeEntity> cek = step.attributteList.Where(x => x.name == label1).ToList();
-                                listFood.Add("\"" + obj1.components.foodStockDate.id + "\":\"" + cek[0].value + "\"");
+                                if (cek.Count > 0)
+                                {
+                                    listFood.Add("\"" + obj1.components.foodStockDate.id + "\":\"" + cek[0].value + "\"");
+                                }
                             }
                         }
                     }
@@ -1656,9 +1660,9 @@ namespace DraroRo
                                 foreach (AttributeEntity sub in cek)
                                 {
                                     // Each entry is named customItemProps_ followed by the current
-                                    // tick count.
+                                    // tick count plus the number of entries already added.
                                     DateTime dt = DateTime.Now;
-                                    string da = dt.Ticks.ToString();
+                                    string da = (dt.Ticks + oupt.Count).ToString();
                                     // Skips an attribute whose name already appears in an earlier
                                     // entry; this is a substring test over the whole JSON text.
                                     if (!oupt.Any(x => x.Contains(sub.name)))
