@@ -89,7 +89,7 @@ namespace DraroRo
                         {
                             // Takes the first colour whose text equals the variant name, even if
                             // several data sources contain it.
-                            jsonColor2.Color color = jsonC.props.dataSource.First((jsonColor2.Datasource x) => x.colors.Any((jsonColor2.Color y) => y.text == skuEntity.skuName)).colors.First((jsonColor2.Color x) => x.text == skuEntity.skuName);
+                            jsonColor2.Color color = jsonC.props.dataSource.First((jsonColor2.Datasource x) => x.colors != null && x.colors.Any((jsonColor2.Color y) => y.text == skuEntity.skuName)).colors.First((jsonColor2.Color x) => x.text == skuEntity.skuName);
                             string sku = skuEntity.attribute;
                             skuEntity.attribute = strCode + ":" + color.value;
                             foreach (SkuPrice skuPrice2 in step.skupriceList)
