@@ -189,6 +189,7 @@ namespace DraroRo
                             DirectoryInfo di = new DirectoryInfo(step.tDescPath);
                             Helper.getFiles(di, ref deftImgList, false);
                             List<string> NewImageList = new List<string>();
+                            deftImgList = deftImgList.OrderBy(x => PieceNumber(x)).ThenBy(x => x, StringComparer.Ordinal).ToList();
                             foreach (var def in deftImgList)
                             {
                                 try
@@ -226,9 +227,9 @@ namespace DraroRo
                             DirectoryInfo di = new DirectoryInfo(step.tWDescPath);
                             Helper.getFiles(di, ref deftImgList, false);
                             List<string> NewImageList = new List<string>();
-                            // Sorting by path makes the files get cut, and their pieces listed, in
-                            // name order.
-                            deftImgList = deftImgList.OrderBy(x => x).ToList();
+                            // Sorting by piece number makes the files get cut, and their pieces
+                            // listed, in numeric order ("2.jpg" before "10.jpg").
+                            deftImgList = deftImgList.OrderBy(x => PieceNumber(x)).ThenBy(x => x, StringComparer.Ordinal).ToList();
                             foreach (var def in deftImgList)
                             {
                                 try
@@ -393,7 +394,7 @@ namespace DraroRo
                 {
                     // Mode 2 uploads the mobile images for ##mobile##, then uploads imageW
                     // separately as type 1 for the img tags in ##desc##; that second upload checks
-                    // only for cancel. Any other bNoDesc value uploads no detail images and leaves
+                    // the same statuses. Any other bNoDesc value uploads no detail images and leaves
                     // both placeholders empty.
                     List<string> pic0 = upload(csvindex, step, bg, pcImage, iThread, catid, 2, ref tuMessage, ref strMobile);
                     if (tuMessage == "重新登录")
@@ -415,6 +416,8 @@ namespace DraroRo
 
                         if (tuMessage == "cancel")
                         { return "cancel"; }
+                        if (tuMessage == "重新登录" || tuMessage == "容量不足")
+                        { return tuMessage; }
                         foreach (var x in imageSrcList)
                         {
                             strDesc = strDesc + "<img style=\\\"width: 750.0px;\\\" src=\\\"" + x + "\\\" align=\\\"absmiddle\\\">";
@@ -526,9 +529,13 @@ namespace DraroRo
                     // into SavePropImg. The returned bitmap is saved beside the original under a
                     // timestamp and tempi suffix, and that file takes index 0.
                     string zImg = list01[0];
-                    Bitmap returnBitmap2 = ImageHelper.SavePropImg(new Bitmap(zImg), new Bitmap(lSubImg[0]), 0, 0, "赠", "", "1");
                     string ttt = zImg + Helper.GetTimeStamp(DateTime.Now) + "tempi";
-                    returnBitmap2.Save(ttt);
+                    using (Bitmap zBitmap = new Bitmap(zImg))
+                    using (Bitmap subBitmap = new Bitmap(lSubImg[0]))
+                    using (Bitmap returnBitmap2 = ImageHelper.SavePropImg(zBitmap, subBitmap, 0, 0, "赠", "", "1"))
+                    {
+                        returnBitmap2.Save(ttt);
+                    }
                     zImg = ttt;
 
                     list01[0] = zImg;
@@ -541,7 +548,7 @@ namespace DraroRo
 
                     // For each main image the tilt size n is drawn from 1 to delImg_settbi minus
                     // 1, and an even m makes it negative; e.g. delImg_settbi 5 with m 42 gives a
-                    // value from -4 to -1. Each output goes to a tick-named jpg in pTbiPath.
+                    // value from -4 to -1. Each output goes to a tick-and-GUID-named jpg in pTbiPath.
                     if (!Directory.Exists(step.pTbiPath))
                     {
                         Directory.CreateDirectory(step.pTbiPath);
@@ -552,7 +559,7 @@ namespace DraroRo
                         {
                             try
                             {
-                                string pt1 = step.pTbiPath + "\\" + DateTime.Now.Ticks.ToString() + ".jpg";
+                                string pt1 = step.pTbiPath + "\\" + DateTime.Now.Ticks.ToString() + Guid.NewGuid().ToString("N") + ".jpg";
 
                                 Random r1 = new Random();
                                 int m, n;
@@ -583,11 +590,13 @@ namespace DraroRo
 
                 }
            
-                // Main images are uploaded as type 0; only cancel is checked here, and at most
+                // Main images are uploaded as type 0; each status is checked here, and at most
                 // five links are kept.
                 List<string> pic4 = upload(csvindex, step, bg, list01, iThread, catid, 0, ref tuMessage, ref strMobile);
                 if (tuMessage == "cancel")
                 { return "cancel"; }
+                if (tuMessage == "重新登录" || tuMessage == "容量不足")
+                { return tuMessage; }
                 if (pic4.Count > 5)
                 {
                     pic4 = pic4.Take(5).ToList();
@@ -736,7 +745,7 @@ namespace DraroRo
                             try
                             {
                                 string t1 = imageList[i];
-                                string pt1 = step.pTbiPath + "\\" + DateTime.Now.Ticks.ToString() + ".jpg";
+                                string pt1 = step.pTbiPath + "\\" + DateTime.Now.Ticks.ToString() + Guid.NewGuid().ToString("N") + ".jpg";
 
                                 Random r1 = new Random();
                                 int m, n;
