@@ -93,9 +93,9 @@ namespace DraroRo
                         try
                         {
                             string tempFile = listNewIamges[i];
-                            // The rescaled copy gets a new tick-based name in pTbiPath, so the
+                            // The rescaled copy gets a new tick-and-GUID name in pTbiPath, so the
                             // source file itself is never overwritten.
-                            string tbiPath =step.pTbiPath + "\\" +  DateTime.Now.Ticks.ToString() + ".jpg";
+                            string tbiPath =step.pTbiPath + "\\" +  DateTime.Now.Ticks.ToString() + Guid.NewGuid().ToString("N") + ".jpg";
                             Random rm = new Random();
                             int randomI = rm.Next(1, 100);
                             // Random.Next excludes its upper bound, so the step runs from 1 to
@@ -332,6 +332,8 @@ namespace DraroRo
             }
             catch (Exception ex)
             {
+                WebException wex = ex as WebException;
+                if (wex != null && wex.Response != null) wex.Response.Close();
                 tuMessage = ex.ToString();
                 bResult = false;
             }
@@ -478,6 +480,8 @@ namespace DraroRo
             }
             catch (Exception ex)
             {
+                WebException wex = ex as WebException;
+                if (wex != null && wex.Response != null) wex.Response.Close();
                 tuMessage = ex.ToString();
                 bResult = false;
             }
@@ -517,6 +521,10 @@ namespace DraroRo
                         toFile = filename + ".tempi";
                         PicSized(img, toFile, 800, ImageFormat.Jpeg, bg);
                     }
+                    else
+                    {
+                        img.Dispose();
+                    }
                     Bitmap tempImg = (Bitmap)Image.FromFile(toFile);
                     // A new group starts only once the current one is already above 10000 pixels
                     // tall, so a group can end taller than that. Heights 6000, 5000 and 3000 give
@@ -533,6 +541,10 @@ namespace DraroRo
                     }
                     TimeSpan tempts22 = DateTime.Now - t11;
                     bg.ReportProgress(50, "分析匹配图片用时" + tempts22.TotalMilliseconds + "毫秒");
+                }
+                else
+                {
+                    img.Dispose();
                 }
             }
             //对每个返回集合写入本地文件
@@ -583,7 +595,9 @@ namespace DraroRo
                 // Replace acts on every sort.jpg in the path. A path without it makes every page
                 // save over the same file.
                 string newname = pItemPath.Replace("sort.jpg", j + ".jpg");
-                resultImg.Save(newname);                            //保存文件
+                resultImg.Save(newname, ImageFormat.Jpeg);                            //保存文件
+                resultImg.Dispose();
+                foreach (Bitmap b in imgs) { b.Dispose(); }
                 TimeSpan tempts2 = DateTime.Now - t1;
                 bg.ReportProgress(50, "合并图片" + newname + "用时" + tempts2.TotalMilliseconds + "毫秒");
             }
@@ -700,6 +714,7 @@ namespace DraroRo
                     ob.Dispose();
                 }
             }
+            iSource.Dispose();
             // FileInfo.CopyTo without the overwrite flag throws when the target already exists.
             info.CopyTo(afterConversionFileFullName);
             return true;
