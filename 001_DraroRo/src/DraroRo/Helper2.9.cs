@@ -170,6 +170,7 @@ namespace DraroRo
                                 List<string> l = new List<string>();
                                 Helper.getFiles(new DirectoryInfo(step.tDescPath), ref l);
                                 List<string> listProp = new List<string>();
+                                l = l.OrderBy(x => PieceNumber(x)).ThenBy(x => x, StringComparer.Ordinal).ToList();
                                 foreach (var pic in l)
                                 {
                                     try
@@ -202,9 +203,9 @@ namespace DraroRo
                                 Helper.getFiles(new DirectoryInfo(step.tWDescPath), ref l);
                                 List<string> listProp = new List<string>();
 
-                                // The sort is ordinal on the full path, so "10.jpg" comes before
-                                // "2.jpg".
-                                l = l.OrderBy(x => x).ToList();
+                                // Numbered pieces are sorted by their number, so "2.jpg" comes
+                                // before "10.jpg".
+                                l = l.OrderBy(x => PieceNumber(x)).ThenBy(x => x, StringComparer.Ordinal).ToList();
 
                                 foreach (var pic in l)
                                 {
@@ -419,12 +420,15 @@ namespace DraroRo
                     lSubImg = lSubImg.OrderBy(x => Guid.NewGuid()).ToList();
                     string simg = itemlist[0];
                     //增加赠
-                    System.Drawing.Bitmap bitmap = ImageHelper.SavePropImg(new Bitmap(simg), new Bitmap(lSubImg[0]),
-                        0, 0, "赠", "", "1");
-
-                    string strFile = simg + Helper.GetTimeStamp(DateTime.Now) + "tempi";
-                    bitmap.Save(strFile);
-                    simg = strFile;
+                    using (Bitmap srcBmp = new Bitmap(simg))
+                    using (Bitmap subBmp = new Bitmap(lSubImg[0]))
+                    using (System.Drawing.Bitmap bitmap = ImageHelper.SavePropImg(srcBmp, subBmp,
+                        0, 0, "赠", "", "1"))
+                    {
+                        string strFile = simg + Helper.GetTimeStamp(DateTime.Now) + "tempi";
+                        bitmap.Save(strFile);
+                        simg = strFile;
+                    }
 
                     itemlist[0] = simg;
                 }
@@ -438,7 +442,7 @@ namespace DraroRo
                     {
                         try
                         {
-                            string temppath = step.pTbiPath + "\\" + DateTime.Now.Ticks.ToString() + ".jpg";
+                            string temppath = step.pTbiPath + "\\" + DateTime.Now.Ticks.ToString() + Guid.NewGuid().ToString("N") + ".jpg";
 
                             // For each picture, an odd or even draw from 1..99 picks the sign. The
                             // angle is drawn from 1 up to delImg_settbi - 1. If delImg_settbi is
@@ -481,6 +485,12 @@ namespace DraroRo
             {
                 tuMessage = "error:" + ex.ToString();
             }
+        }
+
+        private static int PieceNumber(string path)
+        {
+            int n;
+            return int.TryParse(Path.GetFileNameWithoutExtension(path), out n) ? n : int.MaxValue;
         }
 
         /// <summary>
