@@ -124,10 +124,13 @@ namespace DraroRo
             string postdata = "keyword=" + Helper.MyUrlEnCode(keyword) + "&pid=p-20000&queryType=query";
             string post1url = "https://item.publish.taobao.com/sell/asyncOpt.htm?optType=taobaoBrandQuery&queryType=query&catId=" + catid ?? "";
             string post1res = PostData1(postdata, post1url, @"https://item.publish.taobao.com/sell/publish.htm?catId=" + catid);
-            // Posts again until the reply contains "success" or "data", with no retry limit or
-            // delay.
-            while (!post1res.Contains("success") && !post1res.Contains("data"))
+            // Posts again, after a short pause, until the reply contains "success" or "data", up
+            // to a limited number of retries.
+            int retries = 0;
+            while (!post1res.Contains("success") && !post1res.Contains("data") && retries < 5)
             {
+                retries++;
+                System.Threading.Thread.Sleep(1000);
                 post1res = PostData1(postdata, post1url, @"https://item.publish.taobao.com/sell/publish.htm?catId=" + catid);
             }
             jsonSearchBrand2.Rootobject oo = JsonHelper.ToObject<jsonSearchBrand2.Rootobject>(post1res);////序列化
