@@ -39,14 +39,21 @@ namespace DraroRo
                 // 1200x900 gives 666*900/1000=599, and a zero width throws DivideByZeroException.
                 var v = 800000 / img.Width * img.Height / 1000;
                 var img2 = ResizeImage(img, ewidht, v, 0);
+                var img1 = img2;
                 // The ljf caption goes at the top at size 90, then skuname at the bottom at size
                 // 70, each call returning a fresh bitmap.
-                img2 = AddTextToImage(img2, ljf, 90, 0);
-                img2 = AddTextToImage(img2, skuname, 70, 1);
+                img2 = AddTextToImage(img1, ljf, 90, 0);
+                img1.Dispose();
+                img1 = img2;
+                img2 = AddTextToImage(img1, skuname, 70, 1);
+                img1.Dispose();
                 var ewidht2 = 800;
                 var v2 = 800000 / imgBack.Width * imgBack.Height / 1000;
                 var img4 = ResizeImage(imgBack, ewidht2, v2, 0);
-                return CombinImage(img4, img2, xDeviation, yDeviation);
+                var result = CombinImage(img4, img2, xDeviation, yDeviation);
+                img4.Dispose();
+                img2.Dispose();
+                return result;
             }
             else
             {
@@ -56,7 +63,10 @@ namespace DraroRo
                 var ewidht2 = 800;
                 var v2 = 800000 / imgBack.Width * imgBack.Height / 1000;
                 var img4 = ResizeImage(imgBack, ewidht2, v2, 0);
-                return CombinImage2(img4, img2, xDeviation, yDeviation);
+                var result = CombinImage2(img4, img2, xDeviation, yDeviation);
+                img4.Dispose();
+                img2.Dispose();
+                return result;
             }
         }
 
@@ -78,6 +88,7 @@ namespace DraroRo
             // Integer division places the overlay: on an 800x600 background it is drawn 266x200
             // starting at x=532, leaving a 2-pixel strip of background at the right.
             g.DrawImage(img, imgBack.Width / 3 * 2, 0, imgBack.Width / 3, imgBack.Height / 3);
+            g.Dispose();
             GC.Collect();
             return bitmap;
         }
@@ -92,14 +103,15 @@ namespace DraroRo
         /// <returns></returns>
         public static Bitmap CombinImage2(System.Drawing.Image imgBack, System.Drawing.Image img, int xDeviation = 0, int yDeviation = 0)
         {
-            // Width is the sum of both images but height is only the background's. An 800x600
-            // background with an 800x1000 image gives 1600x600, cutting off the image's lower 400
-            // rows, while a shorter image leaves white below it.
-            Bitmap bitmap = new Bitmap(imgBack.Width+img.Width, imgBack.Height);
+            // Width is the sum of both images and height is the taller of the two. An 800x600
+            // background with an 800x1000 image gives 1600x1000, leaving white below the
+            // background, while a shorter image leaves white below it.
+            Bitmap bitmap = new Bitmap(imgBack.Width+img.Width, Math.Max(imgBack.Height, img.Height));
             Graphics g = Graphics.FromImage(bitmap);
             g.Clear(Color.White);
             g.DrawImage(imgBack, 0, 0, imgBack.Width, imgBack.Height);
             g.DrawImage(img, (imgBack.Width), 0, img.Width, img.Height);
+            g.Dispose();
             GC.Collect();
             return bitmap;
         }
@@ -343,6 +355,10 @@ namespace DraroRo
             g1.FillRectangle(drawRF3, x1, x1, fSzieW1, fSzieH1);
             // Text is drawn in red, wrapped or clipped to the estimated box.
             g1.DrawString(text, drawTextFont1, drawRF, drawRect1);
+            g1.Dispose();
+            drawTextFont1.Dispose();
+            drawRF.Dispose();
+            drawRF3.Dispose();
 
             GC.Collect();
             return bg;
