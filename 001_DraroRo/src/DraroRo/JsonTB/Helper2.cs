@@ -152,10 +152,11 @@ namespace DraroRo.JsonTB
             }
             // The level-1 pass runs only if the city pass produced no province. For "上海" with a
             // row "上海市", province becomes "上海"; removing it leaves city empty, so city is set
-            // equal to province. region_sqlite is not reset before this loop, so a level-2 hit can
-            // survive when no level-1 row matches.
+            // equal to province. region_sqlite is reset before this loop, so a level-2 hit does
+            // not survive when no level-1 row matches.
             if (province == "")
             {
+                region_sqlite = null;
                 foreach (DraroRo.REGION_sqlite region_sqliteS in (from x in Helper.db_sqlite.REGION_sqlite
                                                                              where x.LEVEL == 1
                                                                              select x).ToList<DraroRo.REGION_sqlite>())
@@ -368,7 +369,7 @@ namespace DraroRo.JsonTB
                             // dropped when some stored entry's pairs all occur within this SKU's
                             // pairs, so SKUs covering the same combination keep the earliest
                             // price.
-                            if (priceList.Any<SkuPrice>(x => x.listSkuAttr.All<string>(y => listSkuAtrr.Any<string>(p => p.Contains(y)))))
+                            if (priceList.Any<SkuPrice>(x => x.listSkuAttr.All<string>(y => listSkuAtrr.Any<string>(p => p == y))))
                             {
                                 break;
                             }
@@ -387,7 +388,7 @@ namespace DraroRo.JsonTB
                             item.listSkuAttr = listSkuAtrr;
                             item.num = match8.Groups[3].Value;
                             item.price = match8.Groups[2].Value;
-                            if (priceList.Any<SkuPrice>(x => x.listSkuAttr.All<string>(y => listSkuAtrr.Any<string>(p => p.Contains(y)))))
+                            if (priceList.Any<SkuPrice>(x => x.listSkuAttr.All<string>(y => listSkuAtrr.Any<string>(p => p == y))))
                             {
                                 break;
                             }
