@@ -75,6 +75,7 @@ namespace DraroRo
 			{
 				IniTree();
 			}
+			frm.Dispose();
 		}
 		private void 刷新ToolStripMenuItem_Click(object sender, EventArgs e)
 		{
