@@ -53,8 +53,7 @@ namespace DraroRo
 						{
 							iType = -13;
 						}
-						// The nickname is compared exactly as typed here, without Trim, while the
-						// taskName filters below trim it.
+						// The nickname is trimmed here, as in the taskName filters below.
 						if (((Control)txtNick_ForTaskSearch).Text != "")
 						{
 							// Both branches build the same list; only the data context and the row
@@ -62,7 +61,7 @@ namespace DraroRo
 							if (!Helper.bSqlite_server)
 							{
 								foreach (NickCategory item in from x in Helper.db.NickCategory
-                                                      where x.nickname == ((Control)txtNick_ForTaskSearch).Text
+                                                      where x.nickname == ((Control)txtNick_ForTaskSearch).Text.Trim()
                                                       select x)
 								{
 									if (!listCatID.Contains(item.tbcategoryid))
@@ -74,7 +73,7 @@ namespace DraroRo
 							else
 							{
 								foreach (NickCategory_sqlite item in from x in Helper.db_sqlite.NickCategory_sqlite
-													  where x.nickname == ((Control)txtNick_ForTaskSearch).Text
+													  where x.nickname == ((Control)txtNick_ForTaskSearch).Text.Trim()
 													  select x)
 								{
 									if (!listCatID.Contains(item.tbcategoryid))
@@ -125,10 +124,9 @@ namespace DraroRo
 										try
 										{
 											// Each line of txtNotContain is an exclusion string.
-											// An empty box has no lines and excludes nothing, but
-											// a blank line matches every OfferId, because Contains
-											// with an empty string is true.
-											if (!((TextBoxBase)txtNotContain).Lines.ToList().Any(x => sub.OfferId.Contains(x)))
+											// An empty box has no lines and excludes nothing, and
+											// blank lines are skipped.
+											if (!((TextBoxBase)txtNotContain).Lines.ToList().Any(x => x != "" && sub.OfferId.Contains(x)))
 											{
 												dataGridView2.Rows.Add(sub.id.ToString(), sub.taskName, sub.OfferId);
 											}
@@ -162,7 +160,7 @@ namespace DraroRo
 									{
 										try
 										{
-											if (!((TextBoxBase)txtNotContain).Lines.ToList().Any(x => sub.OfferId.Contains(x)))
+											if (!((TextBoxBase)txtNotContain).Lines.ToList().Any(x => x != "" && sub.OfferId.Contains(x)))
 											{
 												dataGridView2.Rows.Add(sub.id.ToString(), sub.taskName, sub.OfferId);
 											}
@@ -196,7 +194,7 @@ namespace DraroRo
 								{
 									try
 									{
-										if (!((TextBoxBase)txtNotContain).Lines.ToList().Any(x => sub.OfferId.Contains(x)))
+										if (!((TextBoxBase)txtNotContain).Lines.ToList().Any(x => x != "" && sub.OfferId.Contains(x)))
 										{
 											dataGridView2.Rows.Add(sub.id.ToString(), sub.taskName, sub.OfferId);
 										}
@@ -227,7 +225,7 @@ namespace DraroRo
 								{
 									try
 									{
-										if (!((TextBoxBase)txtNotContain).Lines.ToList().Any(x => sub.OfferId.Contains(x)))
+										if (!((TextBoxBase)txtNotContain).Lines.ToList().Any(x => x != "" && sub.OfferId.Contains(x)))
 										{
 											dataGridView2.Rows.Add(sub.id.ToString(), sub.taskName, sub.OfferId);
 										}
@@ -263,7 +261,7 @@ namespace DraroRo
 									{
 										// The exclusion check reads txtNotContain again for every
 										// row, so all rows are tested against the same lines.
-										if (!((TextBoxBase)txtNotContain).Lines.ToList().Any(x => sub.OfferId.Contains(x)))
+										if (!((TextBoxBase)txtNotContain).Lines.ToList().Any(x => x != "" && sub.OfferId.Contains(x)))
 										{
 											dataGridView2.Rows.Add(sub.id.ToString(), sub.taskName, sub.OfferId);
 										}
@@ -293,7 +291,7 @@ namespace DraroRo
 								{
 									try
 									{
-										if (!((TextBoxBase)txtNotContain).Lines.ToList().Any(x => sub.OfferId.Contains(x)))
+										if (!((TextBoxBase)txtNotContain).Lines.ToList().Any(x => x != "" && sub.OfferId.Contains(x)))
 										{
 											dataGridView2.Rows.Add(sub.id.ToString(), sub.taskName, sub.OfferId);
 										}
@@ -325,7 +323,7 @@ namespace DraroRo
 							{
 								try
 								{
-									if (!((TextBoxBase)txtNotContain).Lines.ToList().Any(x => sub.OfferId.Contains(x)))
+									if (!((TextBoxBase)txtNotContain).Lines.ToList().Any(x => x != "" && sub.OfferId.Contains(x)))
 									{
 										dataGridView2.Rows.Add(sub.id.ToString(), sub.taskName, sub.OfferId);
 									}
@@ -357,7 +355,7 @@ namespace DraroRo
 							{
 								try
 								{
-									if (!((TextBoxBase)txtNotContain).Lines.ToList().Any(x => sub.OfferId.Contains(x)))
+									if (!((TextBoxBase)txtNotContain).Lines.ToList().Any(x => x != "" && sub.OfferId.Contains(x)))
 									{
 										dataGridView2.Rows.Add(sub.id.ToString(), sub.taskName, sub.OfferId);
 									}
