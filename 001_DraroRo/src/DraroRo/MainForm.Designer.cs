@@ -29,7 +29,7 @@ namespace DraroRo
                 bool bAdd = true;
                 foreach (DataGridViewRow item in dataGridViewProduct_JX.Rows)
                 {
-                    if (item.Cells[1].Value.ToString() == txtid1.Text || item.Cells[3].Value.ToString() == txtid2.Text)
+                    if (item.Cells[1].Value.ToString() == txtid1.Text.Trim() || item.Cells[3].Value.ToString() == txtid2.Text.Trim())
                     {
                         bAdd = false;
                         break;
@@ -122,8 +122,10 @@ namespace DraroRo
             {
                 Bitmap image = (Bitmap)System.Drawing.Image.FromFile(imagePath);
                 Rectangle rect = new Rectangle(xPosition, yPosition, image.Width, image.Height);
-                g.DrawImage(System.Drawing.Image.FromFile(imagePath), rect);
+                g.DrawImage(image, rect);
+                image.Dispose();
             }
+            g.Dispose();
             bmap.Save(oripath);
         }
         private Bitmap BpmForInsertBG(string oripath)
@@ -199,6 +201,7 @@ namespace DraroRo
             var f = new FormCheckNickName();
             f.ShowDialog();
             var str = f.selectNickName;
+            f.Dispose();
             if (str!="")
             {
                 this.txtNick_ForTaskSearch.Text = str;
@@ -232,11 +235,11 @@ namespace DraroRo
                             {
                                 if (item.Cells[6].Value==null)
                                 {
-                                    trecord.Add(item.Cells[1].Value.ToString() + "|" + item.Cells[2].Value.ToString() + "|" + item.Cells[3].Value.ToString() + "|" + item.Cells[4].Value.ToString()+"|"+item.Cells[5].Value.ToString());
+                                    trecord.Add(Convert.ToString(item.Cells[1].Value) + "|" + Convert.ToString(item.Cells[2].Value) + "|" + Convert.ToString(item.Cells[3].Value) + "|" + Convert.ToString(item.Cells[4].Value)+"|"+Convert.ToString(item.Cells[5].Value));
                                 }
                                 else
                                 {
-                                    trecord.Add(item.Cells[1].Value.ToString() + "|" + item.Cells[2].Value.ToString() + "|" + item.Cells[3].Value.ToString() + "|" + item.Cells[4].Value.ToString() + "|" + item.Cells[5].Value.ToString()+"|"+item.Cells[6].Value.ToString());
+                                    trecord.Add(Convert.ToString(item.Cells[1].Value) + "|" + Convert.ToString(item.Cells[2].Value) + "|" + Convert.ToString(item.Cells[3].Value) + "|" + Convert.ToString(item.Cells[4].Value) + "|" + Convert.ToString(item.Cells[5].Value)+"|"+item.Cells[6].Value.ToString());
                                 }
                             }
                         }
