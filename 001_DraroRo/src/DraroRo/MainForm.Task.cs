@@ -164,13 +164,13 @@ namespace DraroRo
                 // hours when there are fewer than 15, with at most one hour between items. For
                 // example, 40 items give 36000/40 = 900 seconds apart, 10 items give 28800/10 =
                 // 2880 seconds, and 5 items would give 5760 but are capped at 3600.
-                int show_time = 60 * 60 * 10 / listJX.Count;
+                int show_time = 60 * 60 * 10 / Math.Max(listJX.Count, 1);
                 // Formats tomorrow's date with a fixed time of day and parses it back, giving
                 // tomorrow at 9:00.
                 DateTime dttime = System.Convert.ToDateTime(DateTime.Now.AddDays(1).ToString("yyyy-MM-dd 9:00:00"));
                 if (listJX.Count < 15)
                 {
-                    show_time = 60 * 60 * 8 / listJX.Count;
+                    show_time = 60 * 60 * 8 / Math.Max(listJX.Count, 1);
                     dttime = System.Convert.ToDateTime(DateTime.Now.AddDays(1).ToString("yyyy-MM-dd 15:00:00"));
                 }
                 if (show_time > 60 * 60)
@@ -303,8 +303,8 @@ namespace DraroRo
                 else
                 {
                     // CL and Cek modes rewrite the existing schedule file only when the editor
-                    // changed a title or added copies; otherwise the file is left as it was.
-                    if (dic_ID_TItle.Count > 0 || pro_1.listAdd.Count > 0)
+                    // changed a title, deleted items or added copies; otherwise the file is left as it was.
+                    if (dic_ID_TItle.Count > 0 || pro_1.listAdd.Count > 0 || listDelete.Count > 0)
                     {
                         string mx_title = "";
                         using (StreamReader sr_TB = new StreamReader(txtPath_TU_JX.Text, Encoding.Unicode))
@@ -411,6 +411,7 @@ namespace DraroRo
                         }
                     }
                 }
+                pro_1.Dispose();
                 txtUrlForUpload_Mes.AppendText("完成图片处理，请把文件以及同名文件夹复制到需要上传的店铺进行上传！\r\n");
                 progressBar_Upload.Visible = false;
 
