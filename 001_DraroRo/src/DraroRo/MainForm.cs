@@ -551,9 +551,9 @@ namespace DraroRo
                 {
                     foreach (DirectoryInfo info2 in directories)
                     {
-                        // The recursive call always passes false for bMJX, so subfolders are
-                        // searched with the image filter even when the top folder used .mjx mode.
-                        this.getFiles(info2, ref files, bSub, false);
+                        // The recursive call passes bMJX on, so subfolders are searched in the
+                        // same mode as the top folder.
+                        this.getFiles(info2, ref files, bSub, bMJX);
                     }
                 }
             }
@@ -646,9 +646,9 @@ namespace DraroRo
                         {
                             info.CopyTo(ToDir + name);
                         }
-                        // Replace is case-sensitive and removes every ".tbi" in the name, not just
-                        // the final extension.
-                        files.Add(name.Replace(".tbi", ""));
+                        // Every ".tbi" in the name is removed, in any case, not just the final
+                        // extension.
+                        files.Add(Regex.Replace(name, @"\.tbi", "", RegexOptions.IgnoreCase));
                     }
                 }
                 if (bSub)
@@ -673,6 +673,7 @@ namespace DraroRo
             {
                 this.IniTree();
             }
+            add.Dispose();
         }
 
         /// <summary>
@@ -777,6 +778,7 @@ namespace DraroRo
                         {
                             this.IniTree();
                         }
+                        add.Dispose();
                     }
                     else
                     {
@@ -788,6 +790,7 @@ namespace DraroRo
                         {
                             this.IniTree();
                         }
+                        add.Dispose();
                     }
                 }
                 else if (!Helper.bSqlite_server)
@@ -801,6 +804,7 @@ namespace DraroRo
                     {
                         this.IniTree();
                     }
+                    add2.Dispose();
                 }
                 else
                 {
@@ -813,6 +817,7 @@ namespace DraroRo
                     {
                         this.IniTree();
                     }
+                    add2.Dispose();
                 }
             }
         }
