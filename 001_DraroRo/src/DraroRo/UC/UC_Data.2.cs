@@ -45,9 +45,8 @@ namespace DraroRo.UC
             {
                 iType = -13;
             }
-            // This lookup compares the nickname box text exactly and untrimmed, while the task
-            // queries below use its trimmed text as a substring of taskName. A trailing space
-            // therefore changes the category lookup but not the title filter.
+            // This lookup compares the nickname box's trimmed text, which the task queries below
+            // also use, as a substring of taskName.
             if (txtNick_ForTaskSearch.Text != "")
             {
                 // Helper.bSqlite_server picks the store once for the whole call, and the same flag
@@ -57,7 +56,7 @@ namespace DraroRo.UC
                     // One NickCategory row exists per category link. The Contains check keeps
                     // listCatID distinct when a nickname has the same tbcategoryid more than once,
                     // so rows "12", "12", "30" yield ["12", "30"].
-                    foreach (var item in Helper.db.NickCategory.Where(x => x.nickname ==this.txtNick_ForTaskSearch.Text))
+                    foreach (var item in Helper.db.NickCategory.Where(x => x.nickname ==this.txtNick_ForTaskSearch.Text.Trim()))
                     {
                         if(!listCatID.Contains(item.tbcategoryid))
                         {
@@ -69,7 +68,7 @@ namespace DraroRo.UC
                 {
                     // Mirrors the loop above against NickCategory_sqlite, so both stores fill
                     // listCatID the same way from the same nickname.
-                    foreach (var item in Helper.db_sqlite.NickCategory_sqlite.Where(x => x.nickname == this.txtNick_ForTaskSearch.Text))
+                    foreach (var item in Helper.db_sqlite.NickCategory_sqlite.Where(x => x.nickname == this.txtNick_ForTaskSearch.Text.Trim()))
                     {
                         if (!listCatID.Contains(item.tbcategoryid))
                         {
@@ -110,18 +109,23 @@ namespace DraroRo.UC
                         // newest by Createtime.
                         list = list.Take(1000);
 
-                        // In this loop the price range is the only test applied to a row.
+                        // In this loop the price range and, with cekJP checked, the title count
+                        // are the tests applied to a row.
                         foreach (ClientTask item in list)
                         {
-                            // OfferId holds records joined by '@', each made of fields joined by
-                            // '|'; element 0 becomes normal and element 1 becomes plus. For
-                            // "A|12.5|x|T@B|15|y|U", normal is [A, 12.5, x, T] and plus is [B, 15,
-                            // y, U].
-                            List<string> pricelist = item.OfferId.Split('@').ToList();
-                            String[] normal = pricelist[0].Split('|');
-                            String[] plus = pricelist[1].Split('|');
+                            if (backgroundWorker1.CancellationPending)
+                            {
+                                return;
+                            }
                             try
                             {
+                                // OfferId holds records joined by '@', each made of fields joined by
+                                // '|'; element 0 becomes normal and element 1 becomes plus. For
+                                // "A|12.5|x|T@B|15|y|U", normal is [A, 12.5, x, T] and plus is [B, 15,
+                                // y, U].
+                                List<string> pricelist = item.OfferId.Split('@').ToList();
+                                String[] normal = pricelist[0].Split('|');
+                                String[] plus = pricelist[1].Split('|');
                                 // The first fields decide which record's price is tested. With A
                                 // and B above they differ, so normal[1] = 12.5 is used; had both
                                 // begun with A, plus[1] = 15 would be used.
@@ -139,7 +143,10 @@ namespace DraroRo.UC
                                         // ProgressChanged handler. OfferId is passed whole, so the
                                         // receiver gets both records rather than only the price
                                         // that matched.
-                                        backgroundWorker1.ReportProgress(1, new singleItem { id = item.id.ToString(), title = item.taskName.ToString() ,idlist = item.OfferId});
+                                        if (!cekJP.Checked || !Helper.TitleCount_TooMany(normal[3], decimal.Parse(normal[1]), false))
+                                        {
+                                            backgroundWorker1.ReportProgress(1, new singleItem { id = item.id.ToString(), title = item.taskName.ToString() ,idlist = item.OfferId});
+                                        }
                                     }
                                 }
                                 else
@@ -148,7 +155,10 @@ namespace DraroRo.UC
                                     // price, e.g. 15 in the example above.
                                     if (decimal.Parse(plus[1]) >= NPrice1.Value && decimal.Parse(plus[1]) <= Nprice2.Value)
                                     {
-                                        backgroundWorker1.ReportProgress(1, new singleItem { id = item.id.ToString(), title = item.taskName.ToString(),idlist = item.OfferId});
+                                        if (!cekJP.Checked || !Helper.TitleCount_TooMany(plus[3], decimal.Parse(plus[1]), false))
+                                        {
+                                            backgroundWorker1.ReportProgress(1, new singleItem { id = item.id.ToString(), title = item.taskName.ToString(),idlist = item.OfferId});
+                                        }
                                     }
                                 }
                             }
@@ -182,15 +192,15 @@ namespace DraroRo.UC
                                 return;
                             }
 
-                            // For a single-record OfferId with no '@', pricelist has one element.
-                            List<string> pricelist = item.OfferId.Split('@').ToList();
-                            String[] normal = pricelist[0].Split('|');
-                            String[] plus = pricelist[1].Split('|');
                             // Any exception inside this block drops only the current row, and the
                             // loop goes on. Examples are an unparsable price or a record with
                             // fewer than four fields.
                             try
                             {
+                                // For a single-record OfferId with no '@', pricelist has one element.
+                                List<string> pricelist = item.OfferId.Split('@').ToList();
+                                String[] normal = pricelist[0].Split('|');
+                                String[] plus = pricelist[1].Split('|');
                                 // Same record choice as in the central-store loop: differing first
                                 // fields mean the normal record's price is tested.
                                 if (normal[0] != plus[0])    //代表有加价
@@ -282,13 +292,13 @@ namespace DraroRo.UC
                             {
                                 return;
                             }
-                            // Same two-record layout as above: the text before the first '@' is
-                            // normal and the text after it up to any next '@' is plus.
-                            List<string> pricelist = item.OfferId.Split('@').ToList();
-                            String[] normal = pricelist[0].Split('|');
-                            String[] plus = pricelist[1].Split('|');
                             try
                             {
+                                // Same two-record layout as above: the text before the first '@' is
+                                // normal and the text after it up to any next '@' is plus.
+                                List<string> pricelist = item.OfferId.Split('@').ToList();
+                                String[] normal = pricelist[0].Split('|');
+                                String[] plus = pricelist[1].Split('|');
                                 // When the first fields differ, only the normal record's price and
                                 // title field are consulted in this row.
                                 if (normal[0] != plus[0])    //代表有加价
@@ -360,12 +370,12 @@ namespace DraroRo.UC
                             {
                                 return;
                             }
-                            // Parsing of OfferId repeats per row; nothing is cached between rows.
-                            List<string> pricelist = item.OfferId.Split('@').ToList();
-                            String[] normal = pricelist[0].Split('|');
-                            String[] plus = pricelist[1].Split('|');
                             try
                             {
+                                // Parsing of OfferId repeats per row; nothing is cached between rows.
+                                List<string> pricelist = item.OfferId.Split('@').ToList();
+                                String[] normal = pricelist[0].Split('|');
+                                String[] plus = pricelist[1].Split('|');
                                 // Record choice by first field, as in the other loops.
                                 if (normal[0] != plus[0])    //代表有加价
                                 {
@@ -431,13 +441,13 @@ namespace DraroRo.UC
                             {
                                 return;
                             }
-                            // OfferId is read from the row as fetched; each row's two records are
-                            // parsed independently of the other rows.
-                            List<string> pricelist = item.OfferId.Split('@').ToList();
-                            String[] normal = pricelist[0].Split('|');
-                            String[] plus = pricelist[1].Split('|');
                             try
                             {
+                                // OfferId is read from the row as fetched; each row's two records are
+                                // parsed independently of the other rows.
+                                List<string> pricelist = item.OfferId.Split('@').ToList();
+                                String[] normal = pricelist[0].Split('|');
+                                String[] plus = pricelist[1].Split('|');
                                 // Differing first fields select the normal record, as in every
                                 // loop of this method.
                                 if (normal[0] != plus[0])    //代表有加价
@@ -496,12 +506,12 @@ namespace DraroRo.UC
                             {
                                 return;
                             }
-                            // Same split of OfferId into normal and plus records.
-                            List<string> pricelist = item.OfferId.Split('@').ToList();
-                            String[] normal = pricelist[0].Split('|');
-                            String[] plus = pricelist[1].Split('|');
                             try
                             {
+                                // Same split of OfferId into normal and plus records.
+                                List<string> pricelist = item.OfferId.Split('@').ToList();
+                                String[] normal = pricelist[0].Split('|');
+                                String[] plus = pricelist[1].Split('|');
                                 if (normal[0] != plus[0])    //代表有加价
                                 {
                                     // Inclusive price test on the normal record.
@@ -563,11 +573,11 @@ namespace DraroRo.UC
                             {
                                 return;
                             }
-                            List<string> pricelist = item.OfferId.Split('@').ToList();
-                            String[] normal = pricelist[0].Split('|');
-                            String[] plus = pricelist[1].Split('|');
                             try
                             {
+                                List<string> pricelist = item.OfferId.Split('@').ToList();
+                                String[] normal = pricelist[0].Split('|');
+                                String[] plus = pricelist[1].Split('|');
                                 // Record choice by first field, as above.
                                 if (normal[0] != plus[0])    //代表有加价
                                 {
@@ -623,11 +633,11 @@ namespace DraroRo.UC
                             {
                                 return;
                             }
-                            List<string> pricelist = item.OfferId.Split('@').ToList();
-                            String[] normal = pricelist[0].Split('|');
-                            String[] plus = pricelist[1].Split('|');
                             try
                             {
+                                List<string> pricelist = item.OfferId.Split('@').ToList();
+                                String[] normal = pricelist[0].Split('|');
+                                String[] plus = pricelist[1].Split('|');
                                 // Record choice by first field, as in the other seven loops.
                                 if (normal[0] != plus[0])    //代表有加价
                                 {
