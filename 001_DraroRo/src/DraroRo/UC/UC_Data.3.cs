@@ -168,7 +168,7 @@ namespace DraroRo.UC
                         {
                             query_task2.bPP = -12;
                             Helper.db.SubmitChanges();
-                            RemoveRow(itemid);
+                            this.dataGridView2.Rows.RemoveAt(iRowIndex);
                         }
                     }
                     else
@@ -179,7 +179,7 @@ namespace DraroRo.UC
                         {
                             var query_task = Helper.db_sqlite.ClientTask_sqlite.Where(x => x.id == Int32.Parse(id));
                             query_task.Set(x => x.bPP, -12).Update();
-                            RemoveRow(itemid);
+                            this.dataGridView2.Rows.RemoveAt(iRowIndex);
                         }
                     }
                 }
