@@ -180,7 +180,7 @@ namespace DraroRo.UC
                 {
                     foreach (DirectoryInfo dir in arrDir)
                     {
-                        getFiles(dir, ref files, bSub);
+                        getFiles(dir, ref files, bSub, bMJX);
                     }
                 }
             }
@@ -278,7 +278,7 @@ namespace DraroRo.UC
                             f.CopyTo(ToDir + f.Name);
                         }
                         // For example, "12_a.tbi" is recorded as "12_a".
-                        files.Add(f.Name.Replace(".tbi", ""));
+                        files.Add(Path.GetFileNameWithoutExtension(f.Name));
                     }
                 }
                 if (bSub)
@@ -309,6 +309,7 @@ namespace DraroRo.UC
             frm.ShowDialog();
             // Declared locally, so the class field strNickName is left unchanged by this handler.
             string strNickName=frm.selectNickName;
+            frm.Dispose();
             // An empty choice also clears any shop picked earlier from the text box, so later
             // steps never see a stale shop name.
             if (strNickName!= "")
