@@ -150,12 +150,12 @@ namespace DraroRo.UC
                         dictionary.Add(parts[0], parts[1]);
                     }
                 }
-                // Each string returned by Helper.GetNeedDeletePic_FromBazai is tested by substring
-                // against every logged ID. One string can therefore select several files, and a
-                // short ID also matches inside a longer one: ID 12 matches a string holding 123.
+                // Each string returned by Helper.GetNeedDeletePic_FromBazai is searched for every
+                // logged ID. One string can therefore select several files, but an ID only counts
+                // when no letter or digit touches it: ID 12 does not match a string holding 123.
                 foreach (string protectedPic in Helper.GetNeedDeletePic_FromBazai())
                 {
-                    foreach (KeyValuePair<string, string> keyValuePair in Enumerable.ToList<KeyValuePair<string, string>>(Enumerable.Where<KeyValuePair<string, string>>(dictionary, (KeyValuePair<string, string> x) => protectedPic.IndexOf(x.Value) != -1)))
+                    foreach (KeyValuePair<string, string> keyValuePair in Enumerable.ToList<KeyValuePair<string, string>>(Enumerable.Where<KeyValuePair<string, string>>(dictionary, (KeyValuePair<string, string> x) => Regex.IsMatch(protectedPic, "(?<![0-9A-Za-z])" + Regex.Escape(x.Value) + "(?![0-9A-Za-z])"))))
                     {
                         // listForDelete is an instance field. This method appends to it and does
                         // not clear it first.
@@ -433,6 +433,7 @@ namespace DraroRo.UC
                                     {
                                         ':'
                                     }, StringSplitOptions.RemoveEmptyEntries)[0];
+                                    string imagePathOld = subcolor.imagepath;
                                     subcolor.imagepath = "";
                                     subcolor.localimgPagh = "";
                                     // First lookup: a pro path containing 6: followed by
@@ -459,7 +460,7 @@ namespace DraroRo.UC
                                         // Helper.MD2 value. A hit is copied beside itself under
                                         // the 32 form of Helper.MD5 of skuName_Old plus .jpg, and
                                         // the copy is used.
-                                        string hashImage = Enumerable.FirstOrDefault<string>(listProFiles, (string x) => Regex.IsMatch(x, "([0-9a-z]{32}).jpg$") && x.IndexOf(Helper.MD2(subcolor.imagepath.Substring(subcolor.imagepath.Length - 5, 5))) != -1);
+                                        string hashImage = Enumerable.FirstOrDefault<string>(listProFiles, (string x) => Regex.IsMatch(x, "([0-9a-z]{32}).jpg$") && x.IndexOf(Helper.MD2(imagePathOld.Substring(imagePathOld.Length - 5, 5))) != -1);
                                         if (!string.IsNullOrEmpty(hashImage) && File.Exists(hashImage))
                                         {
                                             FileInfo fileInfo = new FileInfo(hashImage);
@@ -617,11 +618,10 @@ namespace DraroRo.UC
                         // Adds up the length of all windows in seconds and lists the window
                         // starts. Overlapping windows have their shared time counted in each.
                         int totalseconds = 0;
-                        // Min and Max throw on an empty dictionary, so at least one valid window
-                        // line is needed whichever start-time option is chosen. The exception ends
-                        // in the outer catch and nothing is uploaded.
-                        DateTime timeStart = Enumerable.Min<KeyValuePair<DateTime, DateTime>, DateTime>(dicTimeRange, (KeyValuePair<DateTime, DateTime> x) => x.Key);
-                        DateTime maxS = Enumerable.Max<KeyValuePair<DateTime, DateTime>, DateTime>(dicTimeRange, (KeyValuePair<DateTime, DateTime> x) => x.Value);
+                        // With no valid window line, the earliest start and the latest end both
+                        // fall back to the current time.
+                        DateTime timeStart = (dicTimeRange.Count > 0) ? Enumerable.Min<KeyValuePair<DateTime, DateTime>, DateTime>(dicTimeRange, (KeyValuePair<DateTime, DateTime> x) => x.Key) : DateTime.Now;
+                        DateTime maxS = (dicTimeRange.Count > 0) ? Enumerable.Max<KeyValuePair<DateTime, DateTime>, DateTime>(dicTimeRange, (KeyValuePair<DateTime, DateTime> x) => x.Value) : timeStart;
                         List<DateTime> times = new List<DateTime>();
                         foreach (KeyValuePair<DateTime, DateTime> range in dicTimeRange)
                         {
@@ -795,6 +795,7 @@ namespace DraroRo.UC
                             {
                                 if (!string.IsNullOrEmpty(subcolor.imagepath))
                                 {
+                                    string imagePathOld = subcolor.imagepath;
                                     subcolor.imagepath = "";
                                     subcolor.localimgPagh = "";
                                     string skuImage = Enumerable.FirstOrDefault<string>(listMainProFiles, (string x) => x.IndexOf("6:" + Helper.MD5(subcolor.skuName_Old, 16) + ".jpg") != -1);
@@ -809,7 +810,7 @@ namespace DraroRo.UC
                                     }
                                     if (string.IsNullOrEmpty(skuImage))
                                     {
-                                        string hashImage = Enumerable.FirstOrDefault<string>(listMainProFiles, (string x) => Regex.IsMatch(x, "([0-9a-z]{32}).jpg$") && x.IndexOf(Helper.MD2(subcolor.imagepath.Substring(subcolor.imagepath.Length - 5, 5))) != -1);
+                                        string hashImage = Enumerable.FirstOrDefault<string>(listMainProFiles, (string x) => Regex.IsMatch(x, "([0-9a-z]{32}).jpg$") && x.IndexOf(Helper.MD2(imagePathOld.Substring(imagePathOld.Length - 5, 5))) != -1);
                                         if (!string.IsNullOrEmpty(hashImage) && File.Exists(hashImage))
                                         {
                                             FileInfo fileInfo3 = new FileInfo(hashImage);
@@ -958,7 +959,7 @@ namespace DraroRo.UC
                         // requested for the item's origin city and province.
                         if (listTemplates.Count > 0)
                         {
-                            templateID = listTemplates[random.Next(listTemplates.Count - 1)].tempID;
+                            templateID = listTemplates[random.Next(listTemplates.Count)].tempID;
                         }
                         else
                         {
@@ -1158,11 +1159,12 @@ namespace DraroRo.UC
                                     // and returns 1 for success, 0 for failure, text starting with
                                     // error:, or other text that is reported as it is.
                                     string fixResult = Helper2.RemainItem(this.backgroundWorker_Url_Upload, remainItemID, ref UC_UploadLB.tuMessage, this.delMin, this.delMax);
-                                    // The call is repeated while the result is not 1 and contains
-                                    // the busy marker.
-                                    while (fixResult != "1" && fixResult.Contains("挤爆了"))
+                                    // The call is repeated ten seconds apart while the result is
+                                    // not 1 and contains the busy marker, until cancellation.
+                                    while (fixResult != "1" && fixResult.Contains("挤爆了") && !this.backgroundWorker_Url_Upload.CancellationPending)
                                     {
                                         this.backgroundWorker_Url_Upload.ReportProgress(0, "修正" + remainItemID + "过程中过于频繁，系统自动等待十秒后再试...");
+                                        Thread.Sleep(10000);
                                         fixResult = Helper2.RemainItem(this.backgroundWorker_Url_Upload, remainItemID, ref UC_UploadLB.tuMessage, this.delMin, this.delMax);
                                     }
                                     if (fixResult.StartsWith("error:"))
@@ -1216,7 +1218,7 @@ namespace DraroRo.UC
                                         {
                                             try
                                             {
-                                                File.Create(historyFile);
+                                                File.Create(historyFile).Dispose();
                                                 using (StreamWriter streamWriter3 = new StreamWriter(historyFile))
                                                 {
                                                     streamWriter3.Write("");
@@ -1312,7 +1314,7 @@ namespace DraroRo.UC
                                 {
                                     try
                                     {
-                                        File.Create(historyFile);
+                                        File.Create(historyFile).Dispose();
                                         using (StreamWriter streamWriter4 = new StreamWriter(historyFile))
                                         {
                                             streamWriter4.Write("");
@@ -1649,8 +1651,8 @@ namespace DraroRo.UC
                         {
                         }
                         int totalSeconds = 0;
-                        timeStart = Enumerable.Min<KeyValuePair<DateTime, DateTime>, DateTime>(dicTimeRange, (KeyValuePair<DateTime, DateTime> x) => x.Key);
-                        DateTime maxS = Enumerable.Max<KeyValuePair<DateTime, DateTime>, DateTime>(dicTimeRange, (KeyValuePair<DateTime, DateTime> x) => x.Value);
+                        timeStart = (dicTimeRange.Count > 0) ? Enumerable.Min<KeyValuePair<DateTime, DateTime>, DateTime>(dicTimeRange, (KeyValuePair<DateTime, DateTime> x) => x.Key) : DateTime.Now;
+                        DateTime maxS = (dicTimeRange.Count > 0) ? Enumerable.Max<KeyValuePair<DateTime, DateTime>, DateTime>(dicTimeRange, (KeyValuePair<DateTime, DateTime> x) => x.Value) : timeStart;
                         List<DateTime> times = new List<DateTime>();
                         foreach (KeyValuePair<DateTime, DateTime> range in dicTimeRange)
                         {
@@ -1767,9 +1769,10 @@ namespace DraroRo.UC
                                 this.backgroundWorker_Url_Upload.ReportProgress(0, "开始修正" + remainItemID + "...");
                                 UC_UploadLB.tuMessage = "";
                                 string fixResult = Helper2.RemainItem(this.backgroundWorker_Url_Upload, remainItemID, ref UC_UploadLB.tuMessage, this.delMin, this.delMax);
-                                while (fixResult != "1" && fixResult.Contains("挤爆了"))
+                                while (fixResult != "1" && fixResult.Contains("挤爆了") && !this.backgroundWorker_Url_Upload.CancellationPending)
                                 {
                                     this.backgroundWorker_Url_Upload.ReportProgress(0, "修正" + remainItemID + "过程中过于频繁，系统自动等待十秒后再试...");
+                                    Thread.Sleep(10000);
                                     fixResult = Helper2.RemainItem(this.backgroundWorker_Url_Upload, remainItemID, ref UC_UploadLB.tuMessage, this.delMin, this.delMax);
                                 }
                                 if (fixResult.StartsWith("error:"))
@@ -1872,9 +1875,10 @@ namespace DraroRo.UC
                                         {
                                             if (!string.IsNullOrEmpty(subcolor.imagepath))
                                             {
+                                                string imagePathOld = subcolor.imagepath;
                                                 subcolor.imagepath = "";
                                                 subcolor.localimgPagh = "";
-                                                string skuImage = Enumerable.FirstOrDefault<string>(listProFiles, (string x) => Regex.IsMatch(x, "([0-9a-z]{32}).jpg$") && x.IndexOf(Helper.MD2(subcolor.imagepath.Substring(subcolor.imagepath.Length - 5, 5))) != -1);
+                                                string skuImage = Enumerable.FirstOrDefault<string>(listProFiles, (string x) => Regex.IsMatch(x, "([0-9a-z]{32}).jpg$") && x.IndexOf(Helper.MD2(imagePathOld.Substring(imagePathOld.Length - 5, 5))) != -1);
                                                 if (!string.IsNullOrEmpty(skuImage))
                                                 {
                                                     subcolor.imagepath = skuImage;
@@ -1902,7 +1906,7 @@ namespace DraroRo.UC
                                         {
                                             try
                                             {
-                                                File.Create(historyFile);
+                                                File.Create(historyFile).Dispose();
                                                 using (StreamWriter streamWriter5 = new StreamWriter(historyFile))
                                                 {
                                                     streamWriter5.Write("");
@@ -2072,8 +2076,8 @@ namespace DraroRo.UC
                             {
                             }
                             int totalSeconds = 0;
-                            DateTime timeStart = Enumerable.Min<KeyValuePair<DateTime, DateTime>, DateTime>(dicTimeRange, (KeyValuePair<DateTime, DateTime> x) => x.Key);
-                            DateTime maxS = Enumerable.Max<KeyValuePair<DateTime, DateTime>, DateTime>(dicTimeRange, (KeyValuePair<DateTime, DateTime> x) => x.Value);
+                            DateTime timeStart = (dicTimeRange.Count > 0) ? Enumerable.Min<KeyValuePair<DateTime, DateTime>, DateTime>(dicTimeRange, (KeyValuePair<DateTime, DateTime> x) => x.Key) : DateTime.Now;
+                            DateTime maxS = (dicTimeRange.Count > 0) ? Enumerable.Max<KeyValuePair<DateTime, DateTime>, DateTime>(dicTimeRange, (KeyValuePair<DateTime, DateTime> x) => x.Value) : timeStart;
                             List<DateTime> times = new List<DateTime>();
                             foreach (KeyValuePair<DateTime, DateTime> range in dicTimeRange)
                             {
@@ -2215,6 +2219,7 @@ namespace DraroRo.UC
                                         {
                                             if (!string.IsNullOrEmpty(subcolor.imagepath))
                                             {
+                                                string imagePathOld = subcolor.imagepath;
                                                 subcolor.imagepath = "";
                                                 subcolor.localimgPagh = "";
                                                 string skuImage = Enumerable.FirstOrDefault<string>(listProFiles, (string x) => x.IndexOf("6:" + Helper.MD5(subcolor.skuName_Old, 16) + ".jpg") != -1);
@@ -2229,7 +2234,7 @@ namespace DraroRo.UC
                                                 }
                                                 if (string.IsNullOrEmpty(skuImage))
                                                 {
-                                                    string hashImage = Enumerable.FirstOrDefault<string>(listProFiles, (string x) => Regex.IsMatch(x, "([0-9a-z]{32}).jpg$") && x.IndexOf(Helper.MD2(subcolor.imagepath.Substring(subcolor.imagepath.Length - 5, 5))) != -1);
+                                                    string hashImage = Enumerable.FirstOrDefault<string>(listProFiles, (string x) => Regex.IsMatch(x, "([0-9a-z]{32}).jpg$") && x.IndexOf(Helper.MD2(imagePathOld.Substring(imagePathOld.Length - 5, 5))) != -1);
                                                     if (!string.IsNullOrEmpty(hashImage) && File.Exists(hashImage))
                                                     {
                                                         FileInfo fileInfo6 = new FileInfo(hashImage);
@@ -2402,7 +2407,7 @@ namespace DraroRo.UC
                                         {
                                             try
                                             {
-                                                File.Create(historyFile);
+                                                File.Create(historyFile).Dispose();
                                                 using (StreamWriter streamWriter7 = new StreamWriter(historyFile))
                                                 {
                                                     streamWriter7.Write("");
