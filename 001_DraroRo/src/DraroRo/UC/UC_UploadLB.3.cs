@@ -660,7 +660,7 @@ namespace DraroRo.UC
 							// index, is looked up in listCItemVideo and written as
 							// Values:{guid}:RImg;.
 							listVideo = listVideo.OrderBy(x => Guid.NewGuid()).ToList();
-							List<string> tempListV = listVideo.FindAll(x => x.Contains(":" + iProductCsv) || !x.Contains(":"));
+							List<string> tempListV = listVideo.FindAll(x => x.EndsWith(":" + iProductCsv) || !x.Contains(":"));
 							string strVideo = "";
 							if (tempListV.Count > 0)
 							{
@@ -785,7 +785,7 @@ namespace DraroRo.UC
 							// characters.
 							if (Helper.GetRealLength(outid_logo3) > 64)
 							{
-								outid_logo3 = outid_logo3.Substring(0, 63);
+								outid_logo3 = outid_logo3.Substring(0, Math.Min(63, outid_logo3.Length));
 							}
 							// Fresh random codes for ##HH## and ##XH##; both use the same per-call
 							// letter.
@@ -826,12 +826,12 @@ namespace DraroRo.UC
 								sub.bDesc_OnlyM = false;
 							}
 							// getTotal builds the post body with ##outid##, ##HH## and ##XH##
-							// placeholders and receives numCha.Value directly as the price factor.
+							// placeholders and receives PriceFactor as the price factor.
 							string dir = Helper2.getTotal(backgroundWorker_Url_Upload, json1Rootobject, cekMin.Checked,
 								listSkuRetry, sdata2.deleteListSku, bSKU3Item_before,
 								sub.dicSkuNames_Similiar, bSKU3Item_back, title,
 								strFreepackageDescription, sub.strDesc,
-								sub.bSJBM_SJ, sub.bDesc_OnlyM, numCha.Value,
+								sub.bSJBM_SJ, sub.bDesc_OnlyM, PriceFactor,
 								bCekPriceRange, listOldPrice, videoinfo, strArea,
 								sub.fl, objtb, rootObjSku,
 								skucheckerror, step_cg, step_cg.outid, csvindex,
@@ -1083,7 +1083,7 @@ namespace DraroRo.UC
 									dir = dir.Replace("\r", "").Replace("\n", "");
 									Regex reThirdImage = new Regex(@",\{""id"":""(\d+)"",""url"":""(.((?!"").){0,100})""\}");
 
-									dir = dir.Replace(reThirdImage.Match(dir).Value, "");
+									dir = reThirdImage.Replace(dir, "", 1);
 									b = Helper2.SumitPostData1(
 									dir, step_cg.catid,
 									ref productid1, ref tuMessage, "");
