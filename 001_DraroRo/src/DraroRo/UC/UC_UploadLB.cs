@@ -427,9 +427,9 @@ namespace DraroRo.UC
                         }
                         else
                         {
-                            // The main listing's prices were already pooled at the start, so they
-                            // now appear in the pool twice.
-                            allPrices.AddRange(result.skupriceList);
+                            // The main listing's prices were already pooled at the start, so only
+                            // those not yet in the pool are added.
+                            allPrices.AddRange(result.skupriceList.Where((SkuPrice x) => !allPrices.Contains(x)).ToList<SkuPrice>());
                         }
                         allPrices = allPrices.OrderBy((SkuPrice x) => Guid.NewGuid()).ToList<SkuPrice>();
                         // needListSku names required variants. One entry is picked at random after
@@ -456,10 +456,11 @@ namespace DraroRo.UC
                                             {
                                                 ':'
                                             })[0];
-                                            // This lookup is outside any local try, so a required
-                                            // variant whose code has no group throws
-                                            // KeyNotFoundException, and the whole call returns an
-                                            // empty entity.
+                                            // A required variant whose code has no group is skipped.
+                                            if (!groupsByAttr.ContainsKey(attrCode))
+                                            {
+                                                continue;
+                                            }
                                             if (!groupsByAttr[attrCode].Any((SkuEntity x) => x.attribute == skuEntity.attribute))
                                             {
                                                 if (groupsByAttr[attrCode].Where((SkuEntity x) => x.attribute.Contains(":-")).Count<SkuEntity>() >= 23 && skuEntity.attribute.Contains(":-"))
@@ -705,20 +706,24 @@ namespace DraroRo.UC
                                 {
                                     overlayName = "";
                                 }
-                                Bitmap bitmap = ImageHelper.SavePropImg(new Bitmap(sku.localimgPagh), new Bitmap(partner.localimgPagh), 0, 0, sCombime.SkuImage_LJF, overlayName, sdata2.comType);
-                                // tempPath is joined without a separator, so it must already end
-                                // with one for the file to land inside that folder.
-                                string imagePath = tempPath + Helper.GetTimeStamp(DateTime.Now) + "tempi.jpg";
-                                EncoderParameters encoderParameters = new EncoderParameters(1);
-                                // Saves as JPEG at quality 50 through the codec found for
-                                // "image/jpeg".
-                                EncoderParameter encoderParameter = new EncoderParameter(Encoder.Quality, 50L);
-                                encoderParameters.Param[0] = encoderParameter;
-                                bitmap.Save(imagePath, Helper.GetCodecInfo("image/jpeg"), encoderParameters);
-                                // Both paths now point at the composite, so later steps upload it
-                                // instead of the original image.
-                                sku.localimgPagh = imagePath;
-                                sku.imagepath = imagePath;
+                                using (Bitmap skuImage = new Bitmap(sku.localimgPagh))
+                                using (Bitmap partnerImage = new Bitmap(partner.localimgPagh))
+                                using (Bitmap bitmap = ImageHelper.SavePropImg(skuImage, partnerImage, 0, 0, sCombime.SkuImage_LJF, overlayName, sdata2.comType))
+                                {
+                                    // tempPath is joined without a separator, so it must already end
+                                    // with one for the file to land inside that folder.
+                                    string imagePath = tempPath + Helper.GetTimeStamp(DateTime.Now) + Guid.NewGuid().ToString("N") + "tempi.jpg";
+                                    EncoderParameters encoderParameters = new EncoderParameters(1);
+                                    // Saves as JPEG at quality 50 through the codec found for
+                                    // "image/jpeg".
+                                    EncoderParameter encoderParameter = new EncoderParameter(Encoder.Quality, 50L);
+                                    encoderParameters.Param[0] = encoderParameter;
+                                    bitmap.Save(imagePath, Helper.GetCodecInfo("image/jpeg"), encoderParameters);
+                                    // Both paths now point at the composite, so later steps upload it
+                                    // instead of the original image.
+                                    sku.localimgPagh = imagePath;
+                                    sku.imagepath = imagePath;
+                                }
                             }
                             foreach (SkuPrice price in result.skupriceList)
                             {
