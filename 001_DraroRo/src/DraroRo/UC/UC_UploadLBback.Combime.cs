@@ -274,6 +274,10 @@ namespace DraroRo.UC
                                     {
                                         SkuEntity skue2 = skue;
                                         string _scode = skue2.attribute.Split(':')[0];
+                                        if (!skuCode.ContainsKey(_scode))
+                                        {
+                                            continue;
+                                        }
 
                                         if (!skuCode[_scode].Any(x => x.attribute == skue2.attribute))
                                         {
@@ -534,8 +538,11 @@ namespace DraroRo.UC
                                     }
                                     // Both images are loaded from their local paths and passed to
                                     // ImageHelper.SavePropImg together with the label and comType.
-                                    Image image = ImageHelper.SavePropImg(new Bitmap(skue.localimgPagh), new Bitmap(s.localimgPagh),
-                                    0, 0, sCombime.SkuImage_LJF, skuName, sdata2.comType);
+                                    using (Bitmap bmpOwn = new Bitmap(skue.localimgPagh))
+                                    using (Bitmap bmpBorrowed = new Bitmap(s.localimgPagh))
+                                    using (Image image = ImageHelper.SavePropImg(bmpOwn, bmpBorrowed,
+                                    0, 0, sCombime.SkuImage_LJF, skuName, sdata2.comType))
+                                    {
                                     //组合图片
                                     String imgCombimePath = tempPath + Helper.GetTimeStamp(DateTime.Now) + "tempi.jpg";
 
@@ -550,6 +557,7 @@ namespace DraroRo.UC
                                     image.Save(imgCombimePath, Helper.GetCodecInfo("image/jpeg"), myEncoderParameters);
                                     skue.localimgPagh = imgCombimePath;
                                     skue.imagepath = imgCombimePath;
+                                    }
                                 }
 
                                 // Every own price row that references this option gets the
