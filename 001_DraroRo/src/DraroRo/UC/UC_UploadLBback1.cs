@@ -266,8 +266,8 @@ namespace DraroRo.UC
                     }
                     else
                     {
-                        // The main rows are appended here so the later passes can pick them.
-                        list_AllShareSkuPrice.AddRange(stepNow.skupriceList);
+                        // Main rows not already in the pool are appended here so the later passes can pick them.
+                        list_AllShareSkuPrice.AddRange(stepNow.skupriceList.Where(x => !list_AllShareSkuPrice.Contains(x)).ToList());
                     }
 
                     // The pool is shuffled again so the appended main rows land at random
@@ -557,19 +557,24 @@ namespace DraroRo.UC
                                         {
                                             _bottomText = "";
                                         }
-                                        Image maxqian_ = ImageHelper.SavePropImg(new Bitmap(sEntity.localimgPagh), new Bitmap(sEntity_Share.localimgPagh), 0, 0, sCombime.SkuImage_LJF, _bottomText, sdata2.comType);
+                                        string tempPath_Images_1;
+                                        using (Bitmap bmpMain = new Bitmap(sEntity.localimgPagh))
+                                        using (Bitmap bmpShare = new Bitmap(sEntity_Share.localimgPagh))
+                                        using (Image maxqian_ = ImageHelper.SavePropImg(bmpMain, bmpShare, 0, 0, sCombime.SkuImage_LJF, _bottomText, sdata2.comType))
+                                        {
 
 
-                                        // The file name is tempPath joined directly to a timestamp
-                                        // and "tempi.jpg", so tempPath needs its trailing
-                                        // separator.
-                                        string tempPath_Images_1 = tempPath + Helper.GetTimeStamp(DateTime.Now) + "tempi.jpg";
+                                        // The file name is tempPath joined directly to a timestamp,
+                                        // a unique suffix and "tempi.jpg", so tempPath needs its
+                                        // trailing separator.
+                                        tempPath_Images_1 = tempPath + Helper.GetTimeStamp(DateTime.Now) + Guid.NewGuid().ToString("N") + "tempi.jpg";
                                         System.Drawing.Imaging.EncoderParameters myEncoderParameters = new System.Drawing.Imaging.EncoderParameters(1);
                                         // The image is saved as JPEG at quality 50, using the
                                         // codec found for image/jpeg.
                                         EncoderParameter myEncoderParameter = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, 50L);
                                         myEncoderParameters.Param[0] = myEncoderParameter;
                                         maxqian_.Save(tempPath_Images_1, Helper.GetCodecInfo("image/jpeg"), myEncoderParameters);
+                                        }
                                         // Both the local path and imagepath now point at the new
                                         // file, so later steps use the combined image.
                                         sEntity.localimgPagh = tempPath_Images_1;
