@@ -33,7 +33,7 @@ namespace DraroRo
         /// Fill ##yf## before splitting on #. A placeholder followed by the separator reads
         /// ##yf###, so splitting first would cut the placeholder apart.
         /// </summary>
-        public string str香港 = "香港特别行政区:810000:##yf###台湾省:710000:##yf###澳门特别行政区:820000:##yf###海外:990100:##yf##";
+        public string str香港 = "香港特别行政区:810000:##yf###台湾省:710000:##yf###澳门特别行政区:820000:##yf##";
         public string url新疆 = "https://detailskip.taobao.com/json/deliveryFee.htm?areaId=650102&itemId=##itemid##&_ksTS=##tick##_2102&callback=jsonp211";
         public string str新疆 = "新疆维吾尔自治区:650000:##yf##";
         public string url西藏 = "https://detailskip.taobao.com/json/deliveryFee.htm?areaId=540102&itemId=##itemid##&_ksTS=##tick##_2102&callback=jsonp211";
@@ -43,7 +43,7 @@ namespace DraroRo
         public string url海外 = "https://detailskip.taobao.com/json/deliveryFee.htm?areaId=990100&itemId=##itemid##&_ksTS=##tick##_2102&callback=jsonp211";
         public string str海外 = "海外:990100:##yf##";
         public string url宁夏陕甘肃 = "https://detailskip.taobao.com/json/deliveryFee.htm?areaId=610102&itemId=##itemid##&_ksTS=##tick##_2102&callback=jsonp211";
-        public string str宁夏陕甘肃 = "宁夏回族自治区:640000:##yf###甘肃省:620000:##yf###青海省:630000:##yf##";
+        public string str宁夏陕甘肃 = "宁夏回族自治区:640000:##yf###陕西省:610000:##yf###甘肃省:620000:##yf###青海省:630000:##yf##";
         public string url黑龙江吉林辽宁 = "https://detailskip.taobao.com/json/deliveryFee.htm?areaId=230102&itemId=##itemid##&_ksTS=##tick##_2102&callback=jsonp211";
         public string str黑龙江吉林辽宁 = "黑龙江省:230000:##yf###吉林省:220000:##yf###辽宁省:210000:##yf##";
         public string url云南贵州 = "https://detailskip.taobao.com/json/deliveryFee.htm?areaId=530102&itemId=##itemid##&_ksTS=##tick##_2102&callback=jsonp211";
