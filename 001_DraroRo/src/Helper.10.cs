@@ -211,7 +211,7 @@ public static partial class Helper
                     }
                 }
 
-                if (sp != null)
+                if (sp != null && sp.LEVEL == 1)
                 {
                     try
                     {
@@ -265,7 +265,7 @@ public static partial class Helper
                         sp = x;
                     }
                 }
-                if (sp != null)
+                if (sp != null && sp.LEVEL == 1)
                 {
                     try
                     {
@@ -483,9 +483,9 @@ public static partial class Helper
                     sku_vid = y;
                 }
             }
-            // The quoted-quantity shape is used only when it matched more than two rows. A feed
-            // with two such rows falls back to the bare-number shape.
-            if (priceCollection.Count > 2)
+            // The quoted-quantity shape is used whenever it matched at least one row. A feed
+            // with no such rows falls back to the bare-number shape.
+            if (priceCollection.Count > 0)
             {
                 foreach (Match z in priceCollection)
                 {
