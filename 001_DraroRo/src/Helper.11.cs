@@ -104,9 +104,9 @@ public static partial class Helper
                     if (re_video.IsMatch(response))
                     {
                         videoID = re_video.Match(response).Groups[1].Value;
-                        // Group 0 is the whole matched key-value text, not only the digits. It is
-                        // later spliced as it stands into the video URL.
-                        videoUrl = re_owner.Match(response).Groups[0].Value;
+                        // Group 1 is the numeric owner id only. It is later spliced as it stands
+                        // into the video URL.
+                        videoUrl = re_owner.Match(response).Groups[1].Value;
                     }
 
                 }
@@ -123,7 +123,7 @@ public static partial class Helper
                     if (re_video.IsMatch(response))
                     {
                         videoID = re_video.Match(response).Groups[1].Value;
-                        videoUrl = re_owner.Match(response).Groups[0].Value;
+                        videoUrl = re_owner.Match(response).Groups[1].Value;
                     }
 
                 }
@@ -253,8 +253,8 @@ public static partial class Helper
 
                 if (state == "")
                 {
-                    // If no level-1 name is contained, region keeps any earlier level-2 match, and
-                    // that row's name is used as the state.
+                    // If no level-1 name is contained, region keeps any earlier level-2 match, but
+                    // only a level-1 row's name is used as the state.
                     foreach (var reg in db_sqlite.REGION_sqlite.Where(x => x.LEVEL == 1).ToList())
                     {
                         if (str_loc.Contains(reg.NAME.Replace("省", "").Replace("市", "")))//省会，直辖市
@@ -262,7 +262,7 @@ public static partial class Helper
                             region = reg;
                         }
                     }
-                    if (region != null)
+                    if (region != null && region.LEVEL == 1)
                     {
                         try
                         {
@@ -533,7 +533,7 @@ public static partial class Helper
                                     // The SKU is skipped when an existing entry's pairs are all
                                     // contained in this SKU's pairs. Either way, only the first
                                     // price match for the skuId is used.
-                                    if (skuPriceList.Any(x => x.listSkuAttr.All(y => listSkuAtrr.Any(p => p.Contains(y)))))
+                                    if (skuPriceList.Any(x => x.listSkuAttr.All(y => listSkuAtrr.Any(p => p == y))))
                                     {
                                         break;
                                     }
@@ -557,7 +557,7 @@ public static partial class Helper
                                     skuPri.num = m_p4.Groups[3].Value;
                                     skuPri.price = m_p4.Groups[2].Value;
                                     skuPri.listSkuAttrName = listRealAttrName;
-                                    if (skuPriceList.Any(x => x.listSkuAttr.All(y => listSkuAtrr.Any(p => p.Contains(y)))))
+                                    if (skuPriceList.Any(x => x.listSkuAttr.All(y => listSkuAtrr.Any(p => p == y))))
                                     {
                                         break;
                                     }
