@@ -89,7 +89,7 @@ public static partial class Helper
         newstep.gy = stepSource.gy;
         newstep.skulist_all = listsku;
         newstep.desc = stepSource.desc;
-        newstep.desNoImg = stepSource.desc;
+        newstep.desNoImg = stepSource.desNoImg;
         newstep.localCity = stepSource.localCity;
         newstep.localState = stepSource.localState;
         newstep.outid = stepSource.outid;
@@ -137,6 +137,7 @@ public static partial class Helper
                     copySku.skuName2 = skuEnity.skuName2;
                     copySku.skuName_Old = skuEnity.skuName_Old;
                     copySku.tbicode = skuEnity.tbicode;
+                    copySku.fileName_md5 = skuEnity.fileName_md5;
 
                     price_new.listSkuEntiry.Add(copySku);
                 }
@@ -652,7 +653,7 @@ public static partial class Helper
         }
         int i = Encoding.Default.GetByteCount(str);
         int j = str.Length;
-        int k = 0, h = 0;
+        int k = 0, h = j;
         if (i > len)
         {
             // Example: len 5 and "ab中文c": a=1, b=2, 中=4, 文=6, which is over 5, so h=3 and the
