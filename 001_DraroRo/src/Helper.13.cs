@@ -257,8 +257,8 @@ public static partial class Helper
     {
         List<string> list2 = new List<string>();
         Random random = new Random();
-        // Asking for as many items as the source holds, or more, returns an empty list.
-        if (iGetCount >= listSource.Count)
+        // Asking for as many distinct items as the source holds, or more, returns an empty list.
+        if (iGetCount >= listSource.Distinct().Count())
         {
             list2 = new List<string>();
         }
