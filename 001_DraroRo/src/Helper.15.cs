@@ -44,7 +44,7 @@ public static partial class Helper
         {
             // Takes the url value, 1 to 500 characters long, from each image string; strings
             // without a "url" field are skipped.
-            Regex yREG = new Regex("\"url\":\"(.{1,500})\"");
+            Regex yREG = new Regex("\"url\":\"(.{1,500}?)\"");
             if (yREG.IsMatch(li))
             {
                 string yvalue = yREG.Match(li).Groups[1].Value;
@@ -498,7 +498,7 @@ public static partial class Helper
                                     else
                                         propskkey += "$" + y + "$";
 
-                                    zl.Add("\"prop_" + bl[0] + "\":{\"value\":\"" + bl[1] + "\",\"text\":\"\"}");
+                                    zl.Add("\"prop_" + bl[0] + "\":{\"value\":\"" + (bl.Length > 1 ? bl[1] : "") + "\",\"text\":\"\"}");
                                 }
 
                                 // When every attribute of the entry appears in the scraped SKU
@@ -642,7 +642,7 @@ public static partial class Helper
                         _fx = _fx * csvIndex.ipriceCS + csvIndex.ipriceJS;
                         if (_fx <= 0)
                         {
-                            _fx = _fx * csvIndex.ipriceCS;
+                            _fx = decimal.Parse(StepTranfer.priceText) * csvIndex.ipriceCS;
                         }
            
                         i_count_item = int.Parse(StepTranfer.qualityText);
