@@ -133,6 +133,7 @@ public static partial class Helper
                 if (listTemp[0] != "")
                 {
                     sFif = listTemp[0];
+                    listFive_Used.Add(sFif);
                 }
             }
             // listUpIndex starts as up to 8 other item images in random order. The two picked
@@ -341,7 +342,7 @@ public static partial class Helper
                             // bMain_SkuImg set. It needs at least one SKU image path and one
                             // lSubImg entry. ImageHelper.SavePropImg combines the main image with
                             // lSubImg[0] and the label "赠".
-                            if (igtrr1 == 0 && bMain_SkuImg)
+                            if (igtrr1 == 0 && bMain_SkuImg && StepTranfer.skulist_all != null)
                             {
                                 List<string> skuimgs = new List<string>();
                                 foreach (var subSkulist_all in StepTranfer.skulist_all)
@@ -357,13 +358,17 @@ public static partial class Helper
                                 if (skuimgs.Count > 0 && lSubImg.Count > 0)
                                 {
                                     skuimgs = skuimgs.OrderBy(x => Guid.NewGuid()).ToList();
-                                    Image imgl = DraroRo.ImageHelper.SavePropImg(new Bitmap(fileFitstImgL), new Bitmap(lSubImg[0]), 0, 0, "赠", "", "1");
-                                    // The combined image is saved next to the original with a
-                                    // timestamp and "tempi" appended to the name. The cache lookup
-                                    // and upload below then use this new file.
-                                    string newFileNamel1 = fileFitstImgL + GetTimeStamp(DateTime.Now) + "tempi";
-                                    imgl.Save(newFileNamel1);
-                                    fileFitstImgL = newFileNamel1;
+                                    using (Bitmap bmpMainL = new Bitmap(fileFitstImgL))
+                                    using (Bitmap bmpSubL = new Bitmap(lSubImg[0]))
+                                    using (Image imgl = DraroRo.ImageHelper.SavePropImg(bmpMainL, bmpSubL, 0, 0, "赠", "", "1"))
+                                    {
+                                        // The combined image is saved next to the original with a
+                                        // timestamp and "tempi" appended to the name. The cache lookup
+                                        // and upload below then use this new file.
+                                        string newFileNamel1 = fileFitstImgL + GetTimeStamp(DateTime.Now) + "tempi";
+                                        imgl.Save(newFileNamel1);
+                                        fileFitstImgL = newFileNamel1;
+                                    }
                                 }
 
                             }
@@ -1591,7 +1596,7 @@ public static partial class Helper
                             mxx1 = mxx1 * csvIndex.ipriceCS + csvIndex.ipriceJS;
                             if (mxx1 <= decimal.Zero)
                             {
-                                mxx1 = mxx1 * csvIndex.ipriceCS;
+                                mxx1 = decimal.Parse(StepTranfer.priceText) * csvIndex.ipriceCS;
                             }
 
 
@@ -1637,7 +1642,7 @@ public static partial class Helper
                         // Every element of proList is a finished "key":value fragment joined with
                         // commas, so the caller's listAttr entries must already be in that form.
                         proList.Add("\"stuffStatus\":5");
-                        proList.Add("\"title\":\"" + title1 + "\"");
+                        proList.Add("\"title\":\"" + title1.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"");
                         proList.AddRange(listAttr);
 
                         if (!string.IsNullOrEmpty(StepTranfer.strCCCCode))
@@ -1670,10 +1675,10 @@ public static partial class Helper
 
                         string outidtemp = catid + sjmb_sj;
 
-                        // The outerId is cut to 64 characters when GetRealLength exceeds 64.
+                        // The outerId is cut to 64 GetRealLength units when GetRealLength exceeds 64.
                         if (GetRealLength(outidtemp) > 64)
                         {
-                            outidtemp = outidtemp.Substring(0, 64);
+                            outidtemp = CutByteString(outidtemp, 64);
                         }
 
                         if (bbbhavexx)
@@ -1780,7 +1785,7 @@ public static partial class Helper
                         string errTitle = StepTranfer.title;
                         List<string> errList = new List<string>();
                         errList.Add("\"stuffStatus\":5");
-                        errList.Add("\"title\":\"" + errTitle + "\"");
+                        errList.Add("\"title\":\"" + errTitle.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"");
                         // The second payload repeats the main fields in a different order, always
                         // includes the delivery template, and adds descEditorType.
                         errList.AddRange(listAttr);
