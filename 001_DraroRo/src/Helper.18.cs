@@ -93,7 +93,7 @@ public static partial class Helper
 			listCC.Clear();
 			string sFirst = "";
 			//pstrFirstImg
-			List<string> listItemImages_Temp = pstrFirstImg.ToArray().ToList<string>();
+			List<string> listItemImages_Temp = pstrFirstImg == null ? null : pstrFirstImg.ToArray().ToList<string>();
 			// The first image is drawn at random from pstrFirstImg while skipping anything already
 			// in the caller's listFirst_Used. Once every candidate has been used, the list is
 			// cleared and the rotation starts over. This step requires StepTranfer.itemimages to
@@ -114,7 +114,7 @@ public static partial class Helper
 			}
 			string sFif = "";
 			//pstrFiveImg
-			List<string> listItemImages_Temp1 = pstrFiveImg.ToArray().ToList<string>();
+			List<string> listItemImages_Temp1 = pstrFiveImg == null ? null : pstrFiveImg.ToArray().ToList<string>();
 			// The fifth-slot image is drawn the same way, but only when the item has more than two
 			// images. Only listFive_Used is consulted here.
 			if (listItemImages_Temp1 != null && StepTranfer.itemimages.Count > 2 && listItemImages_Temp1.Count != 0)
@@ -128,6 +128,7 @@ public static partial class Helper
 				if (listItemImages_Temp1[0] != "")
 				{
 					sFif = listItemImages_Temp1[0];
+					listFive_Used.Add(sFif);
 				}
 			}
 			// Up to ten other item images, shuffled, with both chosen images excluded so that
@@ -326,10 +327,14 @@ public static partial class Helper
 								if (listSkuImg.Count > 0 && lSubImg.Count > 0)
 								{
 									listSkuImg = listSkuImg.OrderBy(x => Guid.NewGuid()).ToList();
-									Bitmap bmpMain = DraroRo.ImageHelper.SavePropImg(new Bitmap(imgPath), new Bitmap(lSubImg[0]), 0, 0, "赠", "", "1");
-									string tempPath = imgPath + GetTimeStamp(DateTime.Now) + "tempi";
-									bmpMain.Save(tempPath);
-									imgPath = tempPath;
+									using (Bitmap bmpSrc = new Bitmap(imgPath))
+									using (Bitmap bmpSub = new Bitmap(lSubImg[0]))
+									using (Bitmap bmpMain = DraroRo.ImageHelper.SavePropImg(bmpSrc, bmpSub, 0, 0, "赠", "", "1"))
+									{
+										string tempPath = imgPath + GetTimeStamp(DateTime.Now) + "tempi";
+										bmpMain.Save(tempPath);
+										imgPath = tempPath;
+									}
 								}
 							}
 							catch
@@ -1140,7 +1145,7 @@ public static partial class Helper
 						Desc = strDesc;
 						if (Desc.GetRealLength() < 10)
 						{
-							Desc = Desc + "欢迎下次光临哦..." + strF_Desc;
+							Desc = Desc + "欢迎下次光临哦...";
 						}
 						Desc += strF_Desc;
 					}
@@ -1178,7 +1183,7 @@ public static partial class Helper
 							cSXmin = cSXmin * csvIndex.ipriceCS + csvIndex.ipriceJS;
 							if (cSXmin <= 0)
 							{
-								cSXmin = cSXmin * csvIndex.ipriceCS;
+								cSXmin = decimal.Parse(StepTranfer.priceText) * csvIndex.ipriceCS;
 							}
 							iSum = int.Parse(StepTranfer.qualityText);
 						}
@@ -1211,7 +1216,7 @@ public static partial class Helper
 						string ta2 = "";
 						// The outer id is "tb-" plus StepTranfer.outid for iHH 0, or strHH for iHH
 						// 1, and stays empty for any other value. It is then suffixed and cut to
-						// at most 64 characters.
+						// at most 64 GetRealLength units.
 						switch (iHH)
 						{
 							case 0:
@@ -1225,7 +1230,7 @@ public static partial class Helper
 						ta2 = ta2 + strWDescEnd;
 						if (ta2.GetRealLength() > 64)
 						{
-							ta2 = ta2.Substring(0, 64);
+							ta2 = CutByteString(ta2, 64);
 						}
 						//添加
 						foreach (string subAttr in listAttr)
@@ -1240,10 +1245,10 @@ public static partial class Helper
 								string gName = reg3.Match(subAttr).Groups[1].Value;
 								foreach (Match subM in regForStandard.Matches(subAttr))
 								{
-									if (subM.Groups[1].Value.ToString() == "-1" && !inputPids.Contains(subM.Groups[1].Value.ToString()))
+									if (subM.Groups[1].Value.ToString() == "-1" && !inputPids.Contains(gName))
 									{
 
-										inputPids.Add(subM.Groups[1].Value.ToString());
+										inputPids.Add(gName);
 										saleProp.Add(subM.Groups[2].Value.ToString().Replace("##HH##", strID));
 									}
 									skusArr.Add(gName + ":" + subM.Groups[1].Value.ToString());
