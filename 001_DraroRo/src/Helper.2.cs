@@ -129,8 +129,8 @@ public static partial class Helper
 					strUrl = @"https://s.m.taobao.com/search?event_submit_do_new_search_auction=1&_input_charset=utf-8&topSearch=1&atype=b&searchfrom=1&action=home%3Aredirect_app_action&from=1&q="+
 						HttpUtility.UrlEncode(strSearch) + @"&sst=1&n=20&buying=buyitnow&abtest=27&wlsort=27&style=list&closeModues=nav%2Cselecthot%2Conesearch&filter=service_myf"+ nextPageToken;
 					string html = "";
-                    // Retries the same URL until it gets a non-empty response, with no delay and
-                    // no retry limit. Cancellation leaves the loop with html still empty.
+                    // Retries the same URL until it gets a non-empty response, half a second apart,
+                    // with no retry limit. Cancellation leaves the loop with html still empty.
                     while (html == "")
                     {
                         if (Helper.bgWW_BK.CancellationPending == true)
@@ -147,13 +147,15 @@ public static partial class Helper
                         }
                         catch (Exception ewe) {
                         }
+                        if (html == "")
+                            System.Threading.Thread.Sleep(500);
                     }
 					Regex regIfy = new Regex(@"""totalPage"":""(\d+)""");
 					try
 					{
 					    // The page count from "totalPage" replaces iEnd only when it is smaller,
 					    // so the page limit can shrink but never grow.
-					    if (iEnd == iPageCount) {
+					    if (iEnd == iPageCount * 22) {
 						    int iEnd2 = int.Parse(regIfy.Match(html).Groups[1].Value);
 						    if (iEnd > iEnd2) iEnd=iEnd2;
 					    }
@@ -280,7 +282,7 @@ public static partial class Helper
                                     // throw is caught below, and the listing is reported as
                                     // "条件判断出错".
                                     if (decimal.Parse(strPrice) >= minPrice
-                                        && (!listNotContain.Any(x => title.Contains(x)))
+                                        && (!listNotContain.Any(x => x != "" && title.Contains(x)))
                                         )
                                     {
                                         StepTranferEntity input = new StepTranferEntity();
@@ -299,10 +301,11 @@ public static partial class Helper
                                             if (input.catid.Contains("频繁"))
                                             {
                                                 // While catid contains "频繁", the detail is fetched
-                                                // again until the text no longer appears. There is
-                                                // no delay between these attempts.
-                                                while (input.catid.Contains("频繁"))
+                                                // again, 10 seconds apart, until the text no longer
+                                                // appears or cancellation is requested.
+                                                while (input.catid.Contains("频繁") && (Helper.bgWW_BK == null || !Helper.bgWW_BK.CancellationPending))
                                                 {
+                                                    System.Threading.Thread.Sleep(10000);
                                                     input = GetStepEntityFromUrl(a);
                                                 }
                                             }
@@ -446,9 +449,10 @@ public static partial class Helper
             {
                 string strSearch = strSearch_src;
                 if (string.IsNullOrEmpty(strSearch)) continue;
-                // dicToReturn is never filled in this method, so this check does not stop repeated
+                // Each keyword is added to dicToReturn when it is taken, so this check stops repeated
                 // keywords from being searched again.
                 if (dicToReturn.ContainsKey(strSearch)) continue;
+                dicToReturn.Add(strSearch, new List<string>());
                 
                 int iEnd = iPageCount;
                 icur = 1;
@@ -473,7 +477,7 @@ public static partial class Helper
                     strUrl = "http://api.s.m.taobao.com/search?q="+
                         HttpUtility.UrlEncode(strSearch) + "&search=%E6%8F%90%E4%BA%A4&tab=all&sst=1&n=20&buying=buyitnow&m=api4h5&token4h5=&abtest=13&wlsort=13&style=list&closeModues=nav%2Cselecthot%2Conesearch&page=" + icur;
                     string html = "";
-                    // Retries the fetch until the response is non-empty, with no delay.
+                    // Retries the fetch until the response is non-empty, half a second apart.
                     // Cancellation leaves html empty, and the empty text then fails to deserialize
                     // in the try below.
                     while (html == "")
@@ -490,6 +494,8 @@ public static partial class Helper
                         catch (Exception ewe)
                         {
                         }
+                        if (html == "")
+                            System.Threading.Thread.Sleep(500);
                     }
                     // Reported once per page fetched, before parsing, so a page that later fails
                     // still appears here.
@@ -512,10 +518,10 @@ public static partial class Helper
                         }
                         if (listNotContain != null)
                         {
-                            // An empty string in listNotContain removes every item, because every
-                            // string contains the empty string.
-                            list2 = list2.Where(x => !listNotContain.Any(y => x.title.Contains(y))).ToList();
-                            list2 = list2.Where(x => !listNotContain.Any(y => x.nick.Contains(y))).ToList();
+                            // Empty entries in listNotContain are ignored, since every string
+                            // contains the empty string.
+                            list2 = list2.Where(x => !listNotContain.Any(y => y != "" && x.title.Contains(y))).ToList();
+                            list2 = list2.Where(x => !listNotContain.Any(y => y != "" && x.nick.Contains(y))).ToList();
                         }
                         if (bg.CancellationPending == true)
                         {
@@ -547,22 +553,32 @@ public static partial class Helper
                             // The detail embeds JSON as escaped text. Unescaping the quotes lets
                             // the shipping-time patterns below match.
                             html2 = html2.Replace("\\\"", "\"");
-                            // The parameter is reused as a per-item value and reset each time, so
+                            // The per-item value is reset each time, so
                             // an item with no shipping text records 0. The hours pattern is tried
                             // first. The days pattern is converted to hours, so "3日内发货" gives 72.
-                            iFHTime = 0;
+                            int iFHTimeItem = 0;
                             Regex regIfy3 = new Regex(@"{\""title\"":\""(\d+)小时内发货\""}",RegexOptions.IgnoreCase);
                             Regex regIfy4 = new Regex(@"{\""title\"":\""(\d+)日内发货\""}", RegexOptions.IgnoreCase);
                             if (regIfy3.IsMatch(html2) == true)
                             {
-                                iFHTime = int.Parse(regIfy3.Match(html2).Groups[1].Value);
+                                iFHTimeItem = int.Parse(regIfy3.Match(html2).Groups[1].Value);
                             }
                             else if (regIfy4.IsMatch(html2)==true)
                             {
-                                iFHTime = int.Parse(regIfy4.Match(html2).Groups[1].Value) * 24;
+                                iFHTimeItem = int.Parse(regIfy4.Match(html2).Groups[1].Value) * 24;
                             }
                             input.priceText = listitem.price;
-                            input.intFHTime = iFHTime;
+                            input.intFHTime = iFHTimeItem;
+                            if (bFHTime == true && input.intFHTime > iFHTime)
+                            {
+                                bg.ReportProgress(0, input.outid + "发货时间过长！" + input.intFHTime);
+                                continue;
+                            }
+                            if (bFHTime == true && input.intFHTime == 0)
+                            {
+                                bg.ReportProgress(0, input.outid + "发货时长不明确！" + input.intFHTime);
+                                continue;
+                            }
                             if (string.IsNullOrEmpty(input.salecountText))
                             {
                                 input.salecountText = "0";
