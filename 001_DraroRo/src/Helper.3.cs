@@ -170,10 +170,10 @@ public static partial class Helper
                                     item.commontcountText = "0";
                                 }
                                 // An item is dropped silently when its title or seller nick
-                                // contains any excluded word; an empty string in listNotContain
-                                // matches everything and so drops every item.
+                                // contains any excluded word; empty strings in listNotContain
+                                // are ignored, since they would match everything.
                                 if (listNotContain != null &&
-                                listNotContain.Any(x => { return (item.title.Contains(x) || nickname.Contains(x)); }))
+                                listNotContain.Any(x => { return x != "" && (item.title.Contains(x) || nickname.Contains(x)); }))
                                 {
 
                                 }
@@ -190,6 +190,8 @@ public static partial class Helper
 
                                     // The sold figure from the search list decides the sales
                                     // threshold here, before any detail request is made.
+                                    if (String.IsNullOrEmpty(item.salecountText))
+                                        item.salecountText = "0";
                                     if (decimal.Parse(item.salecountText) < SaleCount2)
                                     {
                                         bg.ReportProgress(0, item.outid + "销量不符合");
@@ -218,10 +220,9 @@ public static partial class Helper
                                         // becomes an empty string.
                                         Regex rt = new Regex("\"itemId\":\"" + item.outid + "\",\"title\":\"(.[^\"]{1,100})\"");
                                         item.title = rt.Match(str8).Groups[1].Value;
-                                        // The iFHTime parameter is overwritten for each item and
-                                        // holds the shipping promise in hours; 0 means neither
-                                        // pattern matched.
-                                        iFHTime = 0;
+                                        // iFHTimeItem holds this item's shipping promise in
+                                        // hours; 0 means neither pattern matched.
+                                        int iFHTimeItem = 0;
                                         Regex reg22 = new Regex("{\"title\":\"(\\d+)小时内发货\"}", RegexOptions.IgnoreCase);
 
                                         Regex reg27 = new Regex("{\"title\":\"(\\d+)日内发货\"}", RegexOptions.IgnoreCase);
@@ -229,18 +230,28 @@ public static partial class Helper
                                         // converted, so a promise of 3 days becomes 72 hours.
                                         if (reg22.IsMatch(str8))
                                         {
-                                            iFHTime = int.Parse(reg22.Match(str8).Groups[1].Value);
+                                            iFHTimeItem = int.Parse(reg22.Match(str8).Groups[1].Value);
 
                                         }
                                         else
                                         {
                                             if (reg27.IsMatch(str8))
                                             {
-                                                iFHTime = int.Parse(reg27.Match(str8).Groups[1].Value) * 24;
+                                                iFHTimeItem = int.Parse(reg27.Match(str8).Groups[1].Value) * 24;
                                             }
                                         }
                                         item.priceText = item.priceText;
-                                        item.intFHTime = iFHTime;
+                                        item.intFHTime = iFHTimeItem;
+                                        if (bFHTime == true && item.intFHTime > iFHTime)
+                                        {
+                                            bg.ReportProgress(0, item.outid + "发货时间过长！" + item.intFHTime);
+                                            continue;
+                                        }
+                                        if (bFHTime == true && item.intFHTime == 0)
+                                        {
+                                            bg.ReportProgress(0, item.outid + "发货时长不明确！" + item.intFHTime);
+                                            continue;
+                                        }
                                         if (String.IsNullOrEmpty(item.salecountText))
                                             item.salecountText = "0";
                                         // confirmcount defaults to the sold figure and is replaced
@@ -408,6 +419,7 @@ public static partial class Helper
                         bgolbal_cek_word = false;
                         strgolbal_cek_word = word;
                         Regex regUrl = new Regex("\"url\":\"(.[^\"]{1,10000})\"");
+                        url = regUrl.Match(html).Groups[1].Value;
                         golbal_cek_url = url;
                         if (bg != null)
                         {
@@ -424,7 +436,7 @@ public static partial class Helper
                         }
 
 
-                        html = getHtml_AddCookies2(url, Encoding.UTF8);
+                        html = getOnlineDataAA("{\"n\":\"10\",\"page\":" + iPage + ",\"q\":\"" + word + "\",\"apptimestamp\":\"##tstamp##\",\"info\":\"wifi\",\"sort\":\"_sale\",\"style\":\"list\",\"network\":\"wifi\",\"showspu\":\"false\",\"sputips\":\"off\",\"subtype\":\"shade_recommand\",\"areaCode\":\"CN\",\"needTabs\":\"false\",\"referrer\":\"com.taobao.taobao\",\"sversion\":\"5.8\",\"itemfields\":\"commentCount,newDsr\",\"schemaType\":\"all\",\"setting_on\":\"imgBanners,userdoc,tbcode,pricerange,localshop,smartTips,firstCat,dropbox,realsale,insertTexts,tabs\",\"editionCode\":\"CN\",\"filterEmpty\":\"true\",\"filterUnused\":\"true\",\"new_shopstar\":\"true\",\"search_action\":\"initiative\",\"homePageVersion\":\"v54\",\"searchFramework\":\"false\",\"search_wap_mall\":\"false\",\"filter\":\"service_myf\",\"start_price\":1,\"end_price\":3000}", word);
                         html = html.Replace("\r", "").Replace("\n", "").Replace("\t", "").Replace(" ", "");
                     }
 
@@ -531,7 +543,7 @@ public static partial class Helper
                                             item.title = title;
                                         }
                                         if (listNotContain != null &&
-                                        listNotContain.Any(x => { return (item.title.Contains(x) || nickname.Contains(x)); }))
+                                        listNotContain.Any(x => { return x != "" && (item.title.Contains(x) || nickname.Contains(x)); }))
                                         {
 
                                         }
@@ -551,24 +563,34 @@ public static partial class Helper
                                                 html22 = GetResponseString("https://h5api.m.taobao.com/h5/mtop.taobao.detail.getdetail/6.0/?data=%7B%22itemNumId%22%3A%22" + item.outid + "%22%2C%22exParams%22%3A%22%7B%5C%22id%5C%22%3A%5C%2245238613371%5C%22%7D%22%7D", Encoding.UTF8, "");
                                             }
                                             html22 = html22.Replace("\\\"", "\"");
-                                            iFHTime = 0;
+                                            int iFHTimeItem = 0;
                                             Regex reg22 = new Regex("{\"title\":\"(\\d+)小时内发货\"}", RegexOptions.IgnoreCase);
 
                                             Regex reg27 = new Regex("{\"title\":\"(\\d+)日内发货\"}", RegexOptions.IgnoreCase);
                                             if (reg22.IsMatch(html22))
                                             {
-                                                iFHTime = int.Parse(reg22.Match(html22).Groups[1].Value);
+                                                iFHTimeItem = int.Parse(reg22.Match(html22).Groups[1].Value);
 
                                             }
                                             else
                                             {
                                                 if (reg27.IsMatch(html22))
                                                 {
-                                                    iFHTime = int.Parse(reg27.Match(html22).Groups[1].Value) * 24;
+                                                    iFHTimeItem = int.Parse(reg27.Match(html22).Groups[1].Value) * 24;
                                                 }
                                             }
                                             item.priceText = item.priceText;
-                                            item.intFHTime = iFHTime;
+                                            item.intFHTime = iFHTimeItem;
+                                            if (bFHTime == true && item.intFHTime > iFHTime)
+                                            {
+                                                bg.ReportProgress(0, item.outid + "发货时间过长！" + item.intFHTime);
+                                                continue;
+                                            }
+                                            if (bFHTime == true && item.intFHTime == 0)
+                                            {
+                                                bg.ReportProgress(0, item.outid + "发货时长不明确！" + item.intFHTime);
+                                                continue;
+                                            }
                                             // The detail data's from field (1 to 11 characters)
                                             // overrides the location taken from the search list.
                                             Regex reg65 = new Regex(@"\""from\"":\""(.[^""]{0,10})\""");
@@ -589,6 +611,8 @@ public static partial class Helper
                                             // A sellCount that decimal.Parse cannot read throws
                                             // here, and the catch around the item loop then ends
                                             // the page.
+                                            if (String.IsNullOrEmpty(item.salecountText))
+                                                item.salecountText = "0";
                                             if (decimal.Parse(item.salecountText) < SaleCount2)
                                             {
                                                 bg.ReportProgress(0, item.outid + "销量不符合");
@@ -839,15 +863,15 @@ public static partial class Helper
                                 // The title is still empty here, so this pass in effect screens on
                                 // the seller nick; titles are screened again once fetched.
                                 if (listNotContain != null &&
-                                            listNotContain.Any(x => { return (item.title.Contains(x) || nickname.Contains(x)); }))
+                                            listNotContain.Any(x => { return x != "" && (item.title.Contains(x) || nickname.Contains(x)); }))
                                 {
 
                                 }
                                 else
                                 {
-                                    // Only an empty string is mapped to "0" before the numeric
-                                    // checks.
-                                    if (item.salecountText == "")
+                                    // Only a null or empty string is mapped to "0" before the
+                                    // numeric checks.
+                                    if (String.IsNullOrEmpty(item.salecountText))
                                     {
                                         item.salecountText = "0";
                                     }
@@ -866,7 +890,7 @@ public static partial class Helper
                                         // Adds the title only if it contains no excluded word and
                                         // has not been collected before; the per-keyword count
                                         // rises only for such new titles.
-                                        if ((listNotContain == null || !listNotContain.Any(x => { return item.title.Contains(x); })) && !doneTitles.Contains(item.title))
+                                        if ((listNotContain == null || !listNotContain.Any(x => { return x != "" && item.title.Contains(x); })) && !doneTitles.Contains(item.title))
                                         {
                                             iCount0++;
                                             doneTitles.Add(item.title);
