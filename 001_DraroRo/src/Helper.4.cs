@@ -87,8 +87,8 @@ public static partial class Helper
                     string url = "https://s.m.taobao.com/search?event_submit_do_new_search_auction=1&_input_charset=utf-8&topSearch=1&atype=b&searchfrom=1&action=home%3Aredirect_app_action&from=1&q=" + HttpUtility.UrlEncode(word) + "&sst=1&n=20&buying=buyitnow&abtest=27&wlsort=27&style=list&closeModues=nav%2Cselecthot%2Conesearch&filter=service_myf" + sort;
                     string html = "";
                     // A fetch that throws or returns empty is retried at once with no limit. The
-                    // cancellation check inside only runs after a fetch has returned text.
-                    while (html == "")
+                    // cancellation of bg is checked before every attempt.
+                    while (html == "" && !bg.CancellationPending)
                     {
                         try
                         {
@@ -253,7 +253,7 @@ public static partial class Helper
     /// Desktop counterpart of GetTitle_ForLB_M. It pages by item offset with results sorted by
     /// sales, uses totalCount as the probe field, and keeps only listings marked "isTmall":false.
     /// It applies no title-length rule and checks no worker for cancellation except bgWW_Title
-    /// during the fallback wait.
+    /// during fetch retries and the fallback wait.
     /// </summary>
     public static List<string> GetTitle_ForLB(string[] lwords,  int iCount, int SaleCount1,  decimal minPrice, decimal maxPrice, List<string> listNotContain )
     {
@@ -297,12 +297,12 @@ public static partial class Helper
                     {
                         break;
                     }
-                    // The word goes into this request as it is, while the URL handed to the
-                    // fallback below is built with HttpUtility.UrlEncode. sprice also asks the
-                    // server for the price range, and the local check repeats that test.
-                    string url = "https://s.taobao.com/search?q=" + word + "&imgfile=&js=1&initiative_id=staobaoz_" + t1 + t2 + t3 + "&ie=utf8&sort=sale-desc" + sort + sprice;
+                    // The word is URL-encoded here, as in the URL handed to the fallback below.
+                    // sprice also asks the server for the price range, and the local check
+                    // repeats that test.
+                    string url = "https://s.taobao.com/search?q=" + HttpUtility.UrlEncode(word) + "&imgfile=&js=1&initiative_id=staobaoz_" + t1 + t2 + t3 + "&ie=utf8&sort=sale-desc" + sort + sprice;
                     string html = "";
-                    while (html == "")
+                    while (html == "" && (bgWW_Title == null || !bgWW_Title.CancellationPending))
                     {
                         try
                         {
@@ -315,6 +315,7 @@ public static partial class Helper
 
                         }
                     }
+                    if (bgWW_Title != null && bgWW_Title.CancellationPending) break;
 
                     Regex regex_tatalPage = new Regex("\"totalCount\":(\\d+)");
                     try
@@ -478,20 +479,22 @@ public static partial class Helper
         Regex regex_tatalPage = new Regex("\"totalCount\":(\\d+)");
 
         // Default sort rather than sorting by sales, and no price filter.
-        string url = "https://s.taobao.com/search?q=" + pTitle + "&imgfile=&js=1&initiative_id=staobaoz_" + t1 + t2 + t3 + "&ie=utf8&sort=default";
+        string url = "https://s.taobao.com/search?q=" + HttpUtility.UrlEncode(pTitle) + "&imgfile=&js=1&initiative_id=staobaoz_" + t1 + t2 + t3 + "&ie=utf8&sort=default";
         string html = "";
-        while (html == "")
+        while (html == "" && (bgWW_Title == null || !bgWW_Title.CancellationPending))
         {
             try
             {
                 // The fetch uses cookies and the default encoding of getHtml_AddCookies, and
-                // repeats while the result is empty or throws.
+                // repeats, 10 seconds apart, while the result is empty or throws.
                 html = getHtml_AddCookies(url).Replace("\r", "").Replace("\n", "").Replace("\t", "").Replace(" ", "");
             }
             catch
             {
 
             }
+            if (html == "" && (bgWW_Title == null || !bgWW_Title.CancellationPending))
+                System.Threading.Thread.Sleep(10000);
         }
         try
         {
@@ -570,7 +573,7 @@ public static partial class Helper
         // Mobile search with the title URL-encoded, page 1 only.
         string url = "https://s.m.taobao.com/search?q=" + HttpUtility.UrlEncode(title) + "&search=%E6%8F%90%E4%BA%A4&tab=all&sst=1&n=20&buying=buyitnow&m=api4h5&abtest=3&wlsort=3&page=1";
         string html = "";
-        while (html == "")
+        while (html == "" && (bgWW_CheckTitle1 == null || !bgWW_CheckTitle1.CancellationPending))
         {
             try
             {
@@ -580,6 +583,8 @@ public static partial class Helper
             {
 
             }
+            if (html == "" && (bgWW_CheckTitle1 == null || !bgWW_CheckTitle1.CancellationPending))
+                System.Threading.Thread.Sleep(10000);
         }
 
         Regex regex_tatalPage = new Regex("\"totalPage\":\"(\\d+)\"");
@@ -716,11 +721,11 @@ public static partial class Helper
         string month = DateTime.Now.Month < 10 ? "0" + DateTime.Now.Month.ToString() : DateTime.Now.Month.ToString();
         string day = DateTime.Now.Day < 10 ? "0" + DateTime.Now.Day.ToString() : DateTime.Now.Day.ToString();
 
-        // The title is placed in the URL unencoded. Unlike the other searches, this one has no
+        // The title is URL-encoded into the URL. Unlike the other searches, this one has no
         // fallback when the count field is missing.
-        string url = "https://s.taobao.com/search?q=" + title + "&js=1&stats_click=search_radio_all%3A1&initiative_id=staobaoz_" + year + month + day + "&tab=vsearch&ie=utf8";
+        string url = "https://s.taobao.com/search?q=" + HttpUtility.UrlEncode(title) + "&js=1&stats_click=search_radio_all%3A1&initiative_id=staobaoz_" + year + month + day + "&tab=vsearch&ie=utf8";
         string html = "";
-        while (html == "")
+        while (html == "" && (bgWW == null || !bgWW.CancellationPending))
         {
             try
             {
@@ -730,6 +735,8 @@ public static partial class Helper
             {
 
             }
+            if (html == "" && (bgWW == null || !bgWW.CancellationPending))
+                System.Threading.Thread.Sleep(10000);
         }
 
 
