@@ -98,10 +98,10 @@ public static partial class Helper
                         foreach (DraroRo.tb.Item3 k2 in k1.items)
                         {
                             // An attribute counts as unset when it is required, has options, no
-                            // entry in listAttr contains its id, and its label does not contain
-                            // "品牌". The id test is a substring match, so id "p1" is treated as set
-                            // if listAttr holds "p10:x".
-                            if (k2.options != null && k2.required == true && listAttr.Any(x => x.Contains(k2.id)) == false && k2.label.Contains("品牌") == false)
+                            // entry in listAttr is its id or starts with its id and ":", and its
+                            // label does not contain "品牌". So id "p1" is not treated as set if
+                            // listAttr holds only "p10:x".
+                            if (k2.options != null && k2.required == true && listAttr.Any(x => x == k2.id || x.StartsWith(k2.id + ":")) == false && k2.label.Contains("品牌") == false)
                             {
 
                                 b1 = true;
@@ -213,7 +213,7 @@ public static partial class Helper
                                     // A required attribute offering option value 29534 yields
                                     // true, and continue skips the custom and required tests below
                                     // for that attribute.
-                                    if (k2.options.Any(x => ((object)x.value).ToString() == "29534"))
+                                    if (k2.options != null && k2.options.Any(x => ((object)x.value).ToString() == "29534"))
                                     {
                                         b1 = true;
                                         bWaiPin = false;
