@@ -424,9 +424,10 @@ public static partial class Helper
                             else if (!bCustom && !bColorAlias && ItemEntity.bTmall )
                             {
                                 // Standard colours on bTmall: the entry takes the value of the
-                                // colour whose text matches skuName_Old. When none matches, First
-                                // throws and the per-entry catch leaves the entry as it was.
-                                DraroRo.tb.Color color1 =  listColor.First(m => string.Equals(m.text.Replace(" ", "").ToString(), sub.skuName_Old.Replace(" ", "").ToString(), StringComparison.OrdinalIgnoreCase));
+                                // colour whose text matches skuName_Old. When none matches, the
+                                // fallbacks below pick a colour whose first character appears in
+                                // skuName, or else the first colour.
+                                DraroRo.tb.Color color1 =  listColor.FirstOrDefault(m => string.Equals(m.text.Replace(" ", "").ToString(), sub.skuName_Old.Replace(" ", "").ToString(), StringComparison.OrdinalIgnoreCase));
                                 if (color1 == null)
                                 {
                                     color1 = listColor.FirstOrDefault(m => sub.skuName.ToCharArray().ToList().Contains(m.text[0]));
@@ -748,7 +749,7 @@ public static partial class Helper
                                         {
                                             if (!i1.allowAlias)
                                             {
-                                                DraroRo.tb.Item3 item3 = i1.items.First(m => m.comid == null);
+                                                DraroRo.tb.Item3 item3 = i1.items.First(m => m.custom == null);
                                                 DraroRo.tb.Option3 opt = item3.options.First(m => sub.skuName.Contains(m.alias));
                                                 sub.remarks = sub.skuName.Replace(opt.text, "").Replace(" ","");
                                                 if (GetRealLength(sub.remarks) > 16)
@@ -781,7 +782,7 @@ public static partial class Helper
                                             }
                                             else
                                             {
-                                                DraroRo.tb.Item3 item3 = i1.items.First(m => m.comid == null);
+                                                DraroRo.tb.Item3 item3 = i1.items.First(m => m.custom == null);
                                                 if (item3 != null)
                                                 {
                                                     if (sub.skuName != "均码")
@@ -949,7 +950,7 @@ public static partial class Helper
                                             // entries fall through to the branches below.
                                             if (ItemEntity.bTmall && i1.options.Any(m => m.sign != null) && (strGroupID == "" || strGroupID == i1.id))
                                             {
-                                                DraroRo.tb.Option4 opt = i1.options.First(m => m.sign.ToString() == "sku");
+                                                DraroRo.tb.Option4 opt = i1.options.First(m => m.sign != null && m.sign.ToString() == "sku");
                                                 if (sub.skuName != "均码")
                                                 {
                                                     strGroupID = i1.id;
@@ -978,23 +979,23 @@ public static partial class Helper
                                             }
                                             else if (i1.custom == null && i1.options.Any(m => m.sign != null))
                                             {
-                                                DraroRo.tb.Option4 opt = i1.options.First(m => m.sign.ToString() == "sku");
+                                                DraroRo.tb.Option4 opt = i1.options.First(m => m.sign != null && m.sign.ToString() == "sku");
                                                 if (sub.skuName != "均码")
                                                 {
                                                     strGroupID = i1.id;
                                                 }
                                             }
-                                            else if (i1.options.Any(m => m.sign.ToString() == "ssxl_sort"))
+                                            else if (i1.options.Any(m => m.sign != null && m.sign.ToString() == "ssxl_sort"))
                                             {
-                                                DraroRo.tb.Option4 opt = i1.options.First(m => m.sign.ToString() == "ssxl_sort");
+                                                DraroRo.tb.Option4 opt = i1.options.First(m => m.sign != null && m.sign.ToString() == "ssxl_sort");
                                                 if (sub.skuName != "均码")
                                                 {
                                                     strGroupID = i1.id;
                                                 }
                                             }
-                                            else if (i1.options.Any(m => m.sign.ToString() == "url"))
+                                            else if (i1.options.Any(m => m.sign != null && m.sign.ToString() == "url"))
                                             {
-                                                DraroRo.tb.Option4 opt = i1.options.First(m => m.sign.ToString() == "url");
+                                                DraroRo.tb.Option4 opt = i1.options.First(m => m.sign != null && m.sign.ToString() == "url");
                                                 string strCheck = i1.id.Replace("prop_", "") + ":" + opt.value;
                                                 List<SkuPrice> listCheck = ItemEntity.skupriceList.Where(m => m.listSkuAttr.Contains(sub.attribute)).ToList();
                                                 foreach (var item in listCheck)
@@ -1130,9 +1131,12 @@ public static partial class Helper
                 // pass. Price rows are not touched here, so their attribute for that entry stays
                 // in the rows.
                 model.RemoveAll(m => m.delete_4 != null && m.delete_4 == 1);
-                // CM_Group is assigned after every dimension, so the caller gets the last
-                // dimension's value, which is empty when that dimension set no group.
-                CM_Group = strGroupID;
+                // CM_Group takes the first dimension's value and is then replaced by any later
+                // dimension that set a group, so the caller gets the last group found.
+                if (strGroupID != "" || model == ItemEntity.skulist_all[0])
+                {
+                    CM_Group = strGroupID;
+                }
             }
             // listSiliar may arrive null. The new records are appended after anything it already
             // holds.
