@@ -204,7 +204,7 @@ public static partial class Helper
                                                 name = sub.label,
                                                 value = sub.options[0].text,
                                             });
-                                            break;
+                                            continue;
                                         }
                                     }
                                 }
@@ -314,10 +314,9 @@ public static partial class Helper
                                     // only the custom-value path below.
                                     if (subSub.required)
                                     {
-                                        // Any throws when the child's options array is null, and
-                                        // the outer catch then ends the method, so a required
-                                        // child here is expected to carry options.
-                                        if (subSub.options.Any(x => x.value.ToString() == "29534"))
+                                        // A required child without options skips the 29534 test
+                                        // and can still reach the custom-value path below.
+                                        if (subSub.options != null && subSub.options.Any(x => x.value.ToString() == "29534"))
                                         {
                                             // Holds label and value pairs for dependent
                                             // sub-fields. They end up after the literal other/其他
@@ -424,7 +423,7 @@ public static partial class Helper
                                                                                 foreach (var subZbeFind in subBeFind)
                                                                                 {
                                                                                     //只允许有值
-                                                                                    ret.Add("\"" + sub_kk.id + "\":{\"value\":\"" + subZbeFind.value + "\",\"text\":\"" + subZbeFind.text + "\"}");
+                                                                                    ret.Add("\"" + sub_kk.id + "\":{\"value\":\"" + subZbeFind.value + "\",\"text\":\"" + EscapeJsonText(subZbeFind.text) + "\"}");
 
                                                                                     // An option that names its own subProps pid and vid
                                                                                     // leads one level deeper. The pid is used as given,
@@ -447,7 +446,7 @@ public static partial class Helper
                                                                                                     // its option texts equals an attribute name, not a
                                                                                                     // value. Every option of a kept item is then
                                                                                                     // written, not only the one that matched.
-                                                                                                    foreach (var subSubSub in objSUb.data.items.Where(x => x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
+                                                                                                    foreach (var subSubSub in objSUb.data.items.Where(x => x.options != null && x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
                                                                                                     {
                                                                                                         if (subSubSub.options != null)
                                                                                                         {
@@ -668,7 +667,7 @@ public static partial class Helper
                                                                             foreach (var subZbeFind in subBeFind)
                                                                             {
                                                                                 //只允许有值
-                                                                                ret.Add("\"" + sub_kk.id + "\":{\"value\":\"" + subZbeFind.value + "\",\"text\":\"" + subZbeFind.text + "\"}");
+                                                                                ret.Add("\"" + sub_kk.id + "\":{\"value\":\"" + subZbeFind.value + "\",\"text\":\"" + EscapeJsonText(subZbeFind.text) + "\"}");
 
                                                                                 // The deeper call keeps the pid and vid as given
                                                                                 // and, like the other copies, writes every option of
@@ -684,7 +683,7 @@ public static partial class Helper
                                                                                         {
                                                                                             if (objSUb.data.items != null)
                                                                                             {
-                                                                                                foreach (var subSubSub in objSUb.data.items.Where(x => x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
+                                                                                                foreach (var subSubSub in objSUb.data.items.Where(x => x.options != null && x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
                                                                                                 {
                                                                                                     if (subSubSub.options != null)
                                                                                                     {
@@ -789,7 +788,7 @@ public static partial class Helper
                                                                         foreach (var subZbeFind in subBeFind)
                                                                         {
                                                                             //只允许有值
-                                                                            ret.Add("\"" + sub_kk.id + "\":{\"value\":\"" + subZbeFind.value + "\",\"text\":\"" + subZbeFind.text + "\"}");
+                                                                            ret.Add("\"" + sub_kk.id + "\":{\"value\":\"" + subZbeFind.value + "\",\"text\":\"" + EscapeJsonText(subZbeFind.text) + "\"}");
 
                                                                             if (subZbeFind.async != null && subZbeFind.async.subProps != null && subZbeFind.async.subProps.param != null)
                                                                             {
@@ -802,7 +801,7 @@ public static partial class Helper
                                                                                     {
                                                                                         if (objSUb.data.items != null)
                                                                                         {
-                                                                                            foreach (var subSubSub in objSUb.data.items.Where(x => x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
+                                                                                            foreach (var subSubSub in objSUb.data.items.Where(x => x.options != null && x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
                                                                                             {
                                                                                                 if (subSubSub.options != null)
                                                                                                 {
@@ -869,7 +868,7 @@ public static partial class Helper
                                         // lookup below may still run.
                                         if (subBeFind.Count > 0)
                                         {
-                                            ret.Add("\"" + subSub.id + "\":\"" + subBeFind[0].value + "\"");
+                                            ret.Add("\"" + subSub.id + "\":\"" + EscapeJsonText(subBeFind[0].value) + "\"");
                                         }
 
                                         // Pairs from the lookup are written after the child's
@@ -945,7 +944,7 @@ public static partial class Helper
                                                                         foreach (var subZbeFind in listGoudOption)
                                                                         {
                                                                             //只允许有值
-                                                                            ret.Add("\"" + sub_kk.id + "\":{\"value\":\"" + subZbeFind.value + "\",\"text\":\"" + subZbeFind.text + "\"}");
+                                                                            ret.Add("\"" + sub_kk.id + "\":{\"value\":\"" + subZbeFind.value + "\",\"text\":\"" + EscapeJsonText(subZbeFind.text) + "\"}");
 
                                                                             // The deeper subProps call uses the option's pid as
                                                                             // given.
@@ -959,7 +958,7 @@ public static partial class Helper
                                                                                     {
                                                                                         if (objSUb.data.items != null)
                                                                                         {
-                                                                                            foreach (var subSubSub in objSUb.data.items.Where(x => x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
+                                                                                            foreach (var subSubSub in objSUb.data.items.Where(x => x.options != null && x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
                                                                                             {
                                                                                                 if (subSubSub.options != null)
                                                                                                 {
@@ -990,17 +989,16 @@ public static partial class Helper
                                             //查找请求，找到：有subProp_的，有required的
                                         }
 
-                                        // The combined fragment reads subBeFind[0]. When the
-                                        // product has no attribute for this label but pairs were
-                                        // collected, that index throws and the outer catch ends
-                                        // the method.
-                                        if (subListOhter.Count > 0)
+                                        // The combined fragment reads subBeFind[0], so it is
+                                        // written only when the product has an attribute for this
+                                        // label.
+                                        if (subListOhter.Count > 0 && subBeFind.Count > 0)
                                         {
                                             // The key repeats the child id, so the child can
                                             // appear twice: once as value and once as value;pairs,
                                             // for example "wrap_7":"Steel" then
                                             // "wrap_7":"Steel;Grade;K37".
-                                            ret.Add("\"" + subSub.id + "\":\"" + subBeFind[0].value + ";" + Program.Join(subListOhter, ";") + "\"");
+                                            ret.Add("\"" + subSub.id + "\":\"" + EscapeJsonText(subBeFind[0].value + ";" + Program.Join(subListOhter, ";")) + "\"");
                                         }
                                     }
                                 }
@@ -1247,7 +1245,7 @@ public static partial class Helper
                                                                         foreach (var subZbeFind in listGoudOption)
                                                                         {
                                                                             //第二层
-                                                                            ret.Add("\"" + sub_kk.id + "\":{\"value\":\"" + subZbeFind.value + "\",\"text\":\"" + subZbeFind.text + "\"}");
+                                                                            ret.Add("\"" + sub_kk.id + "\":{\"value\":\"" + subZbeFind.value + "\",\"text\":\"" + EscapeJsonText(subZbeFind.text) + "\"}");
 
                                                                             // In this copy wrap_ and prop_ are removed from the
                                                                             // deeper pid before the call.
@@ -1261,7 +1259,7 @@ public static partial class Helper
                                                                                     {
                                                                                         if (objSUb.data.items != null)
                                                                                         {
-                                                                                            var listSubSubFind = objSUb.data.items.Where(x => x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList();
+                                                                                            var listSubSubFind = objSUb.data.items.Where(x => x.options != null && x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList();
                                                                                             // When no deeper item has an option text equal to an
                                                                                             // attribute name, a second attempt compares
                                                                                             // attribute values with option texts through bSame.
@@ -1281,7 +1279,7 @@ public static partial class Helper
                                                                                             else
                                                                                             {
                                                                                                 //前端页面对应有些不一致，如果找不到，再次尝试判断
-                                                                                                var listRequired = objSUb.data.items.Where(x => x.options.Any(y => ItemEntity.attributteList.Any(k => bSame(k.value, y.text)))).ToList();
+                                                                                                var listRequired = objSUb.data.items.Where(x => x.options != null && x.options.Any(y => ItemEntity.attributteList.Any(k => bSame(k.value, y.text)))).ToList();
                                                                                                 // Only required items are kept for this second
                                                                                                 // attempt.
                                                                                                 listRequired = listRequired.Where(x => x.required).ToList();
@@ -1440,7 +1438,7 @@ public static partial class Helper
                                                                         foreach (var subZbeFind in listGoudOption)
                                                                         {
                                                                             //第二层
-                                                                            ret.Add("\"" + sub_kk.id + "\":{\"value\":\"" + subZbeFind.value + "\",\"text\":\"" + subZbeFind.text + "\"}");
+                                                                            ret.Add("\"" + sub_kk.id + "\":{\"value\":\"" + subZbeFind.value + "\",\"text\":\"" + EscapeJsonText(subZbeFind.text) + "\"}");
 
                                                                             if (subZbeFind.async != null && subZbeFind.async.subProps != null && subZbeFind.async.subProps.param != null)
                                                                             {
@@ -1452,7 +1450,7 @@ public static partial class Helper
                                                                                     {
                                                                                         if (objSUb.data.items != null)
                                                                                         {
-                                                                                            foreach (var subSubSub in objSUb.data.items.Where(x => x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
+                                                                                            foreach (var subSubSub in objSUb.data.items.Where(x => x.options != null && x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
                                                                                             {
                                                                                                 if (subSubSub.options != null)
                                                                                                 {
@@ -1513,16 +1511,16 @@ public static partial class Helper
                                         if (subBeFind.Any(x => regInt.IsMatch(x.value)))
                                         {
                                             var firstSub = subBeFind.First(x => regInt.IsMatch(x.value));
-                                            ret.Add("\"" + sub.id + "\":\"" + firstSub.value + "\"");
+                                            ret.Add("\"" + sub.id + "\":\"" + EscapeJsonText(firstSub.value) + "\"");
                                         }
                                         else
                                         {
-                                            ret.Add("\"" + sub.id + "\":\"" + subBeFind[0].value + "\"");
+                                            ret.Add("\"" + sub.id + "\":\"" + EscapeJsonText(subBeFind[0].value) + "\"");
                                         }
                                     }
                                     else
                                     {
-                                        ret.Add("\"" + sub.id + "\":\"" + subBeFind[0].value + "\"");
+                                        ret.Add("\"" + sub.id + "\":\"" + EscapeJsonText(subBeFind[0].value) + "\"");
                                     }
                                 }
 
@@ -1591,7 +1589,7 @@ public static partial class Helper
                                                                 foreach (var subZbeFind in subBeFind2)
                                                                 {
                                                                     //只允许有值
-                                                                    ret.Add("\"" + sub_kk.id + "\":{\"value\":\"" + subZbeFind.value + "\",\"text\":\"" + subZbeFind.text + "\"}");
+                                                                    ret.Add("\"" + sub_kk.id + "\":{\"value\":\"" + subZbeFind.value + "\",\"text\":\"" + EscapeJsonText(subZbeFind.text) + "\"}");
 
                                                                     if (subZbeFind.async != null && subZbeFind.async.subProps != null && subZbeFind.async.subProps.param != null)
                                                                     {
@@ -1605,7 +1603,7 @@ public static partial class Helper
                                                                             {
                                                                                 if (objSUb.data.items != null)
                                                                                 {
-                                                                                    foreach (var subSubSub in objSUb.data.items.Where(x => x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
+                                                                                    foreach (var subSubSub in objSUb.data.items.Where(x => x.options != null && x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
                                                                                     {
                                                                                         if (subSubSub.options != null)
                                                                                         {
@@ -1636,12 +1634,11 @@ public static partial class Helper
                                     //查找请求，找到：有subProp_的，有required的
                                 }
 
-                                // The combined fragment reads subBeFind[0]. When pairs exist but
-                                // the product has no value for this label, that index throws and
-                                // the outer catch ends the method.
-                                if (listOhter.Count > 0)
+                                // The combined fragment reads subBeFind[0], so it is written only
+                                // when the product has a value for this label.
+                                if (listOhter.Count > 0 && subBeFind.Count > 0)
                                 {
-                                    ret.Add("\"" + sub.id + "\":\"" + subBeFind[0].value + ";" + Program.Join(listOhter, ";") + "\"");
+                                    ret.Add("\"" + sub.id + "\":\"" + EscapeJsonText(subBeFind[0].value + ";" + Program.Join(listOhter, ";")) + "\"");
                                 }
                             }
                             else
@@ -1809,7 +1806,7 @@ public static partial class Helper
                                                                 foreach (var subZbeFind in listGoudOption)
                                                                 {
                                                                     //第二层
-                                                                    ret.Add("\"" + sub_kk.id + "\":{\"value\":\"" + subZbeFind.value + "\",\"text\":\"" + subZbeFind.text + "\"}");
+                                                                    ret.Add("\"" + sub_kk.id + "\":{\"value\":\"" + subZbeFind.value + "\",\"text\":\"" + EscapeJsonText(subZbeFind.text) + "\"}");
 
                                                                     // The deeper pid is stripped of its prefix, as in
                                                                     // the other prop_ copies.
@@ -1823,7 +1820,7 @@ public static partial class Helper
                                                                             {
                                                                                 if (objSUb.data.items != null)
                                                                                 {
-                                                                                    foreach (var subSubSub in objSUb.data.items.Where(x => x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
+                                                                                    foreach (var subSubSub in objSUb.data.items.Where(x => x.options != null && x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
                                                                                     {
                                                                                         if (subSubSub.options != null)
                                                                                         {
@@ -1938,7 +1935,7 @@ public static partial class Helper
                                                                 foreach (var subZbeFind in listGoudOption)
                                                                 {
                                                                     //第二层
-                                                                    ret.Add("\"" + sub_kk.id + "\":{\"value\":\"" + subZbeFind.value + "\",\"text\":\"" + subZbeFind.text + "\"}");
+                                                                    ret.Add("\"" + sub_kk.id + "\":{\"value\":\"" + subZbeFind.value + "\",\"text\":\"" + EscapeJsonText(subZbeFind.text) + "\"}");
 
                                                                     if (subZbeFind.async != null && subZbeFind.async.subProps != null && subZbeFind.async.subProps.param != null)
                                                                     {
@@ -1950,7 +1947,7 @@ public static partial class Helper
                                                                             {
                                                                                 if (objSUb.data.items != null)
                                                                                 {
-                                                                                    foreach (var subSubSub in objSUb.data.items.Where(x => x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
+                                                                                    foreach (var subSubSub in objSUb.data.items.Where(x => x.options != null && x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
                                                                                     {
                                                                                         if (subSubSub.options != null)
                                                                                         {
@@ -2016,7 +2013,7 @@ public static partial class Helper
                                         // the child id.
                                         if (subBeFind.Count > 0)
                                         {
-                                            ret.Add("\"" + subSub.id + "\":\"" + subBeFind[0].value + "\"");
+                                            ret.Add("\"" + subSub.id + "\":\"" + EscapeJsonText(subBeFind[0].value) + "\"");
                                         }
 
                                         //有异步获取
@@ -2092,7 +2089,7 @@ public static partial class Helper
                                                                         foreach (var subZbeFind in listGoudOption)
                                                                         {
                                                                             //只允许有值
-                                                                            ret.Add("\"" + sub_kk.id + "\":{\"value\":\"" + subZbeFind.value + "\",\"text\":\"" + subZbeFind.text + "\"}");
+                                                                            ret.Add("\"" + sub_kk.id + "\":{\"value\":\"" + subZbeFind.value + "\",\"text\":\"" + EscapeJsonText(subZbeFind.text) + "\"}");
 
                                                                             if (subZbeFind.async != null && subZbeFind.async.subProps != null && subZbeFind.async.subProps.param != null)
                                                                             {
@@ -2104,7 +2101,7 @@ public static partial class Helper
                                                                                     {
                                                                                         if (objSUb.data.items != null)
                                                                                         {
-                                                                                            foreach (var subSubSub in objSUb.data.items.Where(x => x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
+                                                                                            foreach (var subSubSub in objSUb.data.items.Where(x => x.options != null && x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
                                                                                             {
                                                                                                 if (subSubSub.options != null)
                                                                                                 {
@@ -2149,10 +2146,10 @@ public static partial class Helper
 
                                     // With still no option but a product value, the service is
                                     // asked to search: module=query, mode=search, pid=20000, and q
-                                    // set to the first value as it stands.
+                                    // set to the first value, URL-encoded.
                                     if (listOptionFind.Count == 0 && subBeFind.Count > 0)
                                     {
-                                        string vSearch = subBeFind[0].value;
+                                        string vSearch = Uri.EscapeDataString(subBeFind[0].value ?? "");
                                         // Newlines, spaces, tabs and carriage returns are removed
                                         // from the whole response before matching, so the option
                                         // texts found also lose their spaces.
@@ -2385,7 +2382,7 @@ public static partial class Helper
                                                                                         {
                                                                                             if (objSUb.data.items != null)
                                                                                             {
-                                                                                                foreach (var subSubSub in objSUb.data.items.Where(x => x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
+                                                                                                foreach (var subSubSub in objSUb.data.items.Where(x => x.options != null && x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
                                                                                                 {
                                                                                                     if (subSubSub.options != null)
                                                                                                     {
@@ -2531,7 +2528,7 @@ public static partial class Helper
                                                                             foreach (var subZbeFind in listGoudOption)
                                                                             {
                                                                                 //只允许有值
-                                                                                ret.Add("\"" + sub_kk.id + "\":{\"value\":\"" + subZbeFind.value + "\",\"text\":\"" + subZbeFind.text + "\"}");
+                                                                                ret.Add("\"" + sub_kk.id + "\":{\"value\":\"" + subZbeFind.value + "\",\"text\":\"" + EscapeJsonText(subZbeFind.text) + "\"}");
 
                                                                                 if (subZbeFind.async != null && subZbeFind.async.subProps != null && subZbeFind.async.subProps.param != null)
                                                                                 {
@@ -2544,7 +2541,7 @@ public static partial class Helper
                                                                                         {
                                                                                             if (objSUb.data.items != null)
                                                                                             {
-                                                                                                foreach (var subSubSub in objSUb.data.items.Where(x => x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
+                                                                                                foreach (var subSubSub in objSUb.data.items.Where(x => x.options != null && x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
                                                                                                 {
                                                                                                     if (subSubSub.options != null)
                                                                                                     {
@@ -2636,7 +2633,7 @@ public static partial class Helper
                                                                         foreach (var subZbeFind in listGoudOption)
                                                                         {
                                                                             //只允许有值
-                                                                            ret.Add("\"" + sub_kk.id + "\":{\"value\":\"" + subZbeFind.value + "\",\"text\":\"" + subZbeFind.text + "\"}");
+                                                                            ret.Add("\"" + sub_kk.id + "\":{\"value\":\"" + subZbeFind.value + "\",\"text\":\"" + EscapeJsonText(subZbeFind.text) + "\"}");
 
                                                                             if (subZbeFind.async != null && subZbeFind.async.subProps != null && subZbeFind.async.subProps.param != null)
                                                                             {
@@ -2649,7 +2646,7 @@ public static partial class Helper
                                                                                     {
                                                                                         if (objSUb.data.items != null)
                                                                                         {
-                                                                                            foreach (var subSubSub in objSUb.data.items.Where(x => x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
+                                                                                            foreach (var subSubSub in objSUb.data.items.Where(x => x.options != null && x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
                                                                                             {
                                                                                                 if (subSubSub.options != null)
                                                                                                 {
@@ -2697,5 +2694,10 @@ public static partial class Helper
         // Reached both after normal completion and after a swallowed exception; ret carries no
         // sign of which happened.
         return ret;
+    }
+
+    private static string EscapeJsonText(string value)
+    {
+        return value == null ? value : value.Replace("\\", "\\\\").Replace("\"", "\\\"");
     }
 }
