@@ -72,8 +72,9 @@ public static partial class Helper
             SetCount = GetResponseString("https://h5api.m.taobao.com/h5/mtop.taobao.detail.getdetail/6.0/?data=%7B%22itemNumId%22%3A%22" + itemid + "%22%2C%22exParams%22%3A%22%7B%5C%22id%5C%22%3A%5C%2245238613371%5C%22%7D%22%7D", Encoding.UTF8);
         }
 
-        // Unlike GetSaleCount_Price, this reply is not unescaped first, so the pattern matches
-        // only where sellCount appears with plain quotes.
+        // As in GetSaleCount_Price, this reply is unescaped first, so the pattern also matches
+        // sellCount inside an escaped JSON string.
+        SetCount=SetCount.Replace("\\\"", "\"");
         Regex regSetCount = new Regex("\\\"sellCount\\\":\\\"(.[^\"]{0,20})\\\"");
 
         try
