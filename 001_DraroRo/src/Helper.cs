@@ -109,14 +109,17 @@ public static partial class Helper
         stream.Close();
         #endregion
         #region 返回接受
-        HttpWebResponse res = req1.GetResponse() as HttpWebResponse;
-        StreamReader reader = new StreamReader(res.GetResponseStream());
-        string html = reader.ReadToEnd();
+        string html;
+        using (HttpWebResponse res = req1.GetResponse() as HttpWebResponse)
+        using (StreamReader reader = new StreamReader(res.GetResponseStream()))
+        {
+        html = reader.ReadToEnd();
         // The response is URL-decoded and then passed through Unicode2String before the templateId
         // pattern is matched against it.
         html = Unicode2String(MyUrlDeCode(html));
 
         res.Close();
+        }
         #endregion
 
         // In this response the id is an unquoted number, so "templateId":123 yields 123. Only the
@@ -196,11 +199,11 @@ public static partial class Helper
 
             DotNet4.Utilities.HttpHelper hh = new DotNet4.Utilities.HttpHelper();
             DotNet4.Utilities.HttpItem hi;
-            // The keyword goes into the query unencoded. initiative_id joins year, month and day
+            // The keyword is URL-encoded into the query. initiative_id joins year, month and day
             // without zero padding, unlike getProductCountFromKeyword.
             hi = new DotNet4.Utilities.HttpItem
             {
-                URL = "https://s.taobao.com/search?q=" + keyword + "&js=1&stats_click=search_radio_all%3A1&initiative_id=staobaoz_" + DateTime.Now.Year +DateTime.Now.Month +DateTime.Now.Day+ "&ie=utf8"
+                URL = "https://s.taobao.com/search?q=" + System.Web.HttpUtility.UrlEncode(keyword) + "&js=1&stats_click=search_radio_all%3A1&initiative_id=staobaoz_" + DateTime.Now.Year +DateTime.Now.Month +DateTime.Now.Day+ "&ie=utf8"
                 ,
                 Method = "get",
                 IsToLower = false,
@@ -233,8 +236,8 @@ public static partial class Helper
                     if(!dicItemID_CatID.ContainsKey(m.Groups[1].Value))
                     {
                         // The count is checked before adding, so entries are added while the count
-                        // is at most iCount. With iCount 10 the dictionary can reach 11 entries.
-                        if(dicItemID_CatID.Count <= iCount)
+                        // is below iCount. With iCount 10 the dictionary holds at most 10 entries.
+                        if(dicItemID_CatID.Count < iCount)
                         dicItemID_CatID.Add(m.Groups[1].Value,m.Groups[2].Value);
                     }
                 }
@@ -261,12 +264,13 @@ public static partial class Helper
         // Month and day are zero-padded so the date part of initiative_id is always eight digits.
         string month = DateTime.Now.Month < 10 ? "0" + DateTime.Now.Month.ToString() : DateTime.Now.Month.ToString();
         string day = DateTime.Now.Day < 10 ? "0" + DateTime.Now.Day.ToString() : DateTime.Now.Day.ToString();
-        string url = "https://s.taobao.com/search?q=" + keyword + "&js=1&stats_click=search_radio_all%3A1&initiative_id=staobaoz_" + year + month + day + "&ie=utf8";
+        string url = "https://s.taobao.com/search?q=" + System.Web.HttpUtility.UrlEncode(keyword) + "&js=1&stats_click=search_radio_all%3A1&initiative_id=staobaoz_" + year + month + day + "&ie=utf8";
         if (bToday)
-            url = "https://s.taobao.com/search?q=" + keyword + "&imgfile=&js=1&initiative_id=staobaoz_" + year + month + day + "&tab=vsearch&ie=utf8&sort=sale-desc";
+            url = "https://s.taobao.com/search?q=" + System.Web.HttpUtility.UrlEncode(keyword) + "&imgfile=&js=1&initiative_id=staobaoz_" + year + month + day + "&tab=vsearch&ie=utf8&sort=sale-desc";
         string html = "";
         // Retries until a non-empty page arrives. Exceptions are swallowed and there is no limit
-        // on attempts, so the call blocks for as long as fetching keeps failing.
+        // on attempts, so unless the worker is cancelled the call blocks for as long as fetching
+        // keeps failing.
         while (html == "")
         {
             try
@@ -276,6 +280,12 @@ public static partial class Helper
             }
             catch
             { }
+            if (html == "")
+            {
+                if (bgWW != null && bgWW.CancellationPending)
+                    break;
+                System.Threading.Thread.Sleep(10000);
+            }
         }
         Regex r = new Regex("\"totalCount\":(\\d+)");
         try
@@ -351,8 +361,8 @@ public static partial class Helper
                 #region DO
                 List<string> ltchttp = new List<string>();
                 // j is the limit on the item offset, at 44 results per page. With iPageCount 3, j
-                // is 132 and offsets 0, 44, 88 and 132 are all fetched, because the loop stops
-                // only when the offset is greater than j.
+                // is 132 and offsets 0, 44 and 88 are fetched, because the loop stops
+                // once the offset reaches j.
                 j = iPageCount  * 44;
                 PageIndex = 0;
                 sFilter = "";
@@ -360,11 +370,11 @@ public static partial class Helper
                 do
                 {
                     // The do-while has no other exit: paging stops only here, when the offset
-                    // passes the limit or cancellation is requested.
-                    if (PageIndex > j || bgWW.CancellationPending)
+                    // reaches the limit or cancellation is requested.
+                    if (PageIndex >= j || bgWW.CancellationPending)
                         break;
                     string url2 = "";
-                       url2 = "https://s.taobao.com/search?q=" + tkeyword + "&imgfile=&js=1&initiative_id=staobaoz_" + year + month + day + "&ie=utf8&sort=sale-desc" + sFilter;
+                       url2 = "https://s.taobao.com/search?q=" + System.Web.HttpUtility.UrlEncode(tkeyword) + "&imgfile=&js=1&initiative_id=staobaoz_" + year + month + day + "&ie=utf8&sort=sale-desc" + sFilter;
 
                     string html2 = "";
                     // Retries without limit like getProductCountFromKeyword, but leaves when
@@ -379,6 +389,8 @@ public static partial class Helper
                             html2 = getHtml_NotCookies(url2, Encoding.UTF8).Replace("\r", "").Replace("\n", "").Replace("\t", "").Replace(" ", "");
                         }
                         catch { }
+                        if (html2 == "" && !bgWW.CancellationPending)
+                            System.Threading.Thread.Sleep(10000);
                     }
 
                     Regex r = new Regex("\"totalCount\":(\\d+)");
@@ -527,10 +539,9 @@ public static partial class Helper
                                     continue;
                                 }
                             }
-                            // This test does not exclude empty entries. String.Contains with an
-                            // empty string is true, so an empty entry in listNotContain rejects
-                            // every listing that reaches this point.
-                            if (listNotContain.Any(x => nick.Contains(x) || shopName.Contains(x)))
+                            // Like the earlier test, this one ignores empty entries, since
+                            // String.Contains with an empty string is always true.
+                            if (listNotContain.Any(x => x != "" && (nick.Contains(x) || shopName.Contains(x))))
                             {
                                 if (bgWW != null) bgWW.ReportProgress(0, tkeyword + "-" + st1 + "-旺旺名或店铺名疑似违规！" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + "-第个" + icc.ToString() + "关键词");
 
@@ -541,8 +552,8 @@ public static partial class Helper
                         #region 详细信息判断
                         // Item details come from GetStepEntityFromUrl. A catid with no digits is
                         // treated as message text: it is reported after a ten-second pause, and
-                        // while it contains 频繁 the item is refetched back to back with no further
-                        // pause.
+                        // while it contains 频繁 the item is refetched after the same pause until
+                        // it clears or cancellation is requested.
                         DraroRo.StepTranferEntity stepUrlentiry = GetStepEntityFromUrl(st1);
                        
                         
@@ -555,8 +566,9 @@ public static partial class Helper
 
                             if(stepUrlentiry.catid.Contains("频繁"))
                             {
-                                while(stepUrlentiry.catid.Contains("频繁"))
+                                while(stepUrlentiry.catid.Contains("频繁") && !bgWW.CancellationPending)
                                 {
+                                   System.Threading.Thread.Sleep(10000);
                                    stepUrlentiry = GetStepEntityFromUrl(st1);
                                 }
                             }
@@ -578,14 +590,13 @@ public static partial class Helper
 
 
                         // Every id=digits in the shop page is a candidate, and only ids longer
-                        // than six digits are looked up. The same id can appear several times and
-                        // be added to listst each time.
+                        // than six digits are looked up. Ids already in listst are skipped.
                         MatchCollection mcHref = new Regex("id=(\\d+)", RegexOptions.None).Matches(html3);
 
                         bool brrr = false;
                         foreach (Match m3 in mcHref)
                         {
-                            if (m3.Groups[1].Value.Length > 6)
+                            if (m3.Groups[1].Value.Length > 6 && !listst.Any(x => x.outid == m3.Groups[1].Value))
                             {
                                DraroRo.StepTranferEntity stepT = GetStepEntityFromUrl(m3.Groups[1].Value);
                                 if (!rc.IsMatch(stepT.catid))
@@ -601,10 +612,10 @@ public static partial class Helper
                                     }
                                     else if (stepT.catid.Contains("频繁"))
                                     {
-                                        while (stepT.catid.Contains("频繁"))
+                                        while (stepT.catid.Contains("频繁") && !bgWW.CancellationPending)
                                         {
 
-
+                                            System.Threading.Thread.Sleep(10000);
                                             stepT = GetStepEntityFromUrl(m3.Groups[1].Value);
 
                                         }
@@ -616,7 +627,7 @@ public static partial class Helper
 
                                 // A banned word in any shop item's title rejects the searched
                                 // listing along with the rest of the shop.
-                                if (listNotContain.Any(x => stepT.title.Contains(x)))
+                                if (listNotContain.Any(x => x != "" && stepT.title.Contains(x)))
                                 {
                                     brrr = true;
                                     break;
@@ -669,9 +680,10 @@ public static partial class Helper
                         }
                         // Each entity in listst is reported with progress 1 and its outid is
                         // recorded in lpid, marking the searched listing and its shop items as
-                        // seen.
+                        // seen; an entity already reported is skipped.
                         foreach (DraroRo.StepTranferEntity st in listst)
                         {
+                            if (lpid.Contains(st.outid)) continue;
                             if (bgWW != null) bgWW.ReportProgress(1, st);
                             lpid.Add(st.outid);
                         }
