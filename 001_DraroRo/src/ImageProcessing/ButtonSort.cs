@@ -13,8 +13,10 @@ namespace ImageProcessing
         {
             // For example, comparing TabIndex 2 with 5 returns -1, which places the control with
             // TabIndex 2 first.
-            if (x.TabIndex >= y.TabIndex)
+            if (x.TabIndex > y.TabIndex)
                 return 1;
+            if (x.TabIndex == y.TabIndex)
+                return 0;
             return -1;
 
         }
