@@ -106,13 +106,13 @@ namespace ImageProcessing
                                     dv_SkuNames.Rows[rowIndex].Cells[5].Value = true;
                                 else
                                     dv_SkuNames.Rows[rowIndex].Cells[5].Value = false;
-                                // Price entries are matched by substring against the key
+                                // Price entries are matched by prefix against the key
                                 // outid:skuName:, and the price is whatever remains after that key
                                 // is removed. For outid 123 and SKU Red, the entry "123:Red:59"
-                                // gives 59. When several entries contain the key, First takes the
+                                // gives 59. When several entries start with the key, First takes the
                                 // earliest; with no match, column 4 is left empty.
-                                if (sdata.priceListSku.Any(x => x.Contains(subSku1.outid + ":" + listSku[0] + ":")))
-                                    dv_SkuNames.Rows[rowIndex].Cells[4].Value = sdata.priceListSku.First(x => x.Contains(subSku1.outid + ":" + listSku[0] + ":")).Replace(subSku1.outid + ":" + listSku[0] + ":", "");
+                                if (sdata.priceListSku.Any(x => x.StartsWith(subSku1.outid + ":" + listSku[0] + ":")))
+                                    dv_SkuNames.Rows[rowIndex].Cells[4].Value = sdata.priceListSku.First(x => x.StartsWith(subSku1.outid + ":" + listSku[0] + ":")).Replace(subSku1.outid + ":" + listSku[0] + ":", "");
                                 else
                                     dv_SkuNames.Rows[rowIndex].Cells[4].Value = "";
                                 dv_SkuNames.Rows[rowIndex].Cells[1].Value = subSku1.outid;
@@ -128,8 +128,8 @@ namespace ImageProcessing
                                 else
                                     dv_SkuNames.Rows[rowIndex].Cells[5].Value = false;
 
-                                if (sdata.priceListSku.Any(x => x.Contains(subSku1.outid + ":" + listSku[0] + ":")))
-                                    dv_SkuNames.Rows[rowIndex].Cells[4].Value = sdata.priceListSku.First(x => x.Contains(subSku1.outid + ":" + listSku[0] + ":")).Replace(subSku1.outid + ":" + listSku[0] + ":", "");
+                                if (sdata.priceListSku.Any(x => x.StartsWith(subSku1.outid + ":" + listSku[0] + ":")))
+                                    dv_SkuNames.Rows[rowIndex].Cells[4].Value = sdata.priceListSku.First(x => x.StartsWith(subSku1.outid + ":" + listSku[0] + ":")).Replace(subSku1.outid + ":" + listSku[0] + ":", "");
                                 else
                                     dv_SkuNames.Rows[rowIndex].Cells[4].Value = "";
 
@@ -393,8 +393,8 @@ namespace ImageProcessing
 
                 // After RemoveAt the following rows move up one place, so the same index now
                 // points at the next product. When the removed row was the last, iCurrentRow
-                // becomes -1 and clickOperation does nothing, because its work runs only for a
-                // selected row.
+                // becomes -1 and ShowCurrentPics clears the lists and views, because no row is
+                // selected.
                 if (iCurrentRow <= grid_csv.Rows.Count - 1)
                 {
                     clickOperation();
@@ -402,7 +402,7 @@ namespace ImageProcessing
                 else
                 {
                     iCurrentRow = -1;
-                    clickOperation();
+                    ShowCurrentPics();
 
                 }
             }
@@ -716,10 +716,11 @@ namespace ImageProcessing
                             {
                                 //图片类型
                                 string typeName = "图片切片";
-                                // Only the 400*400 and 400*800 tags are checked here; other slices
+                                // The 400*400, 400*800 and 750*1000 tags are checked here; other slices
                                 // keep the default label.
                                 if (pic.Contains("400400")) typeName = "400*400";
                                 if (pic.Contains("400800")) typeName = "400*800";
+                                if (pic.Contains("7501000")) typeName = "750*1000";
 
                                 addListItem(pic, typeName, 1);
                             }
