@@ -133,7 +133,7 @@ namespace ImageProcessing
                     tttText = tHtml;
                 }
 
-                return tHtml;
+                return tttText;
             }
             catch
             {
@@ -765,10 +765,10 @@ namespace ImageProcessing
                 {
                     string tampi2 = filepath + Helper.GetTimeStamp() + ".tempi";
 
-                    if (File.Exists(tampi))
+                    if (File.Exists(tampi2))
                     {
                         Thread.Sleep(50);
-                        tampi = tempiPath + Helper.GetTimeStamp() + ".tempi";
+                        tampi2 = filepath + Helper.GetTimeStamp() + ".tempi";
                     }
 
                     if (ThumImageByMultiple(tampi, 2, tampi2))
@@ -822,22 +822,24 @@ namespace ImageProcessing
         /// </summary>
         public static bool ThumImageByMultiple(string sourceFile, int multiple, string outputFile)
         {
+            System.Drawing.Bitmap bitmap = null;
+            Bitmap newBitmap = null;
+            Graphics g = null;
             try
             {
 
                 //从文件取得图片对象，并使用流中嵌入的颜色管理信息 
-                System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(sourceFile);
+                bitmap = new System.Drawing.Bitmap(sourceFile);
                 //get image code info 
                 ImageCodecInfo CodecInfo = GetEncoderInfo("image/jpeg");
 
                 //缩小自定义尺寸 
                 float fWidth = bitmap.Width;
                 float fHeight = bitmap.Height;
-                Bitmap newBitmap;
                 // The int casts truncate, so a factor larger than a side length yields a zero
                 // size, the Bitmap constructor throws, and the method returns false.
                 newBitmap = new Bitmap((int)(fWidth / multiple), (int)(fHeight / multiple));
-                Graphics g = Graphics.FromImage(newBitmap);
+                g = Graphics.FromImage(newBitmap);
                 g.DrawImage(bitmap, 0, 0, fWidth / multiple, fHeight / multiple);
 
                 // The source bitmap is disposed before saving, so outputFile may be the same path
@@ -853,6 +855,12 @@ namespace ImageProcessing
             {
 
                 return false;
+            }
+            finally
+            {
+                if (g != null) g.Dispose();
+                if (bitmap != null) bitmap.Dispose();
+                if (newBitmap != null) newBitmap.Dispose();
             }
         }
 
