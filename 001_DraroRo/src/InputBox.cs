@@ -49,6 +49,7 @@ class InputBox : Form
         this.ShowInTaskbar = false;
         this.StartPosition = FormStartPosition.CenterParent;
         this.FormBorderStyle = FormBorderStyle.FixedDialog;
+        this.Controls.Clear();
         this.Controls.Add(new Label { Text = text, Top = 20, Left = 20, Width = 540 });
         var textbox = new TextBox { Top = 90, Left = 20, Width = 540, Text = value ,TabIndex=1};
         if (multiline)
