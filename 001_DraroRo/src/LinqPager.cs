@@ -29,20 +29,21 @@ class LinqPager<T, TOrderKey>
     int pagecount;
     int pageindex = 1;
     /// <summary>
-    /// Static fields are shared by every pager with the same type arguments.
+    /// Each pager keeps its own navigation controls.
     /// </summary>
-    static Button first;
-    static Button prev;
-    static Button next;
-    static Button last;
-    static Label label;
+    Button first;
+    Button prev;
+    Button next;
+    Button last;
+    Label label;
 
     public LinqPager<T, TOrderKey> Init(FlowLayoutPanel pp)
     {
-        // Builds the strip only into an empty panel, so calling Init again adds no duplicates. The
-        // click handlers stay bound to the instance that built it.
-        if (pp.Controls.Count == 0)
+        // Builds this pager's strip once, in place of whatever strip the panel held, so calling
+        // Init again adds no duplicates and the click handlers are bound to this instance.
+        if (first == null)
         {
+            pp.Controls.Clear();
             first = new Button { Text = "《", Width = 30, Margin = new Padding(0) };
             prev = new Button { Text = "〈", Width = 30, Margin = new Padding(0) };
             // Tag holds the format for record count, current page and page count, which Get fills
