@@ -441,6 +441,9 @@ namespace LControl {
 					}
 				}
 			}
+			while( ti < Pattern.Length && Pattern[ ti ] == '*' ) {
+				ti++;
+			}
 			// Both strings must be used up. Leftover text on either side means no match.
 			if( si == str.Length && ti == Pattern.Length ) 
 				return true;
