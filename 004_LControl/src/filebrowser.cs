@@ -1025,7 +1025,7 @@ namespace LControl
 						new DirectoryInfo(Environment.GetFolderPath(System.Environment.SpecialFolder.DesktopDirectory))
 						);
 					lvItem = null;
-					if(FileView.View != View.Tile)
+					if(DriveView.View != View.Tile)
 					{
 
 						// The text "桌面" is also the item Name, and DriveView_DoubleClick matches
@@ -1033,11 +1033,11 @@ namespace LControl
 						strList[0] = "桌面";
 						strList[1] = LControl_Language.strFolder;
 						strList[2] = "";
-						lvItem = new ListViewItem(strList, FileView.Groups[1]);
+						lvItem = new ListViewItem(strList, DriveView.Groups[0]);
 					}
 					else
 					{
-						lvItem = new ListViewItem("桌面", FileView.Groups[1]);
+						lvItem = new ListViewItem("桌面", DriveView.Groups[0]);
 					}
 					lvItem.ImageIndex = 1;
 					lvItem.Tag = new ItemInfo(FileType.Folder, lDirectionInfo);
@@ -1894,7 +1894,7 @@ namespace LControl
 					{
 						if (((ItemInfo)lvItem.Tag).Type != FileType.Folder)
 						{
-							LFileInfo fi = (LFileInfo)(((ItemInfo)FileView.FocusedItem.Tag).Info);
+							LFileInfo fi = (LFileInfo)(((ItemInfo)lvItem.Tag).Info);
 							this.textBox1.Text = fi.FullName;
 						}
 					}
