@@ -13,13 +13,17 @@ namespace GalroTro.Common
             {
                 byte[] key = Encoding.UTF8.GetBytes(_Key);
                 byte[] toEncryptArray = Encoding.UTF8.GetBytes(toEncrypt);
-                RijndaelManaged rDel = new RijndaelManaged();
-                rDel.Key = key;
-                rDel.Mode = CipherMode.ECB;
-                rDel.Padding = PaddingMode.PKCS7;
-                ICryptoTransform cTransform = rDel.CreateEncryptor();
-                byte[] resultArray = cTransform.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
-                return Convert.ToBase64String(resultArray, 0, resultArray.Length);
+                using (RijndaelManaged rDel = new RijndaelManaged())
+                {
+                    rDel.Key = key;
+                    rDel.Mode = CipherMode.ECB;
+                    rDel.Padding = PaddingMode.PKCS7;
+                    using (ICryptoTransform cTransform = rDel.CreateEncryptor())
+                    {
+                        byte[] resultArray = cTransform.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
+                        return Convert.ToBase64String(resultArray, 0, resultArray.Length);
+                    }
+                }
             }
             catch
             {
@@ -45,13 +49,17 @@ namespace GalroTro.Common
                 }
                 byte[] key = Encoding.UTF8.GetBytes(_Key);
                 byte[] toEncryptArray = Convert.FromBase64String(toDecrypt);
-                RijndaelManaged rDel = new RijndaelManaged();
-                rDel.Key = key;
-                rDel.Mode = CipherMode.ECB;
-                rDel.Padding = PaddingMode.PKCS7;
-                ICryptoTransform cTransform = rDel.CreateDecryptor();
-                byte[] resultArray = cTransform.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
-                return Encoding.UTF8.GetString(resultArray);
+                using (RijndaelManaged rDel = new RijndaelManaged())
+                {
+                    rDel.Key = key;
+                    rDel.Mode = CipherMode.ECB;
+                    rDel.Padding = PaddingMode.PKCS7;
+                    using (ICryptoTransform cTransform = rDel.CreateDecryptor())
+                    {
+                        byte[] resultArray = cTransform.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
+                        return Encoding.UTF8.GetString(resultArray);
+                    }
+                }
             }
             catch (Exception)
             {
