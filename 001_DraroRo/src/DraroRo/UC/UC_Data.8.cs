@@ -266,11 +266,11 @@ namespace DraroRo.UC
                 listJX.AddRange(tempForm.listAdd.ToArray());
                 string tempAllContent = Helper.GetMD5(strNickName) + "##";
 
-                int timeSpan = 36000 / listJX.Count;
+                int timeSpan = 36000 / Math.Max(1, listJX.Count);
                 DateTime Start_dt = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd 9:00:00"));
                 if (listJX.Count < 15)
                 {
-                    timeSpan = 28800 / listJX.Count;
+                    timeSpan = 28800 / Math.Max(1, listJX.Count);
                     Start_dt = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd 15:00:00"));
                 }
                 if (timeSpan > 3600) { timeSpan = 3600; }
@@ -367,7 +367,7 @@ namespace DraroRo.UC
                 }
                 else
                 {
-                    if (dic_ID_TItle.Count > 0 || tempForm.listAdd.Count > 0)
+                    if (dic_ID_TItle.Count > 0 || tempForm.listAdd.Count > 0 || listDelete.Count > 0)
                     {
                         string content = "";
                         using (StreamReader sr = new StreamReader(txtPath_TU_JX.Text, Encoding.Unicode))
@@ -441,6 +441,7 @@ namespace DraroRo.UC
                         }
                     }
                 }
+                tempForm.Dispose();
                 txtUrlForUpload_Mes.AppendText("完成图片处理，请把文件以及同名文件夹复制到需要上传的店铺进行上传！\r\n");
                 progressBar_Upload.Visible = false;
                 DirectoryInfo dir = new DirectoryInfo(txtPath_TU_JX.Text.Replace(".mxtemp2", "").Replace(".mx", ""));
