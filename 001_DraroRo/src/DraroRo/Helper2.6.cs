@@ -511,7 +511,7 @@ namespace DraroRo
                                                 }
 
                                                 string strSourceImg = strImageP;
-                                                string strTargetImg = step.pTbiPath + "\\" + System.DateTime.Now.Ticks.ToString() + ".jpg";
+                                                string strTargetImg = step.pTbiPath + "\\" + System.DateTime.Now.Ticks.ToString() + Guid.NewGuid().ToString("N") + ".jpg";
                                                 System.Random rd = new System.Random();
                                                 int t1 = rd.Next(1, 100);
                                                 // Random.Next excludes its upper bound, so a
@@ -697,7 +697,7 @@ namespace DraroRo
                             }
 
                             string strSourceImg = kv.Value;
-                            string strTargetImg = step.pTbiPath + "\\" + System.DateTime.Now.Ticks.ToString() + ".jpg";
+                            string strTargetImg = step.pTbiPath + "\\" + System.DateTime.Now.Ticks.ToString() + Guid.NewGuid().ToString("N") + ".jpg";
                             System.Random rd = new System.Random();
                             int t1 = rd.Next(1, 100);
                             int t2 = rd.Next(1, (int)csvIndex.delImg_settbi);
