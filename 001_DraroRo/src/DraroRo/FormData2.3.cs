@@ -192,7 +192,7 @@ namespace DraroRo
                 {
                     foreach (DirectoryInfo item in rootDir.GetDirectories())
                     {
-                        getFiles(item, ref files, bSub);
+                        getFiles(item, ref files, bSub, bMJX);
                     }
                 }
             }
