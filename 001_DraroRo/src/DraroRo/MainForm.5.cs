@@ -311,7 +311,10 @@ namespace DraroRo
                     }
                 }
             }
-            catch { }
+            catch (Exception exx)
+            {
+                MessageBox.Show(exx.ToString());
+            }
         }
 
         private void button1_Click_1(object sender, EventArgs e)
@@ -419,6 +422,7 @@ namespace DraroRo
             {
                 textBoxContainWW.Lines = textBoxContainWW.Lines.Select(x => x.Trim() == "" || x.Contains("##") ? x : x.Trim() + "##" + f.selectNickName).ToArray();
             }
+            f.Dispose();
         }
 
         /// <summary>
