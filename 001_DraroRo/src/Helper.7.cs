@@ -186,10 +186,9 @@ public static partial class Helper
                             if (sub.options != null && sub.options.Length > 0)
                             {
                                 ItemEntity.attributteList.Add(new AttributeEntity() { name = sub.label, value = sub.options[0].text });
-                                // This break leaves the loop over the group's fields, not just the
-                                // if. After one prop_ field is filled, the remaining fields of the
-                                // same group are not examined by this pre-fill.
-                                break;
+                                // Moves on to the group's next field, so later required fields
+                                // of the same group are still pre-filled.
+                                continue;
                             }
                         }
                     }
@@ -278,10 +277,9 @@ public static partial class Helper
                             foreach (tb.Item3 sub1 in sub.items)
                             {
                                 // A required child that offers an option with value 29534 gets
-                                // that value. The option value is compared through ToString, and
-                                // the options array is used directly, so it has to be non-null for
-                                // this test.
-                                if (sub1.required && sub1.options.Any(x => x.value.ToString() == "29534"))
+                                // that value. The option value is compared through ToString; a
+                                // child without options skips this test.
+                                if (sub1.required && sub1.options != null && sub1.options.Any(x => x.value.ToString() == "29534"))
                                 {
                                         // Without a custom block on the group, the value is
                                         // written as a {value,text} object with empty text. With
@@ -401,7 +399,7 @@ public static partial class Helper
                                                                                 // A third-level item is kept when any of its option
                                                                                 // texts equals an attribute name. All of its options
                                                                                 // are then written, not only the matching one.
-                                                                                foreach (tbSubResult.Item subSubSub in obj2.data.items.Where(x => x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
+                                                                                foreach (tbSubResult.Item subSubSub in obj2.data.items.Where(x => x.options != null && x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
                                                                                 {
                                                                                     if (subSubSub.options != null && subSubSub.options.Length > 0)
                                                                                     {
@@ -565,7 +563,7 @@ public static partial class Helper
                                                                             tbSubResult.Rootobject obj2 = JsonHelper.ToObject<tbSubResult.Rootobject>(strRecommandHtml1);
                                                                             if (obj2 != null && obj2.data != null && obj2.data.items != null)
                                                                             {
-                                                                                foreach (tbSubResult.Item subSubSub in obj2.data.items.Where(x => x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
+                                                                                foreach (tbSubResult.Item subSubSub in obj2.data.items.Where(x => x.options != null && x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
                                                                                 {
                                                                                     if (subSubSub.options != null && subSubSub.options.Length > 0)
                                                                                     {
@@ -664,7 +662,7 @@ public static partial class Helper
                                                                         tbSubResult.Rootobject obj12 = JsonHelper.ToObject<tbSubResult.Rootobject>(tt);
                                                                         if (obj12 != null && obj12.data != null && obj12.data.items != null)
                                                                         {
-                                                                            foreach (tbSubResult.Item subSubSub in obj12.data.items.Where(x => x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
+                                                                            foreach (tbSubResult.Item subSubSub in obj12.data.items.Where(x => x.options != null && x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
                                                                             {
                                                                                 if (subSubSub.options != null && subSubSub.options.Length > 0)
                                                                                 {
@@ -792,7 +790,7 @@ public static partial class Helper
                                                                         tbSubResult.Rootobject obj2 = JsonHelper.ToObject<tbSubResult.Rootobject>(strRecommandHtml1);
                                                                         if (obj2 != null && obj2.data != null && obj2.data.items != null)
                                                                         {
-                                                                            foreach (tbSubResult.Item subSubSub in obj2.data.items.Where(x => x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
+                                                                            foreach (tbSubResult.Item subSubSub in obj2.data.items.Where(x => x.options != null && x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
                                                                             {
                                                                                 if (subSubSub.options != null && subSubSub.options.Length > 0)
                                                                                 {
@@ -1029,7 +1027,7 @@ public static partial class Helper
                                                                         tbSubResult.Rootobject obj2 = JsonHelper.ToObject<tbSubResult.Rootobject>(strRecommandHtml1);
                                                                         if (obj2 != null && obj2.data != null && obj2.data.items != null)
                                                                         {
-                                                                            foreach (tbSubResult.Item subSubSub in obj2.data.items.Where(x => x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
+                                                                            foreach (tbSubResult.Item subSubSub in obj2.data.items.Where(x => x.options != null && x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
                                                                             {
                                                                                 if (subSubSub.options != null && subSubSub.options.Length > 0)
                                                                                 {
@@ -1156,7 +1154,7 @@ public static partial class Helper
                                                                         // At this level, third-level items are kept when an
                                                                         // option text equals an attribute value, not an
                                                                         // attribute name.
-                                                                        foreach (tbSubResult.Item subSubSub in obj2.data.items.Where(x => x.options.Any(y => ItemEntity.attributteList.Any(k => k.value == y.text))).ToList())
+                                                                        foreach (tbSubResult.Item subSubSub in obj2.data.items.Where(x => x.options != null && x.options.Any(y => ItemEntity.attributteList.Any(k => k.value == y.text))).ToList())
                                                                         {
                                                                             if (subSubSub.options != null && subSubSub.options.Length > 0)
                                                                             {
@@ -1290,7 +1288,7 @@ public static partial class Helper
                                                                 tbSubResult.Rootobject obj2 = JsonHelper.ToObject<tbSubResult.Rootobject>(strRecommandHtml1);
                                                                 if (obj2 != null && obj2.data != null && obj2.data.items != null)
                                                                 {
-                                                                    foreach (tbSubResult.Item subSubSub in obj2.data.items.Where(x => x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
+                                                                    foreach (tbSubResult.Item subSubSub in obj2.data.items.Where(x => x.options != null && x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
                                                                     {
                                                                         if (subSubSub.options != null && subSubSub.options.Length > 0)
                                                                         {
@@ -1495,7 +1493,7 @@ public static partial class Helper
                                                                     tbSubResult.Rootobject obj2 = JsonHelper.ToObject<tbSubResult.Rootobject>(strRecommandHtml1);
                                                                     if (obj2 != null && obj2.data != null && obj2.data.items != null)
                                                                     {
-                                                                        foreach (tbSubResult.Item subSubSub in obj2.data.items.Where(x => x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
+                                                                        foreach (tbSubResult.Item subSubSub in obj2.data.items.Where(x => x.options != null && x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
                                                                         {
                                                                             if (subSubSub.options != null && subSubSub.options.Length > 0)
                                                                             {
@@ -1595,7 +1593,7 @@ public static partial class Helper
                                                                 tbSubResult.Rootobject obj2 = JsonHelper.ToObject<tbSubResult.Rootobject>(strRecommandHtml1);
                                                                 if (obj2 != null && obj2.data != null && obj2.data.items != null)
                                                                 {
-                                                                    foreach (tbSubResult.Item subSubSub in obj2.data.items.Where(x => x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
+                                                                    foreach (tbSubResult.Item subSubSub in obj2.data.items.Where(x => x.options != null && x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
                                                                     {
                                                                         if (subSubSub.options != null && subSubSub.options.Length > 0)
                                                                         {
@@ -1709,7 +1707,7 @@ public static partial class Helper
                                                                         tbSubResult.Rootobject obj2 = JsonHelper.ToObject<tbSubResult.Rootobject>(strRecommandHtml1);
                                                                         if (obj2 != null && obj2.data != null && obj2.data.items != null)
                                                                         {
-                                                                            foreach (tbSubResult.Item subSubSub in obj2.data.items.Where(x => x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
+                                                                            foreach (tbSubResult.Item subSubSub in obj2.data.items.Where(x => x.options != null && x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
                                                                             {
                                                                                 if (subSubSub.options != null && subSubSub.options.Length > 0)
                                                                                 {
@@ -1794,7 +1792,7 @@ public static partial class Helper
                                                                     tbSubResult.Rootobject obj2 = JsonHelper.ToObject<tbSubResult.Rootobject>(strRecommandHtml1);
                                                                     if (obj2 != null && obj2.data != null && obj2.data.items != null)
                                                                     {
-                                                                        foreach (tbSubResult.Item subSubSub in obj2.data.items.Where(x => x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
+                                                                        foreach (tbSubResult.Item subSubSub in obj2.data.items.Where(x => x.options != null && x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
                                                                         {
                                                                             if (subSubSub.options != null && subSubSub.options.Length > 0)
                                                                             {
@@ -1909,7 +1907,7 @@ public static partial class Helper
                                                                             tbSubResult.Rootobject obj2 = JsonHelper.ToObject<tbSubResult.Rootobject>(strRecommandHtml1);
                                                                             if (obj2 != null && obj2.data != null && obj2.data.items != null)
                                                                             {
-                                                                                foreach (tbSubResult.Item subSubSub in obj2.data.items.Where(x => x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
+                                                                                foreach (tbSubResult.Item subSubSub in obj2.data.items.Where(x => x.options != null && x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
                                                                                 {
                                                                                     if (subSubSub.options != null && subSubSub.options.Length > 0)
                                                                                     {
@@ -1984,7 +1982,7 @@ public static partial class Helper
                                         // carriage returns and all spaces are removed from the
                                         // reply, so the pattern can match compactly. Spaces inside
                                         // texts disappear as well.
-                                        String strRecommandHtml1 = getHtml_AddCookies("https://upload.taobao.com/auction/container/get_data.htm?_input_charset=utf-8&_output_charset=utf-8&pid=20000&catId=" + ItemEntity.catid + "&module=query&q=" + title + "&mode=search").Replace("\n", "").Replace(" ", "").Replace("\t", "").Replace("\r", "");
+                                        String strRecommandHtml1 = getHtml_AddCookies("https://upload.taobao.com/auction/container/get_data.htm?_input_charset=utf-8&_output_charset=utf-8&pid=20000&catId=" + ItemEntity.catid + "&module=query&q=" + Uri.EscapeDataString(title ?? "") + "&mode=search").Replace("\n", "").Replace(" ", "").Replace("\t", "").Replace("\r", "");
 
                                         // Each "value":"digits","text":"..." pair becomes a
                                         // candidate option. The text group takes 1 to 21
@@ -2157,7 +2155,7 @@ public static partial class Helper
                                                                             tbSubResult.Rootobject obj2 = JsonHelper.ToObject<tbSubResult.Rootobject>(strRecommandHtml1);
                                                                             if (obj2 != null && obj2.data != null && obj2.data.items != null)
                                                                             {
-                                                                                foreach (tbSubResult.Item subSubSub in obj2.data.items.Where(x => x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
+                                                                                foreach (tbSubResult.Item subSubSub in obj2.data.items.Where(x => x.options != null && x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
                                                                                 {
                                                                                     if (subSubSub.options != null && subSubSub.options.Length > 0)
                                                                                     {
@@ -2271,7 +2269,7 @@ public static partial class Helper
                                                                         {
                                                                             // Third-level items are kept by comparing option
                                                                             // texts with attribute values.
-                                                                            foreach (tbSubResult.Item subSubSub in obj2.data.items.Where(x => x.options.Any(y => ItemEntity.attributteList.Any(k => k.value == y.text))).ToList())
+                                                                            foreach (tbSubResult.Item subSubSub in obj2.data.items.Where(x => x.options != null && x.options.Any(y => ItemEntity.attributteList.Any(k => k.value == y.text))).ToList())
                                                                             {
                                                                                 if (subSubSub.options != null && subSubSub.options.Length > 0)
                                                                                 {
@@ -2396,7 +2394,7 @@ public static partial class Helper
                                                                     tbSubResult.Rootobject obj2 = JsonHelper.ToObject<tbSubResult.Rootobject>(strRecommandHtml1);
                                                                     if (obj2 != null && obj2.data != null && obj2.data.items != null)
                                                                     {
-                                                                        foreach (tbSubResult.Item subSubSub in obj2.data.items.Where(x => x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
+                                                                        foreach (tbSubResult.Item subSubSub in obj2.data.items.Where(x => x.options != null && x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
                                                                         {
                                                                             if (subSubSub.options != null && subSubSub.options.Length > 0)
                                                                             {
@@ -2592,7 +2590,7 @@ public static partial class Helper
                                                                         tbSubResult.Rootobject obj2 = JsonHelper.ToObject<tbSubResult.Rootobject>(strRecommandHtml1);
                                                                         if (obj2 != null && obj2.data != null && obj2.data.items != null)
                                                                         {
-                                                                            foreach (tbSubResult.Item subSubSub in obj2.data.items.Where(x => x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
+                                                                            foreach (tbSubResult.Item subSubSub in obj2.data.items.Where(x => x.options != null && x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
                                                                             {
                                                                                 if (subSubSub.options != null && subSubSub.options.Length > 0)
                                                                                 {
@@ -2692,7 +2690,7 @@ public static partial class Helper
                                                                         tbSubResult.Rootobject obj2 = JsonHelper.ToObject<tbSubResult.Rootobject>(strRecommandHtml1);
                                                                         if (obj2 != null && obj2.data != null && obj2.data.items != null)
                                                                         {
-                                                                            foreach (tbSubResult.Item subSubSub in obj2.data.items.Where(x => x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
+                                                                            foreach (tbSubResult.Item subSubSub in obj2.data.items.Where(x => x.options != null && x.options.Any(y => ItemEntity.attributteList.Any(k => k.name == y.text))).ToList())
                                                                             {
                                                                                 if (subSubSub.options != null && subSubSub.options.Length > 0)
                                                                                 {
