@@ -711,6 +711,7 @@ namespace DraroRo
                         listrr.Add("id=" + sub0);
                     }
                     backgroundWorker_Url_Upload.ReportProgress(0, "igron:\r\n" + Program.Join(listrr, "\r\n"));
+                    seld.Dispose();
                 }
                 {
 
