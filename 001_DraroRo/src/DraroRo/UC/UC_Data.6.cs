@@ -786,6 +786,7 @@ namespace DraroRo.UC
 						ignoredIds.Add("id=" + igronItemId);
 					}
 					backgroundWorker_Url_UploadXJ.ReportProgress(0, "igron:\r\n" + Program.Join(ignoredIds, "\r\n"));
+					dispatchForm.Dispose();
 				}
 				List<StepTranferEntity> packages = new List<StepTranferEntity>();
 				backgroundWorker_Url_UploadXJ.ReportProgress(0, "类目匹配完毕，开始制作数据包...");
