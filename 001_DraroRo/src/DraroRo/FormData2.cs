@@ -1246,6 +1246,7 @@ namespace DraroRo
 
                         this.backgroundWorker_Url_UploadPH.ReportProgress(0,
                             "igron:\r\n" + Program.Join(temp_listJunDelete, "\r\n"));
+                        fr_cate.Dispose();
 
 
 
