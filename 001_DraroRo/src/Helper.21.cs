@@ -60,9 +60,9 @@ public static partial class Helper
                 int j = iPageCount * 44;
                 int PageIndex = 0;
                 string sFilter = "";
-                while (PageIndex <= j && !bgWW.CancellationPending)
+                while (PageIndex < j && !bgWW.CancellationPending)
                 {
-                    string url2 = "https://s.taobao.com/search?q=" + tkeyword + "&imgfile=&js=1&initiative_id=staobaoz_" + year + month + day + "&ie=utf8&sort=sale-desc" + sFilter;
+                    string url2 = "https://s.taobao.com/search?q=" + HttpUtility.UrlEncode(tkeyword) + "&imgfile=&js=1&initiative_id=staobaoz_" + year + month + day + "&ie=utf8&sort=sale-desc" + sFilter;
                     string html2 = "";
                     while (html2 == "" && !bgWW.CancellationPending)
                     {
@@ -71,6 +71,8 @@ public static partial class Helper
                             html2 = getHtml_NotCookies(url2, Encoding.UTF8).Replace("\r", "").Replace("\n", "").Replace("\t", "").Replace(" ", "");
                         }
                         catch { }
+                        if (html2 == "" && !bgWW.CancellationPending)
+                            System.Threading.Thread.Sleep(10000);
                     }
                     int iTotal;
                     if (int.TryParse(new Regex("\"totalCount\":(\\d+)").Match(html2).Groups[1].Value, out iTotal) && j > iTotal)
