@@ -135,6 +135,7 @@ public static partial class Helper
                 if (bFifPic[0] != "")
                 {
                     sFif = bFifPic[0];
+                    listFive_Used.Add(sFif);
                     
                 }
             }
@@ -347,7 +348,7 @@ public static partial class Helper
                         // With bMain_SkuImg, the first main image is composited with lSubImg[0]
                         // through ImageHelper.SavePropImg. This happens only when at least one SKU
                         // has an image path and lSubImg is non-empty.
-                        if (iPicNum == 0 & bMain_SkuImg)
+                        if (iPicNum == 0 & bMain_SkuImg && StepTranfer.skulist_all != null)
                         {
                             var listSkuImg = new List<string>();
                             foreach (var chiSkuImg in StepTranfer.skulist_all)
@@ -363,14 +364,18 @@ public static partial class Helper
                             if (listSkuImg.Count > 0 && lSubImg.Count > 0)
                             {
                                 listSkuImg = listSkuImg.OrderBy(x => Guid.NewGuid()).ToList();
-                                Bitmap bmpMain = ImageHelper.SavePropImg(new Bitmap(strPicPath), new Bitmap(lSubImg[0]), 0, 0, "赠", "", "1");
-                                // The composite is saved next to the source with a timestamp and a
-                                // "tempi" suffix. Its file name therefore differs from the
-                                // original, so it never matches a dicLocal_Remote entry and is
-                                // always uploaded.
-                                var strTempPath = strPicPath + GetTimeStamp(DateTime.Now) + "tempi";
-                                bmpMain.Save(strTempPath);
-                                strPicPath = strTempPath;
+                                using (Bitmap bmpSrc = new Bitmap(strPicPath))
+                                using (Bitmap bmpSub = new Bitmap(lSubImg[0]))
+                                using (Bitmap bmpMain = ImageHelper.SavePropImg(bmpSrc, bmpSub, 0, 0, "赠", "", "1"))
+                                {
+                                    // The composite is saved next to the source with a timestamp and a
+                                    // "tempi" suffix. Its file name therefore differs from the
+                                    // original, so it never matches a dicLocal_Remote entry and is
+                                    // always uploaded.
+                                    var strTempPath = strPicPath + GetTimeStamp(DateTime.Now) + "tempi";
+                                    bmpMain.Save(strTempPath);
+                                    strPicPath = strTempPath;
+                                }
                             }
                         }
 
@@ -1461,7 +1466,7 @@ public static partial class Helper
                     }
 
                     // With no price rows at all, the price comes from priceText with the markup.
-                    // If that is not positive, it is multiplied by ipriceCS again, and stock comes
+                    // If that is not positive, priceText times ipriceCS is used, and stock comes
                     // from qualityText; parse errors keep the earlier values.
                     if (lPriceD.Count == 0)
                     {
@@ -1471,7 +1476,7 @@ public static partial class Helper
                             price = price * csvIndex.ipriceCS + csvIndex.ipriceJS;
 
                             if (price <= 0){
-                                price = price * csvIndex.ipriceCS;
+                                price = decimal.Parse(StepTranfer.priceText) * csvIndex.ipriceCS;
                             }
                             iBuyCount = int.Parse(StepTranfer.qualityText);
                         }
@@ -1506,7 +1511,7 @@ public static partial class Helper
                         // commas and wrapped in braces at the end.
                         var mf = new List<string>();
                         mf.Add("\"stuffStatus\":5");
-                        mf.Add("\"title\":\"" + strTitle + "\"");
+                        mf.Add("\"title\":\"" + strTitle.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"");
                         // listAttr entries are added verbatim as pre-formatted fields.
                         mf.AddRange(listAttr);
                         if (!string.IsNullOrEmpty(StepTranfer.strCCCCode))
@@ -1537,11 +1542,11 @@ public static partial class Helper
                         }
 
                         var strOut_Id = (strID) + sjmm;
-                        // The outer id is cut to its first 64 characters when GetRealLength
+                        // The outer id is cut to 64 GetRealLength units when GetRealLength
                         // reports more than 64.
                         if (GetRealLength(strOut_Id) > 64)
                         {
-                            strOut_Id = strOut_Id.Substring(0, 64);
+                            strOut_Id = CutByteString(strOut_Id, 64);
                         }
 
                         if (m2)
@@ -1647,7 +1652,7 @@ public static partial class Helper
 
                         var mf = new List<string>();
                         mf.Add("\"stuffStatus\":5");
-                        mf.Add("\"title\":\"" + strTitle + "\"");
+                        mf.Add("\"title\":\"" + strTitle.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"");
                         mf.AddRange(listAttr);
 
                         if (strArea != "中国")
