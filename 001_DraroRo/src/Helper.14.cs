@@ -726,7 +726,7 @@ public static string LB_1688_Step2_end_upload_Json_FromUrl_JX4_Test(bool bDelive
                                 {
                                     singleSkuChiled += "$" + subChild + "$";
                                 }
-                                childAttr.Add("\"prop_" + childs[0] + "\":{\"value\":\"" + childs[1] + "\",\"text\":\"\"}");
+                                childAttr.Add("\"prop_" + childs[0] + "\":{\"value\":\"" + (childs.Length > 1 ? childs[1] : "") + "\",\"text\":\"\"}");
                             }
                             // Priced normally only when every attribute of the entry exists in
                             // skulist_all. Otherwise the else branch writes the marked-up price
@@ -895,7 +895,7 @@ public static string LB_1688_Step2_end_upload_Json_FromUrl_JX4_Test(bool bDelive
                         lowerPrice = lowerPrice * csvIndex.ipriceCS + csvIndex.ipriceJS;
                         if (lowerPrice <= 0)
                         {
-                            lowerPrice = lowerPrice * csvIndex.ipriceCS;
+                            lowerPrice = decimal.Parse(StepTranfer.priceText) * csvIndex.ipriceCS;
                         }
                         iTolNum = int.Parse(StepTranfer.qualityText);
                     }
