@@ -126,7 +126,7 @@ namespace DraroRo.UC
                 // 3), blocks the add; in that case the method does nothing and shows no message.
                 foreach (DataGridViewRow dataGridViewRow in this.dataGridViewProduct_JX.Rows)
                 {
-                    if (dataGridViewRow.Cells[1].Value.ToString() == this.txtid1.Text || dataGridViewRow.Cells[3].Value.ToString() == this.txtid2.Text)
+                    if (dataGridViewRow.Cells[1].Value.ToString() == this.txtid1.Text.Trim() || dataGridViewRow.Cells[3].Value.ToString() == this.txtid2.Text.Trim())
                     {
                         flag = false;
                         break;
@@ -256,30 +256,30 @@ namespace DraroRo.UC
                             {
                                 list.Add(string.Concat(new string[]
 								{
-									dataGridViewRow.Cells[1].Value.ToString(),
+									Convert.ToString(dataGridViewRow.Cells[1].Value),
 									"|",
-									dataGridViewRow.Cells[2].Value.ToString(),
+									Convert.ToString(dataGridViewRow.Cells[2].Value),
 									"|",
-									dataGridViewRow.Cells[3].Value.ToString(),
+									Convert.ToString(dataGridViewRow.Cells[3].Value),
 									"|",
-									dataGridViewRow.Cells[4].Value.ToString(),
+									Convert.ToString(dataGridViewRow.Cells[4].Value),
 									"|",
-									dataGridViewRow.Cells[5].Value.ToString()
+									Convert.ToString(dataGridViewRow.Cells[5].Value)
 								}));
                             }
                             else
                             {
                                 list.Add(string.Concat(new string[]
 								{
-									dataGridViewRow.Cells[1].Value.ToString(),
+									Convert.ToString(dataGridViewRow.Cells[1].Value),
 									"|",
-									dataGridViewRow.Cells[2].Value.ToString(),
+									Convert.ToString(dataGridViewRow.Cells[2].Value),
 									"|",
-									dataGridViewRow.Cells[3].Value.ToString(),
+									Convert.ToString(dataGridViewRow.Cells[3].Value),
 									"|",
-									dataGridViewRow.Cells[4].Value.ToString(),
+									Convert.ToString(dataGridViewRow.Cells[4].Value),
 									"|",
-									dataGridViewRow.Cells[5].Value.ToString(),
+									Convert.ToString(dataGridViewRow.Cells[5].Value),
 									"|",
 									dataGridViewRow.Cells[6].Value.ToString()
 								}));
