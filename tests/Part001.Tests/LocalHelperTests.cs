@@ -43,6 +43,16 @@ public class LocalHelperTests : IDisposable
         Assert.Equal(6, Helper.GetRealLength("ab中文"));
         Assert.Equal(5, "ＸＬ码a".Substring(1).GetRealLength());
         Assert.Equal(0, Helper.GetRealLength(null));
+        Assert.Equal("中文", Helper.CutByteString("中文", 5));
+        Assert.Equal("ab中", Helper.CutByteString("ab中文c", 5));
+    }
+
+    [Fact]
+    public void RandomPickOfMoreItemsThanTheSourceHoldsDistinctEndsEmpty()
+    {
+        var pick = System.Threading.Tasks.Task.Run(() => Helper.GetRandomList(2, new List<string> { "a", "a", "a" }));
+        Assert.True(pick.Wait(5000));
+        Assert.Empty(pick.Result);
     }
 
     [Fact]

@@ -60,9 +60,10 @@ public class PairListTests
             grid.Rows.Add(true, "11", "10", "12", "9", "titleA", "k1*k2");
             grid.Rows.Add(false, "31", "30", "32", "29", "titleC", "");
             grid.Rows.Add(true, "21", "20", "22", "19", "titleB");
+            grid.Rows.Add(true, "51", "50", "52", "49");
             FormDriver.Click(window, "btnOut_Click", file);
         }
-        Assert.Equal("11|10|12|9|titleA|k1*k2#21|20|22|19|titleB", File.ReadAllText(file));
+        Assert.Equal("11|10|12|9|titleA|k1*k2#21|20|22|19|titleB#51|50|52|49|", File.ReadAllText(file));
 
         File.AppendAllText(file, "#41|40|42|39#");
         using (Control window = (Control)Activator.CreateInstance(windowType))
@@ -72,6 +73,7 @@ public class PairListTests
             {
                 new object[] { true, "11", "10", "12", "9", "titleA", "k1*k2" },
                 new object[] { true, "21", "20", "22", "19", "titleB", null },
+                new object[] { true, "51", "50", "52", "49", "", null },
                 new object[] { true, "41", "40", "42", "39", "", null },
             }, Pairs(window));
             Assert.Equal("列表数量:" + FormDriver.Get<DataGridView>(window, "dataGridViewProduct_JX").Rows.Count, FormDriver.Get<Label>(window, "labGridCount").Text);
