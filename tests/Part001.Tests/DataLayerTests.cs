@@ -10,7 +10,7 @@ using LinqToDB.Data;
 using Xunit;
 
 /// <summary>
-/// Issue 6, the data layer on the temporary SQLite file of TestDb, read back through MainForm's own
+/// The data layer on the temporary SQLite file of TestDb, read back through MainForm's own
 /// queries. Each test writes rows under its own fresh names, so other tests' rows do not matter.
 /// </summary>
 public class DataLayerTests

@@ -11,7 +11,7 @@ using LinqToDB;
 using Xunit;
 
 /// <summary>
-/// The dialogs of 001 (issue 8): what each hands back to its caller. Each dialog is driven through its
+/// The dialogs of 001: what each hands back to its caller. Each dialog is driven through its
 /// own controls and handlers (FormDriver), as a user would, without its modal loop.
 /// </summary>
 public class DialogTests

@@ -11,7 +11,7 @@ using LinqToDB;
 using Xunit;
 
 /// <summary>
-/// Issue 7's local helpers of Helper (src/Helper.Local.cs), one test per group of rules.
+/// The local helpers of Helper (src/Helper.Local.cs), one test per group of rules.
 /// </summary>
 public class LocalHelperTests : IDisposable
 {

@@ -11,7 +11,7 @@ using LinqToDB;
 using Xunit;
 
 /// <summary>
-/// Issue 9, the pair list of the data-package job (类目分配\数据包制作 in MainForm, FormData,
+/// The pair list of the data-package job (类目分配\数据包制作 in MainForm, FormData,
 /// UC_Data, FormData2): adding pairs, export and import, what 开始 fills for its mode, and the
 /// package steps that run without the shop site (the pending list, reading a package back for
 /// review, the group's upload history). Files go to a fresh folder beside TestDb's database.

@@ -8,7 +8,7 @@ using LinqToDB;
 using Xunit;
 
 /// <summary>
-/// Issue 9, the windows' jobs on the shop tree and the collected tasks (ClientTask rows waiting
+/// The windows' jobs on the shop tree and the collected tasks (ClientTask rows waiting
 /// with bPP -11): MainForm's tree menu, and the review of the task list in MainForm, FormData,
 /// UC_Data and FormData2 (query, give up a product, purge), on the temporary SQLite file. Each
 /// test names its tasks with a fresh keyword and queries by it, so other tests' rows do not count.

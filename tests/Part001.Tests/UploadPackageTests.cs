@@ -13,7 +13,7 @@ using ImageProcessing;
 using Xunit;
 
 /// <summary>
-/// Issue 9, the upload package windows: UC_UploadLB's package import, its worker modes that run
+/// The upload package windows: UC_UploadLB's package import, its worker modes that run
 /// without the shop site (Bazai result without an upload, the CSV file's last step) and its merged
 /// SKU pairing (CombimeSku), and ImageProcessing3_combi's restored merge settings and picture delete.
 /// </summary>
