@@ -54,14 +54,14 @@ namespace DraroRo
 							iType = -13;
 						}
 						// The nickname is trimmed here, as in the taskName filters below.
-						if (((Control)txtNick_ForTaskSearch).Text != "")
+						if (txtNick_ForTaskSearch.Text != "")
 						{
 							// Both branches build the same list; only the data context and the row
 							// type differ.
 							if (!Helper.bSqlite_server)
 							{
 								foreach (NickCategory item in from x in Helper.db.NickCategory
-                                                      where x.nickname == ((Control)txtNick_ForTaskSearch).Text.Trim()
+                                                      where x.nickname == txtNick_ForTaskSearch.Text.Trim()
                                                       select x)
 								{
 									if (!listCatID.Contains(item.tbcategoryid))
@@ -73,7 +73,7 @@ namespace DraroRo
 							else
 							{
 								foreach (NickCategory_sqlite item in from x in Helper.db_sqlite.NickCategory_sqlite
-													  where x.nickname == ((Control)txtNick_ForTaskSearch).Text.Trim()
+													  where x.nickname == txtNick_ForTaskSearch.Text.Trim()
 													  select x)
 								{
 									if (!listCatID.Contains(item.tbcategoryid))
@@ -86,7 +86,7 @@ namespace DraroRo
 
 						// With a nickname, a task must be in one of its categories and have the
 						// trimmed nickname in its taskName, so an empty listCatID yields no rows.
-						if (((Control)txtNick_ForTaskSearch).Text != "")
+						if (txtNick_ForTaskSearch.Text != "")
 						{
 							if (keyword == "")
 							{
@@ -96,7 +96,7 @@ namespace DraroRo
 									// compared as text, or cid equals an id. For example, ids
 									// {"12"} match a task with color_global 12 or with cid "12".
 									var source = from x in Helper.db.ClientTask
-                                                 where x.bPP == iType && (listCatID.Contains(x.color_global.ToString()) || listCatID.Contains(x.cid)) && x.taskName.Contains(((Control)txtNick_ForTaskSearch).Text.Trim())
+                                                 where x.bPP == iType && (listCatID.Contains(x.color_global.ToString()) || listCatID.Contains(x.cid)) && x.taskName.Contains(txtNick_ForTaskSearch.Text.Trim())
                                                  select x;
 									// Ordering comes before Take, so the rows kept are the newest
 									// by Createtime.
@@ -108,11 +108,11 @@ namespace DraroRo
 									// more rows than the grid shows.
 									if (source.Count() > 1000)
 									{
-										((Control)labCount).Text = "共" + source.Count() + "条,只显示前1000条！";
+										labCount.Text = "共" + source.Count() + "条,只显示前1000条！";
 									}
 									else
 									{
-										((Control)labCount).Text = "共" + source.Count() + "条！";
+										labCount.Text = "共" + source.Count() + "条！";
 									}
 									// Take only extends the deferred query; nothing is fetched
 									// until the foreach enumerates it.
@@ -126,7 +126,7 @@ namespace DraroRo
 											// Each line of txtNotContain is an exclusion string.
 											// An empty box has no lines and excludes nothing, and
 											// blank lines are skipped.
-											if (!((TextBoxBase)txtNotContain).Lines.ToList().Any(x => x != "" && sub.OfferId.Contains(x)))
+											if (!txtNotContain.Lines.ToList().Any(x => x != "" && sub.OfferId.Contains(x)))
 											{
 												dataGridView2.Rows.Add(sub.id.ToString(), sub.taskName, sub.OfferId);
 											}
@@ -142,25 +142,25 @@ namespace DraroRo
 									// once per store, so a change to one copy needs the same
 									// change in the other.
 									var source = from x in Helper.db_sqlite.ClientTask_sqlite
-												 where x.bPP == iType && (listCatID.Contains(x.color_global.ToString()) || listCatID.Contains(x.cid)) && x.taskName.Contains(((Control)txtNick_ForTaskSearch).Text.Trim())
+												 where x.bPP == iType && (listCatID.Contains(x.color_global.ToString()) || listCatID.Contains(x.cid)) && x.taskName.Contains(txtNick_ForTaskSearch.Text.Trim())
 												 select x;
 									source = from x in source
 											 orderby x.Createtime descending
 											 select x;
 									if (source.Count() > 1000)
 									{
-										((Control)labCount).Text = "共" + source.Count() + "条,只显示前1000条！";
+										labCount.Text = "共" + source.Count() + "条,只显示前1000条！";
 									}
 									else
 									{
-										((Control)labCount).Text = "共" + source.Count() + "条！";
+										labCount.Text = "共" + source.Count() + "条！";
 									}
 									source = source.Take(1000);
 									foreach (ClientTask_sqlite sub in source)
 									{
 										try
 										{
-											if (!((TextBoxBase)txtNotContain).Lines.ToList().Any(x => x != "" && sub.OfferId.Contains(x)))
+											if (!txtNotContain.Lines.ToList().Any(x => x != "" && sub.OfferId.Contains(x)))
 											{
 												dataGridView2.Rows.Add(sub.id.ToString(), sub.taskName, sub.OfferId);
 											}
@@ -176,25 +176,25 @@ namespace DraroRo
 								// Keyword and nickname must both appear in taskName, on top of the
 								// category and bPP tests.
 								IQueryable<ClientTask> source = from x in Helper.db.ClientTask
-                                             where x.bPP == iType && (listCatID.Contains(x.color_global.ToString()) || listCatID.Contains(x.cid)) && x.taskName.Contains(keyword) && x.taskName.Contains(((Control)txtNick_ForTaskSearch).Text.Trim())
+                                             where x.bPP == iType && (listCatID.Contains(x.color_global.ToString()) || listCatID.Contains(x.cid)) && x.taskName.Contains(keyword) && x.taskName.Contains(txtNick_ForTaskSearch.Text.Trim())
                                              orderby x.Createtime descending
                                              select x;
 								// Same counting rule as the other branches: the total is taken
 								// before Take and before the exclusions.
 								if (source.Count() > 1000)
 								{
-									((Control)labCount).Text = "共" + source.Count() + "条,只显示前1000条！";
+									labCount.Text = "共" + source.Count() + "条,只显示前1000条！";
 								}
 								else
 								{
-									((Control)labCount).Text = "共" + source.Count() + "条！";
+									labCount.Text = "共" + source.Count() + "条！";
 								}
 								source = source.Take(1000);
 								foreach (ClientTask sub in source)
 								{
 									try
 									{
-										if (!((TextBoxBase)txtNotContain).Lines.ToList().Any(x => x != "" && sub.OfferId.Contains(x)))
+										if (!txtNotContain.Lines.ToList().Any(x => x != "" && sub.OfferId.Contains(x)))
 										{
 											dataGridView2.Rows.Add(sub.id.ToString(), sub.taskName, sub.OfferId);
 										}
@@ -209,23 +209,23 @@ namespace DraroRo
 								// SQLite copy of the keyword-and-nickname query; the filter and
 								// order match the branch above.
 								IQueryable<ClientTask_sqlite> source = from x in Helper.db_sqlite.ClientTask_sqlite
-											 where x.bPP == iType && (listCatID.Contains(x.color_global.ToString()) || listCatID.Contains(x.cid)) && x.taskName.Contains(keyword) && x.taskName.Contains(((Control)txtNick_ForTaskSearch).Text.Trim())
+											 where x.bPP == iType && (listCatID.Contains(x.color_global.ToString()) || listCatID.Contains(x.cid)) && x.taskName.Contains(keyword) && x.taskName.Contains(txtNick_ForTaskSearch.Text.Trim())
 											 orderby x.Createtime descending
 											 select x;
 								if (source.Count() > 1000)
 								{
-									((Control)labCount).Text = "共" + source.Count() + "条,只显示前1000条！";
+									labCount.Text = "共" + source.Count() + "条,只显示前1000条！";
 								}
 								else
 								{
-									((Control)labCount).Text = "共" + source.Count() + "条！";
+									labCount.Text = "共" + source.Count() + "条！";
 								}
 								source = source.Take(1000);
 								foreach (ClientTask_sqlite sub in source)
 								{
 									try
 									{
-										if (!((TextBoxBase)txtNotContain).Lines.ToList().Any(x => x != "" && sub.OfferId.Contains(x)))
+										if (!txtNotContain.Lines.ToList().Any(x => x != "" && sub.OfferId.Contains(x)))
 										{
 											dataGridView2.Rows.Add(sub.id.ToString(), sub.taskName, sub.OfferId);
 										}
@@ -248,11 +248,11 @@ namespace DraroRo
                                              select x;
 								if (source.Count() > 1000)
 								{
-									((Control)labCount).Text = "共" + source.Count() + "条,只显示前1000条！";
+									labCount.Text = "共" + source.Count() + "条,只显示前1000条！";
 								}
 								else
 								{
-									((Control)labCount).Text = "共" + source.Count() + "条！";
+									labCount.Text = "共" + source.Count() + "条！";
 								}
 								source = source.Take(1000);
 								foreach (ClientTask sub in source)
@@ -261,7 +261,7 @@ namespace DraroRo
 									{
 										// The exclusion check reads txtNotContain again for every
 										// row, so all rows are tested against the same lines.
-										if (!((TextBoxBase)txtNotContain).Lines.ToList().Any(x => x != "" && sub.OfferId.Contains(x)))
+										if (!txtNotContain.Lines.ToList().Any(x => x != "" && sub.OfferId.Contains(x)))
 										{
 											dataGridView2.Rows.Add(sub.id.ToString(), sub.taskName, sub.OfferId);
 										}
@@ -280,18 +280,18 @@ namespace DraroRo
 											 select x;
 								if (source.Count() > 1000)
 								{
-									((Control)labCount).Text = "共" + source.Count() + "条,只显示前1000条！";
+									labCount.Text = "共" + source.Count() + "条,只显示前1000条！";
 								}
 								else
 								{
-									((Control)labCount).Text = "共" + source.Count() + "条！";
+									labCount.Text = "共" + source.Count() + "条！";
 								}
 								source = source.Take(1000);
 								foreach (ClientTask_sqlite sub in source)
 								{
 									try
 									{
-										if (!((TextBoxBase)txtNotContain).Lines.ToList().Any(x => x != "" && sub.OfferId.Contains(x)))
+										if (!txtNotContain.Lines.ToList().Any(x => x != "" && sub.OfferId.Contains(x)))
 										{
 											dataGridView2.Rows.Add(sub.id.ToString(), sub.taskName, sub.OfferId);
 										}
@@ -312,18 +312,18 @@ namespace DraroRo
                                          select x;
 							if (source.Count() > 1000)
 							{
-								((Control)labCount).Text = "共" + source.Count() + "条,只显示前1000条！";
+								labCount.Text = "共" + source.Count() + "条,只显示前1000条！";
 							}
 							else
 							{
-								((Control)labCount).Text = "共" + source.Count() + "条！";
+								labCount.Text = "共" + source.Count() + "条！";
 							}
 							source = source.Take(1000);
 							foreach (ClientTask sub in source)
 							{
 								try
 								{
-									if (!((TextBoxBase)txtNotContain).Lines.ToList().Any(x => x != "" && sub.OfferId.Contains(x)))
+									if (!txtNotContain.Lines.ToList().Any(x => x != "" && sub.OfferId.Contains(x)))
 									{
 										dataGridView2.Rows.Add(sub.id.ToString(), sub.taskName, sub.OfferId);
 									}
@@ -342,11 +342,11 @@ namespace DraroRo
 										 select x;
 							if (source.Count() > 1000)
 							{
-								((Control)labCount).Text = "共" + source.Count() + "条,只显示前1000条！";
+								labCount.Text = "共" + source.Count() + "条,只显示前1000条！";
 							}
 							else
 							{
-								((Control)labCount).Text = "共" + source.Count() + "条！";
+								labCount.Text = "共" + source.Count() + "条！";
 							}
 							source = source.Take(1000);
 							// Rows are added one at a time in query order, so the grid lists them
@@ -355,7 +355,7 @@ namespace DraroRo
 							{
 								try
 								{
-									if (!((TextBoxBase)txtNotContain).Lines.ToList().Any(x => x != "" && sub.OfferId.Contains(x)))
+									if (!txtNotContain.Lines.ToList().Any(x => x != "" && sub.OfferId.Contains(x)))
 									{
 										dataGridView2.Rows.Add(sub.id.ToString(), sub.taskName, sub.OfferId);
 									}
