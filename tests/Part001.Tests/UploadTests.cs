@@ -10,7 +10,7 @@ using DraroRo.helper;
 using Xunit;
 
 /// <summary>
-/// The uploads (Helper.22.cs, helper/Helper3.cs) against a local service on 127.0.0.1, whose
+/// The uploads (Helper.Upload.cs, helper/Helper3.cs) against a local service on 127.0.0.1, whose
 /// address the test puts into the appSettings key that each upload reads.
 /// </summary>
 public class UploadTests : IDisposable

@@ -1,6 +1,0 @@
-namespace DraroRo
-{
-    public partial class Helper2
-    {
-    }
-}
