@@ -59,8 +59,8 @@ public static partial class Helper
                     // per page, and page carries the zero-based counter.
                     url = "https://s.m.taobao.com/search?&sort=_sale&event_submit_do_new_search_auction=1&_input_charset=utf-8&topSearch=1&atype=b&searchfrom=1&action=home%3Aredirect_app_action&from=1&q=" + System.Web.HttpUtility.UrlEncode(word) + "&sst=1&n=20&buying=buyitnow&abtest=27&wlsort=27&style=list&closeModues=nav%2Cselecthot%2Conesearch&filter=service_myf&page=" + iPage;
                     string html = "";
-                    // Retries the same request with no delay until it returns non-empty text or
-                    // cancellation is requested; exceptions are swallowed and simply lead to
+                    // Retries the same request half a second apart until it returns non-empty text
+                    // or cancellation is requested; exceptions are swallowed and simply lead to
                     // another attempt.
                     while (true)
                     {
@@ -81,6 +81,7 @@ public static partial class Helper
                         {
 
                         }
+                        System.Threading.Thread.Sleep(500);
                     }
 
                     // A response containing 滑动 is treated as blocked: the shared static fields are

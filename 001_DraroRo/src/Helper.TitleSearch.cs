@@ -172,9 +172,8 @@ public static partial class Helper
                         string price = regex_price.Match(temp).Groups[1].Value;
                         string nick = regex_nick.Match(temp).Groups[1].Value;
                         // An excluded word found in either the shop nick or the title drops the
-                        // listing. An empty entry in listNotContain is contained in every string,
-                        // so it drops every listing.
-                        if (listNotContain.Any(x => nick.Contains(x) || title.Contains(x)))
+                        // listing. Empty entries in listNotContain are skipped.
+                        if (listNotContain.Any(x => x != "" && (nick.Contains(x) || title.Contains(x))))
                         {
                             continue;
                         }
@@ -190,7 +189,7 @@ public static partial class Helper
                             // skipped.
                             if (decimal.Parse(salecount) > SaleCount1
                                 && decimal.Parse(price) >= minPrice && decimal.Parse(price) < maxPrice
-                                && !listNotContain.Any(x => title.Contains(x))
+                                && !listNotContain.Any(x => x != "" && title.Contains(x))
                                 && GetRealLength(title) > 40
                                 && !listEntiry.Any(x => x.itemid == itemid))
                             {
@@ -388,7 +387,7 @@ public static partial class Helper
                             string nick = regex_nick.Match(temp).Groups[1].Value;
                             // The shop nick and the raw title are both checked against the
                             // excluded words before any numbers are parsed.
-                            if (listNotContain.Any(x => nick.Contains(x) || title.Contains(x)))
+                            if (listNotContain.Any(x => x != "" && (nick.Contains(x) || title.Contains(x))))
                             {
                                 continue;
                             }
@@ -406,7 +405,7 @@ public static partial class Helper
                                 // search, without the GetRealLength limit.
                                 if (decimal.Parse(salecount) > SaleCount1
                                     && decimal.Parse(price) >= minPrice && decimal.Parse(price) < maxPrice
-                                    && !listNotContain.Any(x => title.Contains(x))
+                                    && !listNotContain.Any(x => x != "" && title.Contains(x))
                                     && !listEntiry.Any(x => x.itemid == itemid))
                                 {
 
