@@ -175,6 +175,13 @@ namespace WindowsFormsApplication1
             }
             Application.DoEvents();
 
+            // Probing may have dropped clips. The pairwise passes need two, so fewer left gives
+            // the same message as at the start, through the catch below.
+            if (!CheckOption.Checked && FileList.Items.Count < 2)
+            {
+                throw new Exception(Form1.Labels[46]);
+            }
+
             // In all-at-once mode every clip goes into one filter graph.
             int iC = FileList.Items.Count;
 
@@ -360,7 +367,7 @@ namespace WindowsFormsApplication1
                         Form1.iHeight = Form1.maxHeight;
                         break;
                     case 11: // set width by user
-                        // Non-numeric text throws, and the outer catch ends the run silently.
+                        // Non-numeric text throws, and the outer catch ends the run with a message.
                         // Values below 1 fall back to 1280x720.
                         Form1.iWidth = Convert.ToInt32(CustomWidthBox.Text);
                         Form1.iHeight = Convert.ToInt32(CustomHeightBox.Text);
@@ -596,9 +603,13 @@ namespace WindowsFormsApplication1
                 MessageBox.Show("Log file has been saved as Log.txt in AppData folder.");
             }
             }
-            catch
+            catch (Exception ex)
             {
-
+                // A failed run, such as an empty output folder or a non-numeric custom size, gives
+                // back the controls and shows why.
+                allEnabled();
+                BusyIndicator.Visible = false;
+                MessageBox.Show(this, ex.Message, Form1.Labels[1]);
             }
         }
 

@@ -44,8 +44,8 @@ namespace WindowsFormsApplication1
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void MoveItemsDown(object sender, EventArgs e)
         {
-            // This runs only when the last selected item is not already at the bottom, so index +
-            // len never goes past the end of the list.
+            // This runs only when the last selected item is not already at the bottom. An item
+            // whose index + len would pass the end of the list goes to the bottom.
             if (FileList.SelectedItems.Count > 0 && FileList.SelectedItems[FileList.SelectedItems.Count - 1].Index < FileList.Items.Count - 1)
             {
                 FileList.BeginUpdate();
@@ -54,11 +54,11 @@ namespace WindowsFormsApplication1
                 {
                     ListViewItem listItem = item;
                     int index = item.Index;
-                    // Removing the item shifts every later item up by one, so inserting at index +
-                    // len lands it len places below where it started. With two items selected at 3
-                    // and 4, each moves to 5 and 6, and the block keeps its order.
+                    // Removing the item shifts every later item up by one, and the items are
+                    // visited in list order. With two items selected at 3 and 4, they move to 4
+                    // and 5, and the block keeps its order.
                     FileList.Items.RemoveAt(index);//删除原项
-                    FileList.Items.Insert(index + len, listItem);//在N控下的前面位置插入项
+                    FileList.Items.Insert(Math.Min(index + len, FileList.Items.Count), listItem);//在N控下的前面位置插入项
                 }
                 FileList.EndUpdate();
             }
@@ -161,7 +161,7 @@ namespace WindowsFormsApplication1
                     ListViewItem listItem = item; //将选中的第一个数据。把光标选中的项定位到函数内
                     int index = item.Index;
                     FileList.Items.RemoveAt(index);//删除原项
-                    FileList.Items.Insert(index + len, listItem);//在N控下的前面位置插入项
+                    FileList.Items.Insert(Math.Min(index + len, FileList.Items.Count), listItem);//在N控下的前面位置插入项
                 }
                 FileList.EndUpdate();
             }

@@ -144,6 +144,12 @@ public class FormTests
             Assert.Equal(new[] { "a", "d", "b" }, Ui.Rows(form).Select(r => r.Substring(3, 1)));
             Ui.Get<Button>(form, "ButtonRemoveFile").PerformClick();
             Assert.Empty(Ui.Rows(form));
+            // Two clips apart, the lower one next to the last: it goes to the bottom.
+            Ui.Drop(form, "OnFileListDragDrop", "/v/a.mp4", "/v/b.mp4", "/v/c.mp4", "/v/d.mp4", "/v/e.mp4");
+            list.Items[0].Selected = true;
+            list.Items[3].Selected = true;
+            Ui.Get<Button>(form, "ButtonSettings").PerformClick();
+            Assert.Equal(new[] { "b", "c", "a", "e", "d" }, Ui.Rows(form).Select(r => r.Substring(3, 1)));
         }
     }
 
@@ -308,6 +314,16 @@ public static class MergeJobs
             string prompt = Form1.Labels[34] + "|" + Form1.Labels[42];
             Assert.Equal(new[] { prompt, prompt }, boxes);
             Assert.Equal(allAtOnce ? 3 : 0, Ui.Rows(form).Length);
+            if (!allAtOnce)
+            {
+                // Probing drops a file that holds no clip, and one clip can't be paired.
+                File.WriteAllText(dir + "/d.mp4", "no clip");
+                Ui.Drop(form, "OnFileListDragDrop", clips[0], dir + "/d.mp4");
+                boxes.Clear();
+                Ui.Get<Button>(form, "BrowseButton").PerformClick();
+                Assert.Equal(new[] { Form1.Labels[1] + "|" + Form1.Labels[46] }, boxes);
+                Assert.True(Ui.Get<Button>(form, "BrowseButton").Enabled);
+            }
         }
         Directory.Delete(dir, true);
     }
