@@ -444,9 +444,9 @@ namespace LControl
 
         private Socket PORT()
         {
-            // This takes the first address the local host name resolves to. The listener is bound
-            // to that same address.
-            IPAddress ipaddress = System.Net.Dns.GetHostEntry(System.Net.Dns.GetHostName()).AddressList[0];
+            // This takes the first IPv4 address the local host name resolves to. The listener is
+            // bound to that same address.
+            IPAddress ipaddress = Array.Find(System.Net.Dns.GetHostEntry(System.Net.Dns.GetHostName()).AddressList, a => a.AddressFamily == AddressFamily.InterNetwork);
             // The port is sent as a high byte and a low byte. For example, 10000 gives 39,16,
             // because 39*256 + 16 = 10000. The dotted address is rewritten with commas, so it must
             // be IPv4.

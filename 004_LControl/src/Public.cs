@@ -412,10 +412,10 @@ namespace LControl {
 			int si = 0;
 			int ti = 0;
 			while( si < str.Length && ti < Pattern.Length ) {
-				// A run of '*' is treated as one. The next pattern character is matched against
-				// the first equal character in str, and matching never backs up. For example, with
-				// "report1.txt" and "*.txt", si stops at the '.', and both indexes then move past
-				// it.
+				// A run of '*' is treated as one. The next pattern character is tried at each equal
+				// character in str, in order, until the rest of the pattern matches the rest of
+				// str. For example, with "a.b.txt" and "*.txt", the first '.' fails and the second
+				// matches.
 				if( Pattern[ ti ] == '*' ) {
 					int i = ti + 1;
 					while( i < Pattern.Length && Pattern[ i ] == '*' ) {
@@ -427,14 +427,11 @@ namespace LControl {
 						// 代表了目标字符串匹配
 						return true;
 					}
-					while( si < str.Length && !CompareChar( str[ si ], Pattern[ i ] ) ) {
+					while( si < str.Length && !( CompareChar( str[ si ], Pattern[ i ] ) && CompareString( str.Substring( si + 1 ), Pattern.Substring( i + 1 ) ) ) ) {
 						si++;
 					}
-					// The character after the stars never occurs in the rest of str, so no match
-					// is possible.
-					if( si == str.Length ) return false;
-					ti = i + 1;
-					si++;
+					// No place in the rest of str lets the pattern match.
+					return si < str.Length;
 				} else {
 					if( !CompareChar( str[ si++ ], Pattern[ ti++ ] ) ) {
 						return false;

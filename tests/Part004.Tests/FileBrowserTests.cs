@@ -117,6 +117,10 @@ public class FileBrowserTests : IDisposable
         fb.FilterBox.Text = "*.txt";
         fb.RefreshCurrentDirectory();
         Assert.Equal(new[] { "b.txt", "c.txt", "other", "sub" }, Names(fb));
+        // The star spans a first 't' that doesn't end the name.
+        fb.FilterBox.Text = "*t";
+        fb.RefreshCurrentDirectory();
+        Assert.Equal(new[] { "b.txt", "c.txt", "other", "sub" }, Names(fb));
 
         // Regular expression, applied to folders too.
         OnDialog<LControl.Filter>(d =>
