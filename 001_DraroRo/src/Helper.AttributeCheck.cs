@@ -28,8 +28,8 @@ public static partial class Helper
     // 新版，未自动设置类目的，可用
     public static List<string> CSV_Check_Attribute(tb.Rootobject obj, DraroRo.StepTranferEntity ItemEntity, List<SubProp_Item> listSubItem, bool bOtherBrand, ref string tuMessage)
     {
-        // tuMessage is cleared on entry and is only ever set again to one of two texts that begin
-        // with error:. An empty value on return therefore means no such condition was met. The
+        // tuMessage is cleared on entry and is only ever set again to a text that begins with
+        // error:. An empty value on return therefore means no such condition was met. The
         // caller's ItemEntity is read throughout and is also changed by the pre-fill step below.
         tuMessage = "";
         string outid = ItemEntity.outid;
@@ -39,9 +39,9 @@ public static partial class Helper
         // appended in the order fields are visited. Nothing here checks whether a key was already
         // written.
         List<string> CSV_Attribute = new List<string>();
-        // An exception that no inner handler catches lands in the outer catch, which discards it.
-        // The method then returns whatever entries were appended before the failure, so a partial
-        // list is a possible outcome.
+        // An exception that no inner handler catches lands in the outer catch, which puts
+        // "error:" and its message in tuMessage. The method then returns whatever entries were
+        // appended before the failure, so a partial list is a possible outcome.
         try
         {
             // Only groups whose comid is props are walked by the two passes below. Each such group
@@ -56,7 +56,7 @@ public static partial class Helper
             bool bExistCustomProps = false;
 
             // A null uiConfig or items collection throws straight into the outer catch, which
-            // yields an empty result.
+            // yields an empty result and an error text.
             foreach (tb.Item item in obj.uiConfig.items)
             {
                 if (item.items != null)
@@ -2739,10 +2739,11 @@ public static partial class Helper
         }
         catch (Exception ex)
         {
+            tuMessage = "error:" + ex.Message;
         }
 
-        // Entries come back in append order. An empty list means nothing matched, or the form
-        // could not be read before the first entry.
+        // Entries come back in append order. An empty list means nothing matched, or, with an
+        // error text in tuMessage, the form could not be read before the first entry.
         return CSV_Attribute;
     }
 }

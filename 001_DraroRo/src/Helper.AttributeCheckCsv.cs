@@ -28,7 +28,8 @@ public static partial class Helper
     public static List<string> CSV_Check_Attribute_Csv(DraroRo.tb.Rootobject obj, DraroRo.StepTranferEntity ItemEntity, List<Helper.SubProp_Item> listSubItem, bool bOtherBrand, ref string tuMessage)
     {
         // Cleared on entry so no text from an earlier call survives. Only the wrap_20000 handler
-        // for a required child without a custom setting puts a non-empty text here.
+        // for a required child without a custom setting, and the catch at the end, put a
+        // non-empty text here.
         tuMessage = "";
         // Read once and used in most get_data URLs. The deeper subProps URLs read ItemEntity.catid
         // again, which holds the same value because nothing in this method writes catid.
@@ -37,9 +38,9 @@ public static partial class Helper
         // once, for example a field written first as an option object and then as a value;pairs
         // string.
         List<string> ret = new List<string>();
-        // One try wraps the whole method and its catch does nothing. The first exception, such as
-        // First finding no match, an index into an empty options array or Any on a null array,
-        // ends the work and returns only what ret already holds.
+        // One try wraps the whole method. The first exception, such as First finding no match, an
+        // index into an empty options array or Any on a null array, ends the work, returns only
+        // what ret already holds and leaves "error:" and its message in tuMessage.
         try
         {
             // Groups whose comid is props; every pass below walks only this list, in the order the
@@ -2689,10 +2690,11 @@ public static partial class Helper
         }
         catch (Exception ex)
         {
+            tuMessage = "error:" + ex.Message;
         }
 
-        // Reached both after normal completion and after a swallowed exception; ret carries no
-        // sign of which happened.
+        // Reached both after normal completion and after an exception; only tuMessage tells
+        // which happened.
         return ret;
     }
 

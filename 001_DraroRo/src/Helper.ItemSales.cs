@@ -3,8 +3,8 @@
  * with regular expressions, not with an HTML or JSON parser. Each method first loads the item page
  * and returns early when that page carries the delisted notice. The two sales methods then call
  * the detail API: they wait half a second, then re-request every ten seconds until the reply
- * contains the success marker. All requests go through GetResponseString and block the calling
- * thread for the whole wait.
+ * contains the success marker, at most nine more times. All requests go through
+ * GetResponseString and block the calling thread for the whole wait.
  */
 using LinqToDB;
 using LinqToDB.Mapping;
@@ -64,9 +64,9 @@ public static partial class Helper
 
         string SetCount = GetResponseString("https://h5api.m.taobao.com/h5/mtop.taobao.detail.getdetail/6.0/?data=%7B%22itemNumId%22%3A%22" + itemid + "%22%2C%22exParams%22%3A%22%7B%5C%22id%5C%22%3A%5C%2245238613371%5C%22%7D%22%7D", Encoding.UTF8);
         Thread.Sleep(500);
-        // The loop has no attempt limit: each reply without the success marker costs another
-        // ten-second wait and request.
-        while (SetCount.IndexOf("调用成功") == -1)
+        // Each reply without the success marker costs another ten-second wait and request. After
+        // nine of them the last reply is parsed as it is, which gives a count of 0.
+        for (int i = 1; SetCount.IndexOf("调用成功") == -1 && i < 10; i++)
         {
             Thread.Sleep(10000);
             SetCount = GetResponseString("https://h5api.m.taobao.com/h5/mtop.taobao.detail.getdetail/6.0/?data=%7B%22itemNumId%22%3A%22" + itemid + "%22%2C%22exParams%22%3A%22%7B%5C%22id%5C%22%3A%5C%2245238613371%5C%22%7D%22%7D", Encoding.UTF8);
@@ -107,7 +107,8 @@ public static partial class Helper
         }
         string SetCount = GetResponseString("https://h5api.m.taobao.com/h5/mtop.taobao.detail.getdetail/6.0/?data=%7B%22itemNumId%22%3A%22" + itemid + "%22%2C%22exParams%22%3A%22%7B%5C%22id%5C%22%3A%5C%2245238613371%5C%22%7D%22%7D", Encoding.UTF8);
         Thread.Sleep(500);
-        while (SetCount.IndexOf("调用成功") == -1)
+        // As in GetSaleCount, at most nine more requests are made; then the "0" defaults below stay.
+        for (int i = 1; SetCount.IndexOf("调用成功") == -1 && i < 10; i++)
         {
             Thread.Sleep(10000);
             SetCount = GetResponseString("https://h5api.m.taobao.com/h5/mtop.taobao.detail.getdetail/6.0/?data=%7B%22itemNumId%22%3A%22" + itemid + "%22%2C%22exParams%22%3A%22%7B%5C%22id%5C%22%3A%5C%2245238613371%5C%22%7D%22%7D", Encoding.UTF8);

@@ -331,9 +331,8 @@ public static string LB_1688_Step2_end_upload_Json_FromUrl_JX4_Test(bool bDelive
                                         else
                                         {
                                             // When no mapping is found, the original value id is
-                                            // kept and the item is marked "custom":true. In this
-                                            // copy the suffix step has no break, so the loop
-                                            // re-tests length and uniqueness after each append.
+                                            // kept and the item is marked "custom":true. The name
+                                            // is made unique as in the mapped branch above.
                                             if (listAllSKuName.Contains(skuName))
                                             {
                                                 skuName = new Random().Next(0, 9) + skuName;
@@ -342,6 +341,7 @@ public static string LB_1688_Step2_end_upload_Json_FromUrl_JX4_Test(bool bDelive
                                                     if (GetRealLength(skuName) < 10)
                                                     {
                                                         skuName += "_" + strHH1;
+                                                        break;
                                                     }
                                                     else
                                                     {
@@ -916,9 +916,8 @@ public static string LB_1688_Step2_end_upload_Json_FromUrl_JX4_Test(bool bDelive
                     // strHH2 at the end.
                     goodsStr = strHH;
 
-                    // The product title is written unescaped into the JSON, so quotes in it would
-                    // break the string.
-                    string brandId = StepTranfer.title;
+                    // Backslashes and quotes in the product title are escaped for the JSON string.
+                    string brandId = EscapeJsonText(StepTranfer.title);
                     List<string> strItemInfo = new List<string>();
 
                     strItemInfo.Add("\"stuffStatus\":5");

@@ -573,6 +573,24 @@ public static partial class Helper
                                 }
                             }
                         }
+                        // The caller's limits apply to the searched listing as in GetUrl_JX3: its
+                        // sales and price, a value that doesn't parse passing as in GetUrl_BK_M,
+                        // then the ship time and the shipping fee.
+                        decimal dSale, dPrice;
+                        if ((decimal.TryParse(stepUrlentiry.salecountText, out dSale) && dSale < SaleCount2) || (decimal.TryParse(stepUrlentiry.priceText, out dPrice) && (dPrice < minPrice || dPrice > maxPrice)))
+                        {
+                            if (bgWW != null) bgWW.ReportProgress(0, st1 + "-销量或价格不符！");
+                            continue;
+                        }
+                        if (bFHTime && (stepUrlentiry.intFHTime > iFHTime || stepUrlentiry.intFHTime == 0))
+                        {
+                            if (bgWW != null) bgWW.ReportProgress(0, st1 + "发货时间过长或不明确！" + stepUrlentiry.intFHTime);
+                            continue;
+                        }
+                        if (!cek_YJ(bYJ, st1, iYJ))
+                        {
+                            continue;
+                        }
 
                         List<DraroRo.StepTranferEntity> listst = new List<DraroRo.StepTranferEntity>();
                         listst.Add(stepUrlentiry);

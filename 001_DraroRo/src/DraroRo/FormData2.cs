@@ -1222,31 +1222,36 @@ namespace DraroRo
                         // The remaining categories go to Form_Category_Dispatch, which is shown
                         // only if it has rows. When the user confirms, the items it reports as
                         // checked are appended after the preferred ones.
-                        Form_Category_Dispatch fr_cate = new Form_Category_Dispatch();
-                        fr_cate.setWords(dic_category_items, this.strNickName);
-
-                        if (fr_cate.getRowCount() > 0)
+                        // The dialog is made, shown and disposed on the window's own thread, not on the
+                        // worker's.
+                        Invoke((MethodInvoker)delegate
                         {
-                            if (fr_cate.ShowDialog() == DialogResult.OK)
+                            Form_Category_Dispatch fr_cate = new Form_Category_Dispatch();
+                            fr_cate.setWords(dic_category_items, this.strNickName);
+
+                            if (fr_cate.getRowCount() > 0)
                             {
-                                entityRead.AddRange(fr_cate.CheckItemIdList);
+                                if (fr_cate.ShowDialog() == DialogResult.OK)
+                                {
+                                    entityRead.AddRange(fr_cate.CheckItemIdList);
+                                }
                             }
-                        }
 
 
 
-                        // IgronItemIdList is reported as "id=" lines even when the dialog was not
-                        // shown or was cancelled.
-                        List<string> temp_listJunDelete = new List<string>();
-                        //剩下队列遍历
-                        foreach (string sub in fr_cate.IgronItemIdList)
-                        {
-                            temp_listJunDelete.Add("id=" + sub);
-                        }
+                            // IgronItemIdList is reported as "id=" lines even when the dialog was not
+                            // shown or was cancelled.
+                            List<string> temp_listJunDelete = new List<string>();
+                            //剩下队列遍历
+                            foreach (string sub in fr_cate.IgronItemIdList)
+                            {
+                                temp_listJunDelete.Add("id=" + sub);
+                            }
 
-                        this.backgroundWorker_Url_UploadPH.ReportProgress(0,
-                            "igron:\r\n" + Program.Join(temp_listJunDelete, "\r\n"));
-                        fr_cate.Dispose();
+                            this.backgroundWorker_Url_UploadPH.ReportProgress(0,
+                                "igron:\r\n" + Program.Join(temp_listJunDelete, "\r\n"));
+                            fr_cate.Dispose();
+                        });
 
 
 

@@ -239,8 +239,8 @@ namespace DraroRo
                     System.Threading.Thread.Sleep(10 * 1000);
                     postret = getCheckPost(catid, p);
                 }
-                // Counts ten-second waits across the whole retry loop below. Ten of them abandon
-                // the item.
+                // Counts ten-second waits and other error replies across the whole retry loop
+                // below. Ten of them abandon the item.
                 int i = 0;
                 // Keeps posting until the reply contains formValues, globalMessage or models, any
                 // of which is accepted as a form reply.
@@ -264,6 +264,7 @@ namespace DraroRo
 
                     // Half-second pause and a progress note. The unexpected reply is then logged
                     // to the same daily error file as on the page path.
+                    i++;
                     System.Threading.Thread.Sleep(500);
                     bg.ReportProgress(100, step.itemid + "--再次读取发布界面出错,重新读取中...");
                     string ff = Application.StartupPath + @"\err_" + DateTime.Now.Year + DateTime.Now.Month + DateTime.Now.Day + ".txt";

@@ -297,12 +297,19 @@ iWWverType,
         }
 
         /// <summary>
-        /// Runs after both normal completion and cancellation; re-enabling the button is what
-        /// allows a new run.
+        /// Runs after normal completion, cancellation and a worker error; re-enabling the button
+        /// is what allows a new run.
         /// </summary>
         private void backgroundWorkerWW_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)//完成或取消更新数据库
         {
-            textBoxMessageWW.AppendText("采集完成！\r\n");
+            if (e.Error != null)
+            {
+                textBoxMessageWW.AppendText("产生错误:" + e.Error.Message + "\r\n");
+            }
+            else
+            {
+                textBoxMessageWW.AppendText("采集完成！\r\n");
+            }
 
             buttonCJWW.Enabled = true;
         }

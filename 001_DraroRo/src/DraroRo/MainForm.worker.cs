@@ -695,23 +695,28 @@ namespace DraroRo
 
                 if (!Rad_Upload_Dispatch_JX_CL.Checked)
                 {
-                    Form_Category_Dispatch seld = new Form_Category_Dispatch();
+                    // The dialog is made, shown and disposed on the window's own thread, not on the
+                    // worker's.
+                    Invoke((MethodInvoker)delegate
+                    {
+                        Form_Category_Dispatch seld = new Form_Category_Dispatch();
 
-                    seld.setWords(dic0, strNickName);
-                    if (seld.getRowCount() > 0)
-                    {
-                        if (seld.ShowDialog() == DialogResult.OK)
+                        seld.setWords(dic0, strNickName);
+                        if (seld.getRowCount() > 0)
                         {
-                            iii.AddRange(seld.CheckItemIdList);
+                            if (seld.ShowDialog() == DialogResult.OK)
+                            {
+                                iii.AddRange(seld.CheckItemIdList);
+                            }
                         }
-                    }
-                    List<string> listrr = new List<string>();
-                    foreach (string sub0 in seld.IgronItemIdList)
-                    {
-                        listrr.Add("id=" + sub0);
-                    }
-                    backgroundWorker_Url_Upload.ReportProgress(0, "igron:\r\n" + Program.Join(listrr, "\r\n"));
-                    seld.Dispose();
+                        List<string> listrr = new List<string>();
+                        foreach (string sub0 in seld.IgronItemIdList)
+                        {
+                            listrr.Add("id=" + sub0);
+                        }
+                        backgroundWorker_Url_Upload.ReportProgress(0, "igron:\r\n" + Program.Join(listrr, "\r\n"));
+                        seld.Dispose();
+                    });
                 }
                 {
 

@@ -772,21 +772,26 @@ namespace DraroRo.UC
 				}
 				if (!Rad_Upload_Dispatch_JX_CL.Checked)
 				{
-					Form_Category_Dispatch dispatchForm = new Form_Category_Dispatch();
-					dispatchForm.setWords(categoryMap, strNickName);
-					// The dialog opens only when it has rows, and its checked items are added only
-					// on OK. The ignored ids are reported either way, each as "id=" plus the id.
-					if (dispatchForm.getRowCount() > 0 && dispatchForm.ShowDialog() == DialogResult.OK)
+					// The dialog is made, shown and disposed on the control's own thread, not on the
+					// worker's.
+					Invoke((MethodInvoker)delegate
 					{
-						matches.AddRange(dispatchForm.CheckItemIdList);
-					}
-					List<string> ignoredIds = new List<string>();
-					foreach (string igronItemId in dispatchForm.IgronItemIdList)
-					{
-						ignoredIds.Add("id=" + igronItemId);
-					}
-					backgroundWorker_Url_UploadXJ.ReportProgress(0, "igron:\r\n" + Program.Join(ignoredIds, "\r\n"));
-					dispatchForm.Dispose();
+						Form_Category_Dispatch dispatchForm = new Form_Category_Dispatch();
+						dispatchForm.setWords(categoryMap, strNickName);
+						// The dialog opens only when it has rows, and its checked items are added only
+						// on OK. The ignored ids are reported either way, each as "id=" plus the id.
+						if (dispatchForm.getRowCount() > 0 && dispatchForm.ShowDialog() == DialogResult.OK)
+						{
+							matches.AddRange(dispatchForm.CheckItemIdList);
+						}
+						List<string> ignoredIds = new List<string>();
+						foreach (string igronItemId in dispatchForm.IgronItemIdList)
+						{
+							ignoredIds.Add("id=" + igronItemId);
+						}
+						backgroundWorker_Url_UploadXJ.ReportProgress(0, "igron:\r\n" + Program.Join(ignoredIds, "\r\n"));
+						dispatchForm.Dispose();
+					});
 				}
 				List<StepTranferEntity> packages = new List<StepTranferEntity>();
 				backgroundWorker_Url_UploadXJ.ReportProgress(0, "类目匹配完毕，开始制作数据包...");
