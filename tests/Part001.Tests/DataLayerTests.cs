@@ -100,4 +100,16 @@ public class DataLayerTests
         Assert.Empty(db.ClientTask_sqlite.Where(x => x.OfferId.Contains(offer)).ToList());
         Assert.Single(db.ClientTask_sqlite.Where(x => x.id == kept).ToList());
     }
+
+    [Fact]
+    public void ShopKeywordCollectionThatFailsIsNotReportedAsDone()
+    {
+        TestDb.Use();
+        using (MainForm form = new MainForm())
+        {
+            typeof(MainForm).GetMethod("backgroundWorkerWW_RunWorkerCompleted", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, new System.ComponentModel.RunWorkerCompletedEventArgs(null, new IOException("磁盘已满"), false) });
+            Assert.Equal("产生错误:磁盘已满\r\n", Field<TextBox>(form, "textBoxMessageWW").Text);
+            Assert.True(Field<Button>(form, "buttonCJWW").Enabled);
+        }
+    }
 }
