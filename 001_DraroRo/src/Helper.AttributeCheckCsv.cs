@@ -2682,7 +2682,8 @@ public static partial class Helper
                         }
 
                         // Reset for every field. This pass runs only with bOtherBrand false, where
-                        // the error text cannot have been set, so tuMessage ends empty.
+                        // the error text cannot have been set, so a run without an exception
+                        // ends with tuMessage empty.
                         tuMessage = "";
                     }
                 }
